@@ -1,0 +1,705 @@
+using System;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Base for scene objects: raises game events through OnAction and exposes Unity message hooks as
+/// virtual methods that subclasses override.
+/// </summary>
+public class BaseBehaviour : MonoBehaviour
+{
+    public event GameActionHandler OnAction;
+
+    public Vector3 Position
+    {
+        get { return transform.position; }
+        set { transform.position = value; }
+    }
+
+    /// <summary>
+    /// Raises OnAction with this object as sender. With no subscribers nothing happens and no args
+    /// object is built.
+    /// </summary>
+    public void Notify(EMessage message, object data = null, object data2 = null)
+    {
+        if (OnAction != null)
+        {
+            OnAction(this, new GameActionArgs(message, data, data2));
+        }
+    }
+
+    /// <summary>
+    /// Same as the other overload, but lets the caller name a different sender, so handlers can
+    /// tell which object the event is really about.
+    /// </summary>
+    public void Notify(object sender, EMessage message, object data = null, object data2 = null)
+    {
+        if (OnAction != null)
+        {
+            OnAction(sender, new GameActionArgs(message, data, data2));
+        }
+    }
+
+    /// <summary>
+    /// Unity finds these message methods by name. Overrides should call base so any later base
+    /// logic still runs.
+    /// </summary>
+    public virtual void Awake() { }
+
+    public virtual void OnEnable() { }
+
+    public virtual void OnDisable() { }
+
+    public virtual void Start() { }
+
+    public virtual void Update() { }
+
+    public virtual void FixedUpdate() { }
+
+    public virtual void LateUpdate() { }
+
+    public virtual void OnCollisionEnter(Collision collision) { }
+
+    public virtual void OnCollisionStay(Collision collision) { }
+
+    public virtual void OnCollisionExit(Collision collision) { }
+    
+    public virtual void OnTriggerEnter(Collider other) { }
+
+    public virtual void OnTriggerStay(Collider other) { }
+
+    public virtual void OnTriggerExit(Collider other) { }
+
+    public virtual void OnApplicationPause(bool paused) { }
+
+    public virtual void OnApplicationQuit() { }
+    
+    public virtual void OnProcessUI(GameObject go) { }
+
+    /// <summary>
+    /// Matches the GameActionHandler shape, so subclasses can subscribe this method directly to an
+    /// OnAction event.
+    /// </summary>
+    public virtual void HandleOnAction(object sender, GameActionArgs e) { }
+
+    /// <summary>
+    /// Splits a PascalCase name into words: a space goes before a capital that follows a
+    /// non-capital, and before a digit that follows a non-digit. "BossDefeated2" gives "BOSS
+    /// DEFEATED 2". A run of capitals stays together, so "HPBar" gives "HPBAR". An empty string
+    /// gives an empty string; null throws.
+    /// </summary>
+    public string GetElementNameFromEnum(string source, bool toUpper = true)
+    {
+        var builder = new StringBuilder();
+
+        for (int i = 0; i < source.Length; i++)
+        {
+            if (i > 0)
+            { 
+                if ((char.IsUpper(source[i]) && !char.IsUpper(source[i - 1])) || 
+                (char.IsDigit(source[i]) && !char.IsDigit(source[i - 1])))
+                {
+                    builder.Append(' ');
+                }
+            }
+
+            builder.Append(source[i]);
+        }
+
+        return toUpper ? builder.ToString().ToUpper() : builder.ToString();
+    }
+
+    /// <summary>
+    /// Shortens large amounts to two decimals plus a suffix. The thresholds run from largest to
+    /// smallest so the first match wins, and adding a tier out of order would hide the ones below
+    /// it. 1234567 gives "1.23m". Values below 1000, including all negatives, use formatStr only,
+    /// so 999.6 with "0" gives "1000". Rounding can carry into the next tier's range: 999999 gives
+    /// "1000.00k". Output uses the current culture's decimal separator.
+    /// </summary>
+    public string ChangeResourceAmountFormat(double mAmount, string formatStr = "0")
+    {
+        // This is the result when no threshold below matches.
+        string upResourceAmount = mAmount.ToString(formatStr);
+
+        if (mAmount >= 1e306)
+        {
+            upResourceAmount = (mAmount / 1e306).ToString("0.00") + "du";
+        }
+        else if (mAmount >= 1e303)
+        {
+            upResourceAmount = (mAmount / 1e303).ToString("0.00") + "dt";
+        }
+        else if (mAmount >= 1e300)
+        {
+            upResourceAmount = (mAmount / 1e300).ToString("0.00") + "ds";
+        }
+        else if (mAmount >= 1e297)
+        {
+            upResourceAmount = (mAmount / 1e297).ToString("0.00") + "dr";
+        }
+        else if (mAmount >= 1e294)
+        {
+            upResourceAmount = (mAmount / 1e294).ToString("0.00") + "dq";
+        }
+        else if (mAmount >= 1e291)
+        {
+            upResourceAmount = (mAmount / 1e291).ToString("0.00") + "dp";
+        }
+        else if (mAmount >= 1e288)
+        {
+            upResourceAmount = (mAmount / 1e288).ToString("0.00") + "do";
+        }
+        else if (mAmount >= 1e285)
+        {
+            upResourceAmount = (mAmount / 1e285).ToString("0.00") + "dn";
+        }
+        else if (mAmount >= 1e282)
+        {
+            upResourceAmount = (mAmount / 1e282).ToString("0.00") + "dm";
+        }
+        else if (mAmount >= 1e279)
+        {
+            upResourceAmount = (mAmount / 1e279).ToString("0.00") + "dl";
+        }
+        else if (mAmount >= 1e276)
+        {
+            upResourceAmount = (mAmount / 1e276).ToString("0.00") + "dk";
+        }
+        else if (mAmount >= 1e273)
+        {
+            upResourceAmount = (mAmount / 1e273).ToString("0.00") + "dj";
+        }
+        else if (mAmount >= 1e270)
+        {
+            upResourceAmount = (mAmount / 1e270).ToString("0.00") + "di";
+        }
+        else if (mAmount >= 1e267)
+        {
+            upResourceAmount = (mAmount / 1e267).ToString("0.00") + "dh";
+        }
+        else if (mAmount >= 1e264)
+        {
+            upResourceAmount = (mAmount / 1e264).ToString("0.00") + "dg";
+        }
+        else if (mAmount >= 1e261)
+        {
+            upResourceAmount = (mAmount / 1e261).ToString("0.00") + "df";
+        }
+        else if (mAmount >= 1e258)
+        {
+            upResourceAmount = (mAmount / 1e258).ToString("0.00") + "de";
+        }
+        else if (mAmount >= 1e255)
+        {
+            upResourceAmount = (mAmount / 1e255).ToString("0.00") + "dd";
+        }
+        else if (mAmount >= 1e252)
+        {
+            upResourceAmount = (mAmount / 1e252).ToString("0.00") + "dc";
+        }
+        else if (mAmount >= 1e249)
+        {
+            upResourceAmount = (mAmount / 1e249).ToString("0.00") + "db";
+        }
+        else if (mAmount >= 1e246)
+        {
+            upResourceAmount = (mAmount / 1e246).ToString("0.00") + "da";
+        }
+        else if (mAmount >= 1e243)
+        {
+            upResourceAmount = (mAmount / 1e243).ToString("0.00") + "cz";
+        }
+        else if (mAmount >= 1e240)
+        {
+            upResourceAmount = (mAmount / 1e240).ToString("0.00") + "cy";
+        }
+        else if (mAmount >= 1e237)
+        {
+            upResourceAmount = (mAmount / 1e237).ToString("0.00") + "cx";
+        }
+        else if (mAmount >= 1e234)
+        {
+            upResourceAmount = (mAmount / 1e234).ToString("0.00") + "cw";
+        }
+        else if (mAmount >= 1e231)
+        {
+            upResourceAmount = (mAmount / 1e231).ToString("0.00") + "cv";
+        }
+        else if (mAmount >= 1e228)
+        {
+            upResourceAmount = (mAmount / 1e228).ToString("0.00") + "cu";
+        }
+        else if (mAmount >= 1e225)
+        {
+            upResourceAmount = (mAmount / 1e225).ToString("0.00") + "ct";
+        }
+        else if (mAmount >= 1e222)
+        {
+            upResourceAmount = (mAmount / 1e222).ToString("0.00") + "cs";
+        }
+        else if (mAmount >= 1e219)
+        {
+            upResourceAmount = (mAmount / 1e219).ToString("0.00") + "cr";
+        }
+        else if (mAmount >= 1e216)
+        {
+            upResourceAmount = (mAmount / 1e216).ToString("0.00") + "cq";
+        }
+        else if (mAmount >= 1e213)
+        {
+            upResourceAmount = (mAmount / 1e213).ToString("0.00") + "cp";
+        }
+        else if (mAmount >= 1e210)
+        {
+            upResourceAmount = (mAmount / 1e210).ToString("0.00") + "co";
+        }
+        else if (mAmount >= 1e207)
+        {
+            upResourceAmount = (mAmount / 1e207).ToString("0.00") + "cn";
+        }
+        else if (mAmount >= 1e204)
+        {
+            upResourceAmount = (mAmount / 1e204).ToString("0.00") + "cm";
+        }
+        else if (mAmount >= 1e201)
+        {
+            upResourceAmount = (mAmount / 1e201).ToString("0.00") + "cl";
+        }
+        else if (mAmount >= 1e198)
+        {
+            upResourceAmount = (mAmount / 1e198).ToString("0.00") + "ck";
+        }
+        else if (mAmount >= 1e195)
+        {
+            upResourceAmount = (mAmount / 1e195).ToString("0.00") + "cj";
+        }
+        else if (mAmount >= 1e192)
+        {
+            upResourceAmount = (mAmount / 1e192).ToString("0.00") + "ci";
+        }
+        else if (mAmount >= 1e189)
+        {
+            upResourceAmount = (mAmount / 1e189).ToString("0.00") + "ch";
+        }
+        else if (mAmount >= 1e186)
+        {
+            upResourceAmount = (mAmount / 1e186).ToString("0.00") + "cg";
+        }
+        else if (mAmount >= 1e183)
+        {
+            upResourceAmount = (mAmount / 1e183).ToString("0.00") + "cf";
+        }
+        else if (mAmount >= 1e180)
+        {
+            upResourceAmount = (mAmount / 1e180).ToString("0.00") + "ce";
+        }
+        else if (mAmount >= 1e177)
+        {
+            upResourceAmount = (mAmount / 1e177).ToString("0.00") + "cd";
+        }
+        else if (mAmount >= 1e174)
+        {
+            upResourceAmount = (mAmount / 1e174).ToString("0.00") + "cc";
+        }
+        else if (mAmount >= 1e171)
+        {
+            upResourceAmount = (mAmount / 1e171).ToString("0.00") + "cb";
+        }
+        else if (mAmount >= 1e168)
+        {
+            upResourceAmount = (mAmount / 1e168).ToString("0.00") + "ca";
+        }
+        else if (mAmount >= 1e165)
+        {
+            upResourceAmount = (mAmount / 1e165).ToString("0.00") + "bz";
+        }
+        else if (mAmount >= 1e162)
+        {
+            upResourceAmount = (mAmount / 1e162).ToString("0.00") + "by";
+        }
+        else if (mAmount >= 1e159)
+        {
+            upResourceAmount = (mAmount / 1e159).ToString("0.00") + "bx";
+        }
+        else if (mAmount >= 1e156)
+        {
+            upResourceAmount = (mAmount / 1e156).ToString("0.00") + "bw";
+        }
+        else if (mAmount >= 1e153)
+        {
+            upResourceAmount = (mAmount / 1e153).ToString("0.00") + "bv";
+        }
+        else if (mAmount >= 1e150)
+        {
+            upResourceAmount = (mAmount / 1e150).ToString("0.00") + "bu";
+        }
+        else if (mAmount >= 1e147)
+        {
+            upResourceAmount = (mAmount / 1e147).ToString("0.00") + "bt";
+        }
+        else if (mAmount >= 1e144)
+        {
+            upResourceAmount = (mAmount / 1e144).ToString("0.00") + "bs";
+        }
+        else if (mAmount >= 1e141)
+        {
+            upResourceAmount = (mAmount / 1e141).ToString("0.00") + "br";
+        }
+        else if (mAmount >= 1e138)
+        {
+            upResourceAmount = (mAmount / 1e138).ToString("0.00") + "bq";
+        }
+        else if (mAmount >= 1e135)
+        {
+            upResourceAmount = (mAmount / 1e135).ToString("0.00") + "bp";
+        }
+        else if (mAmount >= 1e132)
+        {
+            upResourceAmount = (mAmount / 1e132).ToString("0.00") + "bo";
+        }
+        else if (mAmount >= 1e129)
+        {
+            upResourceAmount = (mAmount / 1e129).ToString("0.00") + "bn";
+        }
+        else if (mAmount >= 1e126)
+        {
+            upResourceAmount = (mAmount / 1e126).ToString("0.00") + "bm";
+        }
+        else if (mAmount >= 1e123)
+        {
+            upResourceAmount = (mAmount / 1e123).ToString("0.00") + "bl";
+        }
+        else if (mAmount >= 1e120)
+        {
+            upResourceAmount = (mAmount / 1e120).ToString("0.00") + "bk";
+        }
+        else if (mAmount >= 1e117)
+        {
+            upResourceAmount = (mAmount / 1e117).ToString("0.00") + "bj";
+        }
+        else if (mAmount >= 1e114)
+        {
+            upResourceAmount = (mAmount / 1e114).ToString("0.00") + "bi";
+        }
+        else if (mAmount >= 1e111)
+        {
+            upResourceAmount = (mAmount / 1e111).ToString("0.00") + "bh";
+        }
+        else if (mAmount >= 1e108)
+        {
+            upResourceAmount = (mAmount / 1e108).ToString("0.00") + "bg";
+        }
+        else if (mAmount >= 1e105)
+        {
+            upResourceAmount = (mAmount / 1e105).ToString("0.00") + "bf";
+        }
+        else if (mAmount >= 1e102)
+        {
+            upResourceAmount = (mAmount / 1e102).ToString("0.00") + "be";
+        }
+        else if (mAmount >= 1e100)
+        {
+            // This step is 1e100, not 1e102, so "bc" covers only 1e99 up to 1e100, and 5e99 shows
+            // as "5.00bc".
+            upResourceAmount = (mAmount / 1e100).ToString("0.00") + "bd";
+        }
+        else if (mAmount >= 1e99)
+        {
+            upResourceAmount = (mAmount / 1e99).ToString("0.00") + "bc";
+        }
+        else if (mAmount >= 1e96)
+        {
+            upResourceAmount = (mAmount / 1e96).ToString("0.00") + "bb";
+        }
+        else if (mAmount >= 1e93)
+        {
+            upResourceAmount = (mAmount / 1e93).ToString("0.00") + "ba";
+        }
+        else if (mAmount >= 1e90)
+        {
+            upResourceAmount = (mAmount / 1e90).ToString("0.00") + "az";
+        }
+        else if (mAmount >= 1e87)
+        {
+            upResourceAmount = (mAmount / 1e87).ToString("0.00") + "ay";
+        }
+        else if (mAmount >= 1e84)
+        {
+            upResourceAmount = (mAmount / 1e84).ToString("0.00") + "ax";
+        }
+        else if (mAmount >= 1e81)
+        {
+            upResourceAmount = (mAmount / 1e81).ToString("0.00") + "aw";
+        }
+        else if (mAmount >= 1e78)
+        {
+            upResourceAmount = (mAmount / 1e78).ToString("0.00") + "av";
+        }
+        else if (mAmount >= 1e75)
+        {
+            upResourceAmount = (mAmount / 1e75).ToString("0.00") + "au";
+        }
+        else if (mAmount >= 1e72)
+        {
+            upResourceAmount = (mAmount / 1e72).ToString("0.00") + "at";
+        }
+        else if (mAmount >= 1e69)
+        {
+            upResourceAmount = (mAmount / 1e69).ToString("0.00") + "as";
+        }
+        else if (mAmount >= 1e66)
+        {
+            upResourceAmount = (mAmount / 1e66).ToString("0.00") + "ar";
+        }
+        else if (mAmount >= 1e63)
+        {
+            upResourceAmount = (mAmount / 1e63).ToString("0.00") + "aq";
+        }
+        else if (mAmount >= 1e60)
+        {
+            upResourceAmount = (mAmount / 1e60).ToString("0.00") + "ap";
+        }
+        else if (mAmount >= 1e57)
+        {
+            upResourceAmount = (mAmount / 1e57).ToString("0.00") + "ao";
+        }
+        else if (mAmount >= 1e54)
+        {
+            upResourceAmount = (mAmount / 1e54).ToString("0.00") + "an";
+        }
+        else if (mAmount >= 1e51)
+        {
+            upResourceAmount = (mAmount / 1e51).ToString("0.00") + "am";
+        }
+        else if (mAmount >= 1e48)
+        {
+            upResourceAmount = (mAmount / 1e48).ToString("0.00") + "al";
+        }
+        else if (mAmount >= 1e45)
+        {
+            upResourceAmount = (mAmount / 1e45).ToString("0.00") + "ak";
+        }
+        else if (mAmount >= 1e42)
+        {
+            upResourceAmount = (mAmount / 1e42).ToString("0.00") + "aj";
+        }
+        else if (mAmount >= 1e39)
+        {
+            upResourceAmount = (mAmount / 1e39).ToString("0.00") + "ai";
+        }
+        else if (mAmount >= 1e36)
+        {
+            upResourceAmount = (mAmount / 1e36).ToString("0.00") + "ah";
+        }
+        else if (mAmount >= 1e33)
+        {
+            upResourceAmount = (mAmount / 1e33).ToString("0.00") + "ag";
+        }
+        else if (mAmount >= 1e30)
+        {
+            upResourceAmount = (mAmount / 1e30).ToString("0.00") + "af";
+        }
+        else if (mAmount >= 1e27)
+        {
+            upResourceAmount = (mAmount / 1e27).ToString("0.00") + "ae";
+        }
+        else if (mAmount >= 1e24)
+        {
+            upResourceAmount = (mAmount / 1e24).ToString("0.00") + "ad";
+        }
+        else if (mAmount >= 1e21)
+        {
+            upResourceAmount = (mAmount / 1e21).ToString("0.00") + "ac";
+        }
+        else if (mAmount >= 1e18)
+        {
+            upResourceAmount = (mAmount / 1e18).ToString("0.00") + "ab";
+        }
+        else if (mAmount >= 1e15)
+        {
+            upResourceAmount = (mAmount / 1e15).ToString("0.00") + "aa";
+        }
+        else if (mAmount >= 1e12)
+        {
+            upResourceAmount = (mAmount / 1e12).ToString("0.00") + "t";
+        }
+        else if (mAmount >= 1e9)
+        {
+            upResourceAmount = (mAmount / 1e9).ToString("0.00") + "b";
+        }
+        else if (mAmount >= 1e6)
+        {
+            upResourceAmount = (mAmount / 1e6).ToString("0.00") + "m";
+        }
+        else if (mAmount >= 1e3)
+        {
+            upResourceAmount = (mAmount / 1e3).ToString("0.00") + "k";
+        }
+
+        return upResourceAmount;
+    }
+
+    /// <summary>
+    /// Maps a suffix back to its multiplier; "m" gives 1e6. Matching is exact and case-sensitive,
+    /// and anything unknown, including an empty suffix, returns 0. A caller multiplying by the
+    /// result must handle that 0.
+    /// </summary>
+    public static double GetAmountFromPrefix(string prefix)
+    {
+        if (prefix == "k") return 1e3;
+        if (prefix == "m") return 1e6;
+        if (prefix == "b") return 1e9;
+        if (prefix == "t") return 1e12;
+
+        if (prefix == "aa") return 1e15;
+        if (prefix == "ab") return 1e18;
+        if (prefix == "ac") return 1e21;
+        if (prefix == "ad") return 1e24;
+        if (prefix == "ae") return 1e27;
+        if (prefix == "af") return 1e30;
+        if (prefix == "ag") return 1e33;
+        if (prefix == "ah") return 1e36;
+        if (prefix == "ai") return 1e39;
+        if (prefix == "aj") return 1e42;
+        if (prefix == "ak") return 1e45;
+        if (prefix == "al") return 1e48;
+        if (prefix == "am") return 1e51;
+        if (prefix == "an") return 1e54;
+        if (prefix == "ao") return 1e57;
+        if (prefix == "ap") return 1e60;
+        if (prefix == "aq") return 1e63;
+        if (prefix == "ar") return 1e66;
+        if (prefix == "as") return 1e69;
+        if (prefix == "at") return 1e72;
+        if (prefix == "au") return 1e75;
+        if (prefix == "av") return 1e78;
+        if (prefix == "aw") return 1e81;
+        if (prefix == "ax") return 1e84;
+        if (prefix == "ay") return 1e87;
+        if (prefix == "az") return 1e90;
+
+        if (prefix == "ba") return 1e93;
+        if (prefix == "bb") return 1e96;
+        if (prefix == "bc") return 1e99;
+        if (prefix == "bd") return 1e100;
+        if (prefix == "be") return 1e102;
+        if (prefix == "bf") return 1e105;
+        if (prefix == "bg") return 1e108;
+        if (prefix == "bh") return 1e111;
+        if (prefix == "bi") return 1e114;
+        if (prefix == "bj") return 1e117;
+        if (prefix == "bk") return 1e120;
+        if (prefix == "bl") return 1e123;
+        if (prefix == "bm") return 1e126;
+        if (prefix == "bn") return 1e129;
+        if (prefix == "bo") return 1e132;
+        if (prefix == "bp") return 1e135;
+        if (prefix == "bq") return 1e138;
+        if (prefix == "br") return 1e141;
+        if (prefix == "bs") return 1e144;
+        if (prefix == "bt") return 1e147;
+        if (prefix == "bu") return 1e150;
+        if (prefix == "bv") return 1e153;
+        if (prefix == "bw") return 1e156;
+        if (prefix == "bx") return 1e159;
+        if (prefix == "by") return 1e162;
+        if (prefix == "bz") return 1e165;
+
+        // These keys must match the suffix strings that ChangeResourceAmountFormat produces
+        // character for character, or the lookup falls through to 0.
+        if (prefix == "сa") return 1e168;
+        if (prefix == "сb") return 1e171;
+        if (prefix == "сc") return 1e174;
+        if (prefix == "сd") return 1e177;
+        if (prefix == "сe") return 1e180;
+        if (prefix == "сf") return 1e183;
+        if (prefix == "сg") return 1e186;
+        if (prefix == "сh") return 1e189;
+        if (prefix == "сi") return 1e192;
+        if (prefix == "сj") return 1e195;
+        if (prefix == "сk") return 1e198;
+        if (prefix == "сl") return 1e201;
+        if (prefix == "сm") return 1e204;
+        if (prefix == "сn") return 1e207;
+        if (prefix == "сo") return 1e210;
+        if (prefix == "сp") return 1e213;
+        if (prefix == "сq") return 1e216;
+        if (prefix == "сr") return 1e219;
+        if (prefix == "сs") return 1e222;
+        if (prefix == "сt") return 1e225;
+        if (prefix == "сu") return 1e228;
+        if (prefix == "сv") return 1e231;
+        if (prefix == "сw") return 1e234;
+        if (prefix == "сx") return 1e237;
+        if (prefix == "сy") return 1e240;
+        if (prefix == "сz") return 1e243;
+
+        if (prefix == "da") return 1e246;
+        if (prefix == "db") return 1e249;
+        if (prefix == "dc") return 1e252;
+        if (prefix == "dd") return 1e255;
+        if (prefix == "de") return 1e258;
+        if (prefix == "df") return 1e261;
+        if (prefix == "dg") return 1e264;
+        if (prefix == "dh") return 1e267;
+        if (prefix == "di") return 1e270;
+        if (prefix == "dj") return 1e273;
+        if (prefix == "dk") return 1e276;
+        if (prefix == "dl") return 1e279;
+        if (prefix == "dm") return 1e282;
+        if (prefix == "dn") return 1e285;
+        if (prefix == "do") return 1e288;
+        if (prefix == "dp") return 1e291;
+        if (prefix == "dq") return 1e294;
+        if (prefix == "dr") return 1e297;
+        if (prefix == "ds") return 1e300;
+        if (prefix == "dt") return 1e303;
+        if (prefix == "du") return 1e306;
+
+        return 0;
+    }
+
+    /// <summary>
+    /// Hours come from TotalHours, so they don't wrap at 24: 90061 seconds gives "25:01:01".
+    /// Fractions of a second are dropped. Values beyond TimeSpan's range make FromSeconds throw.
+    /// </summary>
+    public static string GetCorrectTimeFormat(double sourceSeconds)
+    {
+        TimeSpan t = TimeSpan.FromSeconds(sourceSeconds);
+        string correctTimeFormat = string.Format("{0:00}:{1:00}:{2:00}", (int)t.TotalHours, t.Minutes, t.Seconds);
+
+        return correctTimeFormat;
+    }
+
+    /// <summary>
+    /// Every entry must be non-null; a null entry throws partway through and leaves the earlier
+    /// ones already activated.
+    /// </summary>
+    public static void ActivateGameObjects(params GameObject[] gameObjects)
+    {
+        for (int i = 0; i < gameObjects.Length; i++)
+        {
+            gameObjects[i].SetActive(true);
+        }
+    }
+
+    public static void DeactivateGameObjects(params GameObject[] gameObjects)
+    {
+        for (int i = 0; i < gameObjects.Length; i++)
+        {
+            gameObjects[i].SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// Same loop as the two helpers above, but with the active state passed in, for callers that
+    /// compute it.
+    /// </summary>
+    public static void SetGameObjectsActiveState(bool state, params GameObject[] gameObjects)
+    {
+        for (int i = 0; i < gameObjects.Length; i++)
+        {
+            gameObjects[i].SetActive(state);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BuyInBulk {
+    public enum ЕBuyState {
+        /// <summary>
+        /// The values are the purchase counts; Max is 101 only to stay distinct from Hundred and is
+        /// not a count.
+        /// </summary>
+        One = 1,
+        Ten = 10,
+        Hundred = 100,
+        Max = 101
+    }
+
+    public ЕBuyState State { get; private set; }
+
+    private Button uiBuyInBulkBtn;
+    private Text uiBuyInBulkValueTxt;
+
+    public BuyInBulk() {
+        uiBuyInBulkBtn = RootGame.Instance.gameObject.FindInTree<Button>("BTN_BuyInBulk");
+        uiBuyInBulkValueTxt = RootGame.Instance.gameObject.FindInTree<Text>("TXT_BuyInBulkValue");
+
+        State = ЕBuyState.One;
+    }
+
+    public void Reset() {
+
+        // The label is rewritten together with the state so the two stay in step.
+        State = ЕBuyState.One;
+        uiBuyInBulkValueTxt.text = "x1";
+    }
+
+    /// <summary>
+    /// Cycles One, Ten, Hundred, Max and back to One.
+    /// </summary>
+    public void SetNextState() {
+        if(State == ЕBuyState.One) {
+            State = ЕBuyState.Ten;
+            uiBuyInBulkValueTxt.text = "x10";
+        } else if( State == ЕBuyState.Ten ) {
+            State = ЕBuyState.Hundred;
+            uiBuyInBulkValueTxt.text = "x100";
+        } else if( State == ЕBuyState.Hundred ) {
+            State = ЕBuyState.Max;
+            uiBuyInBulkValueTxt.text = "Max";
+        } else if( State == ЕBuyState.Max ) {
+            State = ЕBuyState.One;
+            uiBuyInBulkValueTxt.text = "x1";
+        }
+    }
+}

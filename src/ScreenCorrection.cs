@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class for elements that move only when a screen-ratio offset message arrives, not at Start.
+/// </summary>
+public abstract class ScreenCorrection : BaseBehaviour, IScreenCorrection
+{
+    private RectTransform rectTransf;
+
+    public abstract float OffsetXPosition { get; }
+    public  abstract float OffsetYPosition { get; }
+
+    public override void Start()
+    {
+        base.Start();
+
+        rectTransf = GetComponent<RectTransform>();
+        RootGame.Instance.OnAction += HandleOnAction;
+    }
+
+    void HandleOnAction(object sender, GameActionArgs e)
+    {
+        if (e.Message == EMessage.ScreenRatioOffsetCorrections)
+        {
+            // Starts from anchoredPosition, so repeated messages replace the offset instead of
+            // adding to it. Example: a factor of 0.5 with X of -120 moves the element 60 left.
+            rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x + OffsetXPosition * (float)e.Data, 
+                                                   rectTransf.anchoredPosition.y + OffsetYPosition * (float)e.Data);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.Collections.Generic;
+
+public class ViewSystem : MonoBehaviour
+{
+	[SerializeField]
+	FeedbackScreenView _feedbackView;
+	[SerializeField]
+	RewardView _rewardView;
+	[SerializeField]
+	MessageView _messageView;
+
+	IDictionary<Type, ViewBase> _mapViews;
+
+    private void Start()
+    {
+		// Only these three view types can be opened.
+		_mapViews = new Dictionary<Type, ViewBase>
+		{
+			{ typeof(FeedbackScreenView), _feedbackView},
+            { typeof(RewardView), _rewardView},
+            { typeof(MessageView), _messageView},
+        };
+	}
+
+	/// <summary>
+	/// OpenView shows the registered view and returns it cast to T. An unregistered type throws
+	/// ArgumentException.
+	/// </summary>
+	public T OpenView<T>() where T: ViewBase
+	{
+		var type = typeof (T);
+		ViewBase view;
+		// The map is built in Start, so calling OpenView before then fails.
+		if (_mapViews.TryGetValue(type, out view))
+		{
+			view.Show ();
+			return (T)view;
+		}
+
+		throw new ArgumentException ();
+	}
+}
