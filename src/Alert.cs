@@ -113,7 +113,7 @@ public class Alert : BaseBehaviour
 
             // Trainers and upgrades are priced in experience, and the experience change arrives
             // with this message, so both are rechecked here.
-            case EMessage.None:
+            case EMessage.CurrencyExpChanged:
 
                 CheckSkillTrainersAlert();
                 CheckUpgradesAlert();

@@ -186,7 +186,7 @@ public class AudioHandler : BaseBehaviour
                 case ESoundType.HeroAttack:
                     if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
                     {
-                        if (RootGame.Instance.State == EState.Play ||
+                        if (RootGame.Instance.State == EState.Game ||
                             RootGame.Instance.State == EState.ThophyNotification)
                             audioClip = GetWeaponClip(RootGame.Instance.Hero.SelectedWeaponType);
                     }

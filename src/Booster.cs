@@ -241,7 +241,7 @@ public class Booster : GameElement
 		{
 			// Without tap attack, Smokin Barrell returns before the state changes, so it stays Off
 			// and no cooldown starts.
-			if (RootGame.Instance.Hero.AttackType != Hero.EAttackType.Taps)
+			if (RootGame.Instance.Hero.AttackType != Hero.EAttackType.Manual)
 			{
 				return;
 			}

@@ -30,7 +30,7 @@ public class ChangeGameStateButton : BaseBehaviour
     /// </summary>
     public void Change(EState stateValue)
     {
-        if (stateValue == EState.GameState)
+        if (stateValue == EState.Game)
         {
             img.sprite = sprMenuIdle;
             st.disabledSprite = sprMenuIdle;

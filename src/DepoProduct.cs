@@ -176,7 +176,7 @@ public class DepoProduct : BaseBehaviour
             RootGame.Instance.SetBtnDisableTexture(ref spriteState, uiBuyImg, RootGame.Instance.sprSkillBuyDisabled);
 
         // Особые случаи, когда нельзя купить Нервность
-        if (name == "EL_GoingNuts" && RootGame.Instance.Hero.AttackType != EAttackType.Normal)
+        if (name == "EL_GoingNuts" && RootGame.Instance.Hero.AttackType != Hero.EAttackType.Manual)
             RootGame.Instance.SetBtnDisableTexture(ref spriteState, uiBuyImg, RootGame.Instance.sprSkillBuyDisabled);
 
         // Особые случаи, когда нельзя покупать обновления бустеров
@@ -223,7 +223,7 @@ public class DepoProduct : BaseBehaviour
             Execute = new ExecuiteProductEffect(ExecuteHeadshot);
         if (go.name == "BTN_GoingNutsBuy")
         {
-            if (RootGame.Instance.Hero.AttackType != EAttackType.Normal)
+            if (RootGame.Instance.Hero.AttackType != Hero.EAttackType.Manual)
                 return;
             Execute = new ExecuiteProductEffect(ExecuteGoingNuts);
             SetButtonsTextures();

@@ -665,7 +665,7 @@ public class Enemy : Creature
                 SpawnRandomBoss();
 
             IsBossWaitingForBattle = true;
-            RootBase.Instance.Notify(IsMiniBossStage ? EMessage.MiniBossSpawned : EMessage.BossSpawned, null);
+            RootBase.Instance.Notify(IsMiniBossStage ? EMessage.MiniBossBattleStarted : EMessage.BossBattleStarted, null);
         }
 
         // Mobs and bosses share one name table, indexed by the same number as the animator state.
@@ -969,7 +969,7 @@ public class Enemy : Creature
         // Blocks SetBodyParts from the kill until the delayed Spawn clears the flag. Otherwise the
         // dead enemy's sprites would keep being swapped during the death animation.
         isSpawning = true;
-		bool isFirstGoldTrophyGoing = (RootGame.Instance.State == global::EState.HUD || RootGame.Instance.State == global::EState.ThophyNotification) && RootGame.Instance.CenterState == RootGame.ECenterState.Combat;
+		bool isFirstGoldTrophyGoing = (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification) && RootGame.Instance.CenterState == RootGame.ECenterState.Combat;
         // Gold is paid before MobDefeated/BossDefeated run. BossDefeated resets Type to Normal and
         // may raise Stage, which would change GoldDrop if this call came later.
         RootGame.Instance.IncreaseGold(GoldDrop, isFirstGoldTrophyGoing);

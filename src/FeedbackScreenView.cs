@@ -26,7 +26,7 @@ public class FeedbackScreenView : ViewBase
         {
             // Only subject and message are cleared after a successful send. The email address is
             // kept for the next message.
-            bool emailSent = Mail.Send (inptFeedbackEmail.text, inptFeedbackSubject.text, inptFeedbackMessage.text);
+            bool emailSent = SendEmail (inptFeedbackEmail.text, inptFeedbackSubject.text, inptFeedbackMessage.text);
 
             if (emailSent == true)
             {
@@ -56,11 +56,12 @@ public class FeedbackScreenView : ViewBase
     /// <param name="email">Email.</param>
     /// <param name="subject">Subject.</param>
     /// <param name="body">Body.</param>
-    private void SendEmail (string email, string subject, string body)
+    private bool SendEmail (string email, string subject, string body)
     {
         subject = EscapeURL (subject);
         body = EscapeURL (body);
         Application.OpenURL ("mailto:" + email + "?subject=" + subject + "&body=" + body);
+        return true;
     }
 
     private string EscapeURL (string url)

@@ -74,7 +74,7 @@ public class FloatingNumbersManager : BaseBehaviour
 
             // Floating numbers are cleared once the player leaves plain combat, whether through
             // the root state, the centre state or an open skill building.
-            if (RootGame.Instance.State != EState.Game || RootGame.Instance.CenterState != RootGame.ECenterState.Combat || RootGame.Instance.skillBuilding.State != SkillBuilding.EState.None)
+            if (RootGame.Instance.State != EState.Game || RootGame.Instance.CenterState != RootGame.ECenterState.Combat || RootGame.Instance.skillBuilding.State != SkillBuilding.EState.Skilles)
             {
                 // Destroy is deferred to the end of the frame, so childCount stays stable while
                 // this loop runs.

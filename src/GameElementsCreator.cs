@@ -11,7 +11,7 @@ public abstract class GameElementsCreator : IGameElementCreator
 
 	#region Creator methods
 
-	protected abstract void CreateGameObjects(int typeNumb);
+	protected virtual void CreateGameObjects(int typeNumb) { }
 
 	/// <summary>
 	/// Renames the title prefab's children so they include the name, and moves its exit button
@@ -69,7 +69,7 @@ public abstract class GameElementsCreator : IGameElementCreator
 
 		var gameElementGo = InstansiateGameElement(prefixStr, nameInPrefabs, typeStr, parentGo);
 		
-		foreach (RectTransform rectTransform in gameElementGo.GetComponentsInChildren<RectTransform>())
+		foreach (RectTransform rectTransform in gameElementGo.GetComponentsInChildren<RectTransform>(true))
 		{
 			// Children already holding typeStr are skipped, so renaming never doubles the type
 			// name.

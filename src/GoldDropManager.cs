@@ -54,7 +54,7 @@ public class GoldDropManager : BaseBehaviour
 
             // Same clearing rule as the floating numbers: drops in flight are removed once plain
             // combat is left.
-            if (RootGame.Instance.State != EState.Game || RootGame.Instance.CenterState != RootGame.ECenterState.Combat || RootGame.Instance.skillBuilding.State != SkillBuilding.EState.None)
+            if (RootGame.Instance.State != EState.Game || RootGame.Instance.CenterState != RootGame.ECenterState.Combat || RootGame.Instance.skillBuilding.State != SkillBuilding.EState.Skilles)
             {
                 for (int i = 0; i < mSpawnPoint.transform.childCount; i++)
                 {

@@ -292,7 +292,7 @@ public class Hero : Creature
 
                 if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
                 {
-                    if (RootGame.Instance.State == global::EState.Normal || RootGame.Instance.State == global::EState.ThophyNotification)
+                    if (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification)
                     {
                         // In AutoManual mode the hero keeps attacking while any finger is down and
                         // drops to idle once all touches end.
@@ -355,7 +355,7 @@ public class Hero : Creature
 
     void InputHandle()
     {
-        if (RootGame.Instance.State == global::EState.Normal || RootGame.Instance.State == global::EState.ThophyNotification)
+        if (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification)
         {
             if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
             {
@@ -478,7 +478,7 @@ public class Hero : Creature
 
         if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
         {
-            if (RootGame.Instance.State == global::EState.Normal || RootGame.Instance.State == global::EState.ThophyNotification)
+            if (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification)
             {
                 audio.clip = AudioHandler.Instance.GetWeaponClip(SelectedWeaponType);
                 audio.Play();

@@ -22,7 +22,7 @@ public class NextCityRequirementsView : BaseBehaviour
 
 	void HandleOnAction(object sender, GameActionArgs e)
 	{
-		if (e.Message == EMessage.GameCurrencyCountChanged)
+		if (e.Message == EMessage.CurrencyTotalExpChanged)
 		{
 			// The text refreshes only while the panel is open. When the experience requirement is
 			// reached, the panel hides itself.

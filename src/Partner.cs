@@ -759,13 +759,13 @@ public class Partner : GameElement
             {
                 RootGame.Instance.SetBtnEnableTexture(ref ss, uiPartnerHireImg, RootGame.Instance.sprSkillBuyIdle, RootGame.Instance.sprSkillBuyPressed);
             }
-            uiPartnerHireBtn.GetComponentInChildren<Text>().color = HexToColor32(isOwned ? "ffffff" : "323232");
+            uiPartnerHireBtn.GetComponentInChildren<Text>(true).color = HexToColor32(isOwned ? "ffffff" : "323232");
             uiGiNeedToHireTxt.color = HexToColor32(isOwned ? "ffffff" : "323232");
         }
         else
         {
             RootGame.Instance.SetBtnDisableTexture(ref ss, uiPartnerHireImg, RootGame.Instance.sprSkillBuyDisabled);
-            uiPartnerHireBtn.GetComponentInChildren<Text>().color = HexToColor32("323232");
+            uiPartnerHireBtn.GetComponentInChildren<Text>(true).color = HexToColor32("323232");
             uiGiNeedToHireTxt.color = HexToColor32("323232");
         }
         uiPartnerHireBtn.spriteState = ss;

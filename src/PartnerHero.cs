@@ -110,7 +110,7 @@ public class PartnerHero : Creature
         // normal or trophy state.
         if (partner.isOwned)
         {
-            if (RootGame.Instance.State == global::EState.Normal || RootGame.Instance.State == global::EState.ThophyNotification)
+            if (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification)
             {
                 if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
                 {

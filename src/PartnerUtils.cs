@@ -10,7 +10,7 @@ public static class PartnerUtils
 	/// </summary>
 	public static string GetDescription (Partner.EType type)
 	{
-        if (type == Partner.EType.BigFelix)
+        if (type == Partner.EType.Vadra)
         {
             return "While growing up, he wasn’t admired by most, owing to his crooked personality. Ask him a simple question and he would baffle you with the most sarcastic and often nasty comments. Least did he know, he would one day fight for the lives of his people as a feared soldier.";
         }

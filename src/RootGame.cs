@@ -1416,7 +1416,7 @@ public class RootGame : RootBase
 			RootBase.GP.Ads.Timer = value;
 			// Any timer value of zero or less switches the ads manager to End, and every value
 			// also refreshes all three countdown labels.
-			AdsManager.TimerState = ((value > 0f) ? AdsManager.ETimerState.Count : AdsManager.ETimerState.End);
+			AdsManager.TimerState = ((value > 0f) ? AdsManager.ETimerState.Process : AdsManager.ETimerState.Done);
 			string correctTimeFormat = BaseBehaviour.GetCorrectTimeFormat(value);
 			uiAdvertisingUsualTxt.text = correctTimeFormat;
 			uiAdvertisingCombatTxt.text = correctTimeFormat;

@@ -500,7 +500,7 @@ public class Skill : GameElement
 		RootGame.Instance.Notify (this, EMessage.SkillPurchased);
 		EmissionState = EEmissionState.Play;
 
-		AnalyticsEvents.Send ("skill_purchase", new string[] {"skill_name", "skill_count"}, this.Type, this.Count);
+		AnalyticsEvents.Send ("skill_purchase", new string[] {"skill_name", "skill_count"}, new object[] {this.Type, this.Count});
 	}
 
 	public void BuyForFree(int count)
@@ -515,7 +515,7 @@ public class Skill : GameElement
 
 		RootGame.Instance.Notify (this, EMessage.SkillPurchased);
 
-		AnalyticsEvents.Send ("skill_purchase", new string[] {"skill_name", "skill_count"}, this.Type, this.Count);
+		AnalyticsEvents.Send ("skill_purchase", new string[] {"skill_name", "skill_count"}, new object[] {this.Type, this.Count});
 	}
 
 	public void StartLearning()

@@ -10,7 +10,7 @@ public static class SkillTrainerUtils
 	/// </summary>
 	public static string GetDescription (SkillTrainer.EType type)
 	{
-        if (type == SkillTrainer.EType.Bear)
+        if (type == SkillTrainer.EType.BearGrills)
         {
             return "Bear grew up in Scotland to a Mother and Father that eschewed any type of traditional housing.  Bear was taught at an early age that if he wanted shelter he needed to build it with his own two hands. He began with small lean-to’s in the woods behind the home that his father built. Bear quickly graduated to more advanced structures and was confident building shelter in any type of environment that he found himself in. He will be your guide and mentor as you learn the methods of shelter building.";
         }

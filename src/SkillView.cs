@@ -153,7 +153,7 @@ public class SkillView : BaseBehaviour {
             }
         }
 
-        else if (e.Message == EMessage.GameCurrencyCountChanged) {
+        else if (e.Message == EMessage.CurrencyExpChanged) {
             // Button states are not refreshed on currency changes in Max bulk mode.
             if (RootGame.Instance.buyInBulk.State != BuyInBulk.ЕBuyState.Max) {
                 if (skill.State == Skill.EState.Off) {

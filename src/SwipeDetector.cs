@@ -226,9 +226,9 @@ public class SwipeDetector : BaseBehaviour
 	{
 		base.Update();
 
-		if (RootGame.Instance.State == global::EState.Gameplay || RootGame.Instance.State == global::EState.ThophyNotification)
+		if (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification)
 		{
-			if (RootGame.Instance.skillBuilding.State == SkillBuilding.EState.Enabled)
+			if (RootGame.Instance.skillBuilding.State == SkillBuilding.EState.Skilles)
 				HandleTouchInput();
 		}
 

@@ -44,7 +44,7 @@ public class TrophyNotification:BaseBehaviour {
 		if(RootGame.Instance.State==EState.Menu) {
 			return;
 		}
-		if((RootGame.Instance.CenterState==RootGame.ECenterState.SkillBuilding && RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skills) || RootGame.Instance.CenterState==RootGame.ECenterState.Combat) {
+		if((RootGame.Instance.CenterState==RootGame.ECenterState.SkillBuilding && RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skilles) || RootGame.Instance.CenterState==RootGame.ECenterState.Combat) {
 			if(name=="BTN_ChangeGameState") {
 				ChangeStateToGame();
 				RootGame.Instance.thophyNotificationGo.SetActive(false);
@@ -84,7 +84,7 @@ public class TrophyNotification:BaseBehaviour {
 		// Only shown during play or over a notice already showing, and only on the skills view;
 		// otherwise the call is dropped, not queued.
 		if(RootGame.Instance.State==EState.Game || RootGame.Instance.State==EState.ThophyNotification) {
-			if(RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skills) {
+			if(RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skilles) {
 				RootGame.Instance.State=EState.ThophyNotification;
 				uiTrophyNameTxt.text=trophyName;
 				uiTrophyRewardTxt.text=trophyReward;

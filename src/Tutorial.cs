@@ -191,22 +191,22 @@ public class Tutorial:BaseBehaviour {
 			}
 		} else if(e.Message==EMessage.SkillBuildingStateChanged) {
 			SkillBuilding.EState skillBuildingState=RootGame.Instance.skillBuilding.State;
-			if(state==EState.CloseSkillTrainersScreen && skillBuildingState==SkillBuilding.EState.Skills) {
+			if(state==EState.CloseSkillTrainersScreen && skillBuildingState==SkillBuilding.EState.Skilles) {
 				state=EState.SwipeToCombat;
 			} else if(state==EState.OpenSkillTrainersScreen && skillBuildingState==SkillBuilding.EState.SkillTrainers) {
 				state=EState.HireSkillTrainer;
 			} else if(state==EState.OpenWeaponsScreen && skillBuildingState==SkillBuilding.EState.Weapons) {
 				state=EState.BuyWeaponUpgrade;
-			} else if(state==EState.CloseWeaponsScreen && skillBuildingState==SkillBuilding.EState.Skills) {
+			} else if(state==EState.CloseWeaponsScreen && skillBuildingState==SkillBuilding.EState.Skilles) {
 				state=EState.WaitingForBoss;
 			} else if(state==EState.OpenPartnersScreen && skillBuildingState==SkillBuilding.EState.Partners) {
 				state=EState.HirePartner;
-			} else if(state==EState.ClosePartnersScreen && skillBuildingState==SkillBuilding.EState.Skills) {
+			} else if(state==EState.ClosePartnersScreen && skillBuildingState==SkillBuilding.EState.Skilles) {
 				state=EState.Completed;
 				AnalyticsEvents.Send("tutorial_complete");
             } else if(state==EState.EarnGoldToBuyBooster && skillBuildingState==SkillBuilding.EState.Boosters && RootGame.Instance.Gold>=RootGame.Instance.boostersList[0].Price) {
                 state=EState.BuyBooster;
-            } else if(state == EState.CloseBoostersScreen && skillBuildingState == SkillBuilding.EState.Skills) {
+            } else if(state == EState.CloseBoostersScreen && skillBuildingState == SkillBuilding.EState.Skilles) {
                 state = EState.UseBooster;
             }
 		} else if(e.Message==EMessage.SkillTrainerHired) {
@@ -369,7 +369,7 @@ public class Tutorial:BaseBehaviour {
         	btnSkip.gameObject.SetActive(false);
 	        // Adverts are shown again only when the skills view is open, matching the central view
 	        // to its own advert.
-	        if (RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skills) {
+	        if (RootGame.Instance.skillBuilding.State==SkillBuilding.EState.Skilles) {
 				RootGame.Instance.uiAdvertisingUsualGo.SetActive(RootGame.Instance.CenterState==RootGame.ECenterState.SkillBuilding);
 	        	RootGame.Instance.uiAdvertisingCombatGo.SetActive(RootGame.Instance.CenterState==RootGame.ECenterState.Combat);
 	        }

@@ -105,7 +105,7 @@ public class UpgradeAC : Upgrade
             return;
 		// Button state is rechecked only on these messages; other experience changes leave it as
 		// it was.
-		if (e.Message == EMessage.None ||
+		if (e.Message == EMessage.CurrencyExpChanged ||
 			e.Message == EMessage.UpgradePurchasedForExp ||
             e.Message == EMessage.AfterUpgradesReset)
             SetButtonsTextures();

@@ -61,7 +61,7 @@ public class UpgradesTtManager : GameElementsManager
                     {
                         // A non-multiplier effect grants the Multiplier value, cut down to an int,
                         // as free skill levels. For example, 25.9 gives 25.
-                        if (effectType == UpgradeTT.EEffectType.ProfitMultiplier)
+                        if (effectType == UpgradeTT.EEffectType.Multi)
                         {
                             RootGame.Instance.sList[(int)type].upgradesProfitMultiplier *= upgradesTtList[index].Multiplier;
                         }

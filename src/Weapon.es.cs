@@ -112,7 +112,7 @@ public class Weapon : GameElement
 	{
 		get
 		{
-			return GameElement.GetElementNameFromEnum(this.mType.ToString(), true);
+			return this.GetElementNameFromEnum(this.mType.ToString(), true);
 		}
 	}
 
@@ -253,65 +253,65 @@ public class Weapon : GameElement
 			// Prices are mantissa times a magnitude suffix. For example, 7.38 with "k" gives 7.38
 			// thousand, assuming the usual thousand scale for "k". From "aa" upward the suffixes
 			// continue past trillions, so costs rely on double range rather than exact integers.
-			this.buyCost = 7.38 * GameElement.GetAmountFromPrefix("k");
+			this.buyCost = 7.38 * this.GetAmountFromPrefix("k");
 			this.allDamageMultiplier = 0.1f;
 		}
 		else if (this.mType == Weapon.EType.GoBang)
 		{
 			this.description = "Makes a bang when the trigger is pulled.";
-			this.buyCost = 38.3 * GameElement.GetAmountFromPrefix("k");
+			this.buyCost = 38.3 * this.GetAmountFromPrefix("k");
 			this.allDamageMultiplier = 0.15f;
 		}
 		else if (this.mType == Weapon.EType.DocHoliday)
 		{
 			this.description = "The real Doc Holiday would be so impressed, not.";
-			this.buyCost = 119.1 * GameElement.GetAmountFromPrefix("k");
+			this.buyCost = 119.1 * this.GetAmountFromPrefix("k");
 			this.allDamageMultiplier = 0.25f;
 		}
 		else if (this.mType == Weapon.EType.BlackLabel)
 		{
 			this.description = "About as strong as the drink.";
-			this.buyCost = 320.57 * GameElement.GetAmountFromPrefix("k");
+			this.buyCost = 320.57 * this.GetAmountFromPrefix("k");
 			this.allDamageMultiplier = 0.5f;
 		}
 		else if (this.mType == Weapon.EType.GoldLabel)
 		{
 			this.description = "Smoother and stronger than Black.";
-			this.buyCost = 2.4 * GameElement.GetAmountFromPrefix("m");
+			this.buyCost = 2.4 * this.GetAmountFromPrefix("m");
 			this.allDamageMultiplier = 0.75f;
 			this.enemyGoldProfitMultiplier = 0.05f;
 		}
 		else if (this.mType == Weapon.EType.BlueLabel)
 		{
 			this.description = "The good stuff, hang on to this one!";
-			this.buyCost = 21.45 * GameElement.GetAmountFromPrefix("m");
+			this.buyCost = 21.45 * this.GetAmountFromPrefix("m");
 			this.allDamageMultiplier = 1f;
 			this.enemyGoldProfitMultiplier = 0.25f;
 		}
 		else if (this.mType == Weapon.EType.SmokeWagon)
 		{
 			this.description = "A quality revolver that has some giddyup.";
-			this.buyCost = 110.2 * GameElement.GetAmountFromPrefix("m");
+			this.buyCost = 110.2 * this.GetAmountFromPrefix("m");
 			this.allDamageMultiplier = 1.11f;
 			this.enemyGoldProfitMultiplier = 0.33f;
 		}
 		else if (this.mType == Weapon.EType.MasterK)
 		{
 			this.description = "More damage, more gold drop profit.";
-			this.buyCost = 957.41 * GameElement.GetAmountFromPrefix("m");
+			this.buyCost = 957.41 * this.GetAmountFromPrefix("m");
 			this.allDamageMultiplier = 1.25f;
 			this.enemyGoldProfitMultiplier = 0.45f;
 		}
 		else if (this.mType == Weapon.EType.TheDirty)
 		{
 			this.description = "The best pistol you can find in the Wasteland.";
-			this.buyCost = 6.06 * GameElement.GetAmountFromPrefix("b");
+			this.buyCost = 6.06 * this.GetAmountFromPrefix("b");
 			this.allDamageMultiplier = 1.5f;
 			this.enemyGoldProfitMultiplier = 1f;
 		}
 		else if (this.mType == Weapon.EType.RedRyder)
 		{
-			this.buyCost = 70.23 * GameElement.GetAmountFromPrefix("b");
+			this.buyCost = 70.23 * this.GetAmountFromPrefix("b");
 			this.description = "On every kid’s Christmas List.";
 			this.allDamageMultiplier = 2f;
 			this.heroCriticalDamageMultiplier = 0.05f;
@@ -319,7 +319,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Ranger)
 		{
-			this.buyCost = 842.25 * GameElement.GetAmountFromPrefix("b");
+			this.buyCost = 842.25 * this.GetAmountFromPrefix("b");
 			this.description = "The equipped scope allows greater accuracy.";
 			this.allDamageMultiplier = 3.03f;
 			this.heroCriticalDamageMultiplier = 0.1f;
@@ -327,7 +327,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Rosco)
 		{
-			this.buyCost = 8.27 * GameElement.GetAmountFromPrefix("t");
+			this.buyCost = 8.27 * this.GetAmountFromPrefix("t");
 			this.description = "A quality rifle that gets the job done.";
 			this.allDamageMultiplier = 4.04f;
 			this.heroCriticalDamageMultiplier = 0.15f;
@@ -335,7 +335,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.LongPump)
 		{
-			this.buyCost = 167.0 * GameElement.GetAmountFromPrefix("t");
+			this.buyCost = 167.0 * this.GetAmountFromPrefix("t");
 			this.description = "Pump action rifle with increased gold drop profit.";
 			this.allDamageMultiplier = 5.45f;
 			this.heroCriticalDamageMultiplier = 0.23f;
@@ -343,7 +343,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.ThePCR)
 		{
-			this.buyCost = 3.08 * GameElement.GetAmountFromPrefix("aa");
+			this.buyCost = 3.08 * this.GetAmountFromPrefix("aa");
 			this.description = "What does PCR stand for? Thats for you to find out.";
 			this.allDamageMultiplier = 6.66f;
 			this.heroCriticalDamageMultiplier = 0.31f;
@@ -351,7 +351,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Baller)
 		{
-			this.buyCost = 66.75 * GameElement.GetAmountFromPrefix("aa");
+			this.buyCost = 66.75 * this.GetAmountFromPrefix("aa");
 			this.description = "Don’t be fooled by its vintage look, this is a powerful rifle.";
 			this.allDamageMultiplier = 7.47f;
 			this.heroTapDamageMultiplier = 0.02f;
@@ -360,7 +360,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Vasya)
 		{
-			this.buyCost = 2.57 * GameElement.GetAmountFromPrefix("ab");
+			this.buyCost = 2.57 * this.GetAmountFromPrefix("ab");
 			this.description = "Pump action rifle with a critical damage boost.";
 			this.allDamageMultiplier = 8f;
 			this.heroTapDamageMultiplier = 0.04f;
@@ -369,7 +369,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Hammer)
 		{
-			this.buyCost = 73.5 * GameElement.GetAmountFromPrefix("ab");
+			this.buyCost = 73.5 * this.GetAmountFromPrefix("ab");
 			this.description = "Aptly named, this rifle hits hard.";
 			this.allDamageMultiplier = 9.99f;
 			this.heroTapDamageMultiplier = 0.06f;
@@ -378,7 +378,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Mankiller)
 		{
-			this.buyCost = 4.44 * GameElement.GetAmountFromPrefix("ac");
+			this.buyCost = 4.44 * this.GetAmountFromPrefix("ac");
 			this.description = "Other than zombies, animals, what else is there to kill?";
 			this.allDamageMultiplier = 10f;
 			this.heroTapDamageMultiplier = 0.08f;
@@ -387,7 +387,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.BlackMamba)
 		{
-			this.buyCost = 245.58 * GameElement.GetAmountFromPrefix("ac");
+			this.buyCost = 245.58 * this.GetAmountFromPrefix("ac");
 			this.description = "The best rifle the Wasteland has but... ...shouldn't this rifle be black?";
 			this.allDamageMultiplier = 12.5f;
 			this.heroTapDamageMultiplier = 0.1f;
@@ -398,7 +398,7 @@ public class Weapon : GameElement
 		{
 			// From here on every automatic rifle costs 5.56 of an ever larger suffix, so only the
 			// suffix decides the price order.
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("ad");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("ad");
 			this.description = "Sub & full auto with scope.";
 			this.allDamageMultiplier = 15f;
 			this.heroTapDamageMultiplier = 0.12f;
@@ -408,7 +408,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.GangstaGutr)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("ae");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("ae");
 			this.description = "Serious damage with strong gold drop profit.";
 			this.allDamageMultiplier = 16.75f;
 			this.heroTapDamageMultiplier = 0.14f;
@@ -418,7 +418,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.ThePig)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("af");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("af");
 			this.description = "A quality weapon to dispatch Wasteland foes.";
 			this.allDamageMultiplier = 18.5f;
 			this.heroTapDamageMultiplier = 0.16f;
@@ -428,7 +428,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.BulletDispenser)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("ah");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("ah");
 			this.description = "Well it does dispense bullets doesn’t it?";
 			this.allDamageMultiplier = 20.25f;
 			this.heroTapDamageMultiplier = 0.18f;
@@ -438,7 +438,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Toaster)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("ak");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("ak");
 			this.description = "We like it burnt!";
 			this.allDamageMultiplier = 22.25f;
 			this.heroTapDamageMultiplier = 0.2f;
@@ -449,7 +449,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Reaper)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("an");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("an");
 			this.description = "He will follow you, looking for fresh souls.";
 			this.allDamageMultiplier = 24f;
 			this.heroTapDamageMultiplier = 0.22f;
@@ -460,7 +460,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.LeadSpitter)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("aq");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("aq");
 			this.description = "Killing enemies with hot lead spit from a short barrel.";
 			this.allDamageMultiplier = 26.75f;
 			this.heroTapDamageMultiplier = 0.24f;
@@ -471,7 +471,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.WidowMaker)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("at");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("at");
 			this.description = "Do female zombies have husbands?";
 			this.allDamageMultiplier = 29f;
 			this.heroTapDamageMultiplier = 0.26f;
@@ -482,7 +482,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.MaDeuce)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("aw");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("aw");
 			this.description = "Serving the military for years, it should be just fine for you.";
 			this.allDamageMultiplier = 29.99f;
 			this.heroTapDamageMultiplier = 0.28f;
@@ -493,7 +493,7 @@ public class Weapon : GameElement
 		}
 		else if (this.mType == Weapon.EType.Choppa)
 		{
-			this.buyCost = 5.56 * GameElement.GetAmountFromPrefix("az");
+			this.buyCost = 5.56 * this.GetAmountFromPrefix("az");
 			this.description = "Standard looks but extremely capable.";
 			this.allDamageMultiplier = 30f;
 			this.heroTapDamageMultiplier = 0.3f;

@@ -195,14 +195,14 @@ public class WeaponView : BaseBehaviour
         if (RootGame.Instance.Gold >= hero.LevelUpInBulkCost)
         {
             RootGame.Instance.SetBtnEnableTexture(ref spriteState, imgHeroLevelUp, RootGame.Instance.sprGreenIdle, RootGame.Instance.sprGreenPressed);
-            btnHeroLevelUp.GetComponentInChildren<Text>().color = HexToColor32("ffffff");
-            txtHeroLevelUpCost.color = HexToColor32("ffffff");
+            btnHeroLevelUp.GetComponentInChildren<Text>(true).color = GameElement.HexToColor32("ffffff");
+            txtHeroLevelUpCost.color = GameElement.HexToColor32("ffffff");
         }
         else
         {
             RootGame.Instance.SetBtnDisableTexture(ref spriteState, imgHeroLevelUp, RootGame.Instance.sprSkillBuyDisabled);
-            btnHeroLevelUp.GetComponentInChildren<Text>().color = HexToColor32("323232");
-            txtHeroLevelUpCost.color = HexToColor32("323232");
+            btnHeroLevelUp.GetComponentInChildren<Text>(true).color = GameElement.HexToColor32("323232");
+            txtHeroLevelUpCost.color = GameElement.HexToColor32("323232");
         }
         btnHeroLevelUp.spriteState = spriteState;
 

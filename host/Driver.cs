@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    // The public way for tests to start the "Game" scene with the program's own scene code, step frames and feed input.
+    public static class Driver
+    {
+        public const float Frame = 1f / 40;
+
+        // A fresh engine, then the "Game" scene as the program loads it (behind the demo check, which only the "Loading" scene holds).
+        public static void StartGame(bool newGame = true)
+        {
+            EngineHost.Reset();
+            if (newGame)
+                PlayerPrefs.DeleteAll();
+            Scenes.Install();
+            SceneManager.LoadScene("Game");
+            Run(Frame);
+        }
+
+        public static void Run(float seconds)
+        {
+            for (float t = 0; t < seconds - 1e-4f; t += Frame)
+                EngineHost.Step(Frame);
+        }
+
+        public static GameObject Find(string name)
+        {
+            var canvas = GameObject.Find("Canvas");
+            return Array.Find(canvas.GetComponentsInChildren<Transform>(true), t => t.name == name)?.gameObject;
+        }
+
+        public static string Text(string name) => Find(name).GetComponent<Text>().text;
+
+        // A click reaches a button only when it is shown and interactable, as on a screen.
+        public static bool Click(string name)
+        {
+            var button = Find(name).GetComponent<Button>();
+            if (!button.gameObject.activeInHierarchy || !button.interactable)
+                return false;
+            button.onClick.Invoke();
+            Run(Frame);
+            return true;
+        }
+
+        public static void Tap(Vector2 position)
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Began, tapCount = 1 });
+            EngineHost.Step(Frame);
+            Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended, tapCount = 1 });
+            EngineHost.Step(Frame);
+            Input.SetTouches();
+            EngineHost.Step(Frame);
+        }
+
+        public static void Key(KeyCode key)
+        {
+            Input.PressKey(key);
+            EngineHost.Step(Frame);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for Unity's UnityEngine.Networking.UnityWebRequest (a real HTTP GET through HttpClient).
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequest : IDisposable
+    {
+        static readonly HttpClient s_Client = new HttpClient();
+
+        string url;
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
+        public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
+        public string error { get; private set; }
+        public long responseCode { get; private set; }
+
+        public static UnityWebRequest Get(string uri)
+        {
+            return new UnityWebRequest { url = uri };
+        }
+
+        // Form-style escaping as Unity's: spaces become '+'.
+        public static string EscapeURL(string s)
+        {
+            return WebUtility.UrlEncode(s);
+        }
+
+        // The GET runs in the background; the returned operation's isDone turns true when it has finished.
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            var operation = new UnityWebRequestAsyncOperation();
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using (var response = await s_Client.GetAsync(url))
+                    {
+                        responseCode = (long)response.StatusCode;
+                        downloadHandler.text = await response.Content.ReadAsStringAsync();
+                        isHttpError = responseCode >= 400;
+                        if (isHttpError)
+                            error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                    }
+                }
+                catch (Exception e)
+                {
+                    isNetworkError = true;
+                    error = e.Message;
+                }
+                operation.isDone = true;
+            });
+            return operation;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+    }
+
+    public class DownloadHandler
+    {
+        public string text { get; internal set; }
+    }
+}
