@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -28,10 +27,13 @@ namespace Host
                 EngineHost.Step(Frame);
         }
 
-        public static GameObject Find(string name)
+        // "A/B" finds B under A, where a name stands more than once in the scene; the first match in scene order.
+        public static GameObject Find(string path)
         {
-            var canvas = GameObject.Find("Canvas");
-            return Array.Find(canvas.GetComponentsInChildren<Transform>(true), t => t.name == name)?.gameObject;
+            var found = GameObject.Find("Canvas");
+            foreach (var name in path.Split('/'))
+                found = Array.Find(found.GetComponentsInChildren<Transform>(true), t => t.name == name)?.gameObject;
+            return found;
         }
 
         public static string Text(string name) => Find(name).GetComponent<Text>().text;
