@@ -59,6 +59,22 @@ namespace Host
             EngineHost.Step(Frame);
         }
 
+        // A one-finger drag: began, moved for a few frames, ended.
+        public static void Swipe(Vector2 from, Vector2 to)
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
+            EngineHost.Step(Frame);
+            for (int i = 1; i <= 4; i++)
+            {
+                Input.SetTouches(new Touch { fingerId = 0, position = Vector3.Lerp(from, to, i / 4f), phase = TouchPhase.Moved });
+                EngineHost.Step(Frame);
+            }
+            Input.SetTouches(new Touch { fingerId = 0, position = to, phase = TouchPhase.Ended });
+            EngineHost.Step(Frame);
+            Input.SetTouches();
+            Run(1);
+        }
+
         public static void Key(KeyCode key)
         {
             Input.PressKey(key);
