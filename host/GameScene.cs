@@ -109,14 +109,14 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
             BTN_{Statistics|Tutorial|RateGame|PbShop|Help|GooglePlay|SettingsBack|ResetProgress|Support} >Settings: Button
             BTN_CloudSave >Settings >IOSCloudDataView.Activate: Button
           UI_Help
-            BTN_{SendFeedback|SettingsHelpBack} >Settings: Button
+            BTN_SendFeedback >Settings >FeedbackScreenView.Show: Button
+            BTN_SettingsHelpBack >Settings: Button
           UI_Statistics: Statistics
             TXT_{TotalExpEarned|SkillUpgrades|Eps|AllDamageMultiplier|TapDamageMultiplier|CriticalTapChance|CriticalTapMultiplier|TotalGoldMultiplier|TimeSinceLastSagesClaim|Playtime|LifetimeExpEarned|TotalSkillUpgrades|SagesExpProfitMultiplier|DepotExpProfitMultiplier|DepotSkillsLearningSpeedMultiplier|TotalSagesClaim|LifetimeGoldEarned|TotalMonsterKills|TotalBossKills|TotalShots|TotalCriticals|HighestStage|LifetimePlaytime}Value: Text
             BTN_StatisticsExit >Settings: Button
           UI_Tutorial
             BTN_TutorialExit >Settings: Button
           UI_Feedback
-            BTN_FeedbackExit >Settings: Button
         PromoCodeReaderView: PromoCodeReaderView
           INPT_PromoCode @_codeInput: InputField
           BTN_PromoSubmit >PromoCodeReaderView.Submit: Button
@@ -254,6 +254,7 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
     BTN_SendFeedback >FeedbackScreenView: Image, Button
     TXT_FeedbackMessage: Text
     INPT_Feedback{Email|Subject|Message} >FeedbackScreenView.OnInputValueChanged: InputField
+    BTN_FeedbackExit >Settings >FeedbackScreenView.Hide: Button
   OutroScreen1: OutroScreenView
     BTN_Continue >OutroScreenView: Button
     BTN_Message_Pt1 ! >OutroScreenView: Button
@@ -336,6 +337,8 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
             Prefabs.Set(Get<GoldDropManager>(), "mGoldPrefab", Prefabs.Inspector("mGoldPrefab"));
             Prefabs.Set(Get<PartnerProjectilesManager>(), "projectilePrefab", Prefabs.Inspector("projectilePrefab").transform);
             Prefabs.Set(Get<PromoCodeReaderView>(), "_viewSystem", Get<ViewSystem>());
+            Get<RootGame>().gameObject.FindInTree<Text>("TXT_BuyInBulkValue").text = "x1";
+            Get<FeedbackScreenView>().gameObject.FindInTree<InputField>("INPT_FeedbackMessage").characterLimit = 500;
             foreach (var p in built.OfType<DepoProduct>())
                 (p.Name, p.Description, p.Price) = Depot[p.name.Substring(3)];
 
@@ -348,6 +351,8 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
             Get<Explosion>().GetComponent<Animator>().AddState("Explosion", 0.5f, 0, Event(0.05f, "GetRandomPosition"), Event(0.45f, "Deactivate"));
             Get<Enemy>().GetComponent<Animator>().AddState("Spawn", 0.5f, 1);
             Get<Enemy>().GetComponent<Animator>().AddState("Death", 1f, 1);
+            foreach (var title in new[] { "Empty", "MiniBoss", "Boss", "BattleFailed", "BossDefeated" })
+                Get<BossTitleScreen>().GetComponent<Animator>().AddState(title, 2f);
         }
 
         static T Get<T>() where T : Component => built.OfType<T>().First();

@@ -9,7 +9,8 @@ namespace Host
         public static void Install()
         {
             EngineHost.BuildScenes = new[] { "Loading", "Game" };
-            EngineHost.ExecutionOrder = new[] { typeof(RootGame) };
+            // ScreenInfo after the default time: its Start tells the screen corrections that subscribe in their Start.
+            EngineHost.ExecutionOrder = new[] { typeof(RootGame), typeof(MonoBehaviour), typeof(ScreenInfo) };
             EngineHost.SceneBuilder = name =>
             {
                 Prefabs.Register();

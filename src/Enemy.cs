@@ -972,7 +972,7 @@ public class Enemy : Creature
 		bool isFirstGoldTrophyGoing = (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification) && RootGame.Instance.CenterState == RootGame.ECenterState.Combat;
         // Gold is paid before MobDefeated/BossDefeated run. BossDefeated resets Type to Normal and
         // may raise Stage, which would change GoldDrop if this call came later.
-        RootGame.Instance.IncreaseGold(GoldDrop, isFirstGoldTrophyGoing);
+        RootGame.Instance.IncreaseGold(GoldDrop, !isFirstGoldTrophyGoing);
 
         RootGame.Instance.Notify(EMessage.EnemyDefeated, null);
         

@@ -128,8 +128,6 @@ public class HeroStats : BaseBehaviour
     public override void Start()
     {
         base.Start();
-
-        SetScreenshotProcess();
     }
 
     public void SetScreenshotProcess()

@@ -595,11 +595,6 @@ public class Partner : GameElement
     {
         try
         {
-            // Orewall is always matched, whatever the row's name. Every data row therefore becomes
-            // one of its skills.
-            if (Type == EType.Orewall)
-                return "Orewall";
-
             return partnerSkills.dataArray[ind].NAME;
         }
         catch

@@ -181,10 +181,10 @@ public class Tutorial:BaseBehaviour {
 				state=EState.OpenSkillTrainersScreen;
 			}
 		} else if(e.Message==EMessage.SkillPurchased) {
-			// Only a Foraging skill counts as a purchase here; other skills keep the step
-			// unchanged.
+			// The first step counts a ShelterBuilding purchase and the second a Foraging one; other
+			// skills keep the step unchanged.
 			Skill skill=sender as Skill;
-			if(state==EState.BuyFirstSkill && skill.Type==Skill.EType.Foraging) {
+			if(state==EState.BuyFirstSkill && skill.Type==Skill.EType.ShelterBuilding) {
 				state=EState.EarnExpToBuySecondSkill;
 			} else if(state==EState.BuySecondSkill && skill.Type==Skill.EType.Foraging) {
 				state=EState.EarnExpToBuySkillTrainer;

@@ -131,7 +131,7 @@ public class UpgradeAC : Upgrade
 	{
 		Object.Destroy(mUpgradeGo.gameObject);
 		// Checked before advancing; the object is destroyed even when no next row exists.
-		if (upgradeParser.CurrentPosition >= dataArray.Length)
+		if (upgradeParser.CurrentPosition + 1 >= dataArray.Length)
 			return false;
         upgradeParser.Correction++;
         upgradeParser.CurrentPosition++;

@@ -138,7 +138,7 @@ public class UpgradeTT : Upgrade
 		Object.Destroy(mUpgradeGo.gameObject);
 		// The bounds check comes after Destroy, so the object is removed even when nothing
 		// follows.
-		if (upgradeParser.CurrentPosition >= dataArray.Length)
+		if (upgradeParser.CurrentPosition + 1 >= dataArray.Length)
 			return false;
         upgradeParser.Correction++;
         upgradeParser.CurrentPosition++;

@@ -44,16 +44,14 @@ public class UpgradesAcManager : GameElementsManager
                 Debug.Log("UpgradeAC Name =" + upgradesAcList[index].Name);
 
                 // Experience is charged and the upgrade marked as bought before the next element
-                // is made. If that fails, the method returns with no effect applied and no sound
-                // played.
+                // is made; at the end of the data no next element comes, but the effect applies.
                 if (RootGame.Instance.Exp >= upgradesAcList[index].Price)
                 {
                     RootGame.Instance.Exp -= upgradesAcList[index].Price;
                     Debug.Log("Exp =" + RootGame.Instance.Exp);
                     upgradesAcList[index].wasPurchased = true;
 
-                    if (!upgradesAcList[index].CreateNextElement())
-                        return;
+                    upgradesAcList[index].CreateNextElement();
 
                     // Any type other than All and SagesEffectiveness is used as a skill index, so
                     // those enum values must line up with sList.

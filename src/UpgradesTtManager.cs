@@ -52,8 +52,7 @@ public class UpgradesTtManager : GameElementsManager
                     Debug.Log("SagesCount =" + RootGame.Instance.SagesCount);
                     upgradesTtList[index].wasPurchased = true;
 
-                    if (!upgradesTtList[index].CreateNextElement())
-                        return;
+                    upgradesTtList[index].CreateNextElement();
 
                     UpgradeTT.EEffectType effectType = upgradesTtList[index].EffectType;
 

@@ -19,7 +19,17 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri)
         {
-            return new UnityWebRequest { url = uri };
+            return new UnityWebRequest { url = Route(uri) };
+        }
+
+        // Like /etc/hosts: WEB_HOSTS="host=http://address:port;..." sends the requests for a host to that base address.
+        static string Route(string uri)
+        {
+            var u = new Uri(uri);
+            foreach (var entry in (Environment.GetEnvironmentVariable("WEB_HOSTS") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
+                if (entry.Split('=')[0].Trim() == u.Host)
+                    return entry.Substring(entry.IndexOf('=') + 1).Trim().TrimEnd('/') + u.PathAndQuery;
+            return uri;
         }
 
         // Form-style escaping as Unity's: spaces become '+'.

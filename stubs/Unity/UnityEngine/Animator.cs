@@ -13,9 +13,11 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal AnimatorStateInfo(float length, float normalizedTime) { this.length = length; this.normalizedTime = normalizedTime; }
+        internal AnimatorStateInfo(float length, float normalizedTime, string name) { this.length = length; this.normalizedTime = normalizedTime; this.name = name; }
         public float length { get; }
         public float normalizedTime { get; }
+        readonly string name;
+        public bool IsName(string name) => this.name == name;
     }
 
     public class Animator : Behaviour
@@ -76,7 +78,7 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo(Length(layerIndex), norm.TryGetValue(layerIndex, out var t) ? t : 0f);
+            new AnimatorStateInfo(Length(layerIndex), norm.TryGetValue(layerIndex, out var t) ? t : 0f, current.TryGetValue(layerIndex, out var n) ? n : null);
 
         // One frame: states loop, normalizedTime grows past 1; each event fires every cycle when its time is crossed.
         internal void Advance(float deltaTime)

@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.AudioSource, AudioListener, Camera, Canvas, CanvasGroup, Collider and Collision (Unity engine).
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -17,8 +18,10 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; paused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }
         public void UnPause() { if (paused) { isPlaying = true; paused = false; } }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        // The clips played as one-shots, newest last (not Unity's: for tests to read).
+        public List<AudioClip> OneShots { get; } = new List<AudioClip>();
+        public void PlayOneShot(AudioClip clip) => OneShots.Add(clip);
+        public void PlayOneShot(AudioClip clip, float volumeScale) => OneShots.Add(clip);
     }
 
     public class AudioListener : Behaviour
