@@ -295,8 +295,8 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
         static readonly Dictionary<string, Type> types = typeof(GameObject).Assembly.GetTypes().Where(t => t.Namespace?.StartsWith("UnityEngine") == true)
             .Concat(typeof(RootGame).Assembly.GetTypes()).Where(t => typeof(Component).IsAssignableFrom(t))
             .GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.Last());
-        static List<Component> built;
-        static List<Action> wiring;
+        static List<Component> built = new List<Component>();
+        static List<Action> wiring = new List<Action>();
 
         class Node { public string Line; public List<Node> Kids = new List<Node>(); }
 
@@ -304,16 +304,7 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
         {
             built = new List<Component>();
             wiring = new List<Action>();
-            var stack = new List<Node> { new Node() };
-            foreach (var line in Tree.Split('\n').Where(l => l.Trim().Length > 0))
-            {
-                int depth = (line.Length - line.TrimStart().Length) / 2;
-                var node = new Node { Line = line.Trim() };
-                stack[depth].Kids.Add(node);
-                stack.RemoveRange(depth + 1, stack.Count - depth - 1);
-                stack.Add(node);
-            }
-            foreach (var root in stack[0].Kids)
+            foreach (var root in Parse(Tree))
                 if (!(root.Line.StartsWith("MusicSingleton") && Object.FindObjectOfType<MusicSingleton>() != null
                     || root.Line.StartsWith("PlayService") && Object.FindObjectOfType<PlayService>() != null))
                     Make(root, null, "");
@@ -355,14 +346,38 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
                 Get<BossTitleScreen>().GetComponent<Animator>().AddState(title, 2f);
         }
 
+        static List<Node> Parse(string text)
+        {
+            var stack = new List<Node> { new Node() };
+            foreach (var line in text.Split('\n').Where(l => l.Trim().Length > 0))
+            {
+                int depth = (line.Length - line.TrimStart().Length) / 2;
+                var node = new Node { Line = line.Trim() };
+                stack[depth].Kids.Add(node);
+                stack.RemoveRange(depth + 1, stack.Count - depth - 1);
+                stack.Add(node);
+            }
+            return stack[0].Kids;
+        }
+
+        // The objects of a tree in the same syntax, outside the scene's own lists (the prefabs); returns the first root.
+        internal static GameObject Objects(string text, Transform parent)
+        {
+            int count = built.Count;
+            var first = Parse(text).Select(root => Make(root, parent, "")).ToList()[0];
+            built.RemoveRange(count, built.Count - count);
+            return first;
+        }
+
         static T Get<T>() where T : Component => built.OfType<T>().First();
 
         static AnimationEvent Event(float time, string function) => new AnimationEvent { time = time, functionName = function };
 
         static Component On(GameObject go, Type type) => built.FirstOrDefault(c => c.gameObject == go && type.IsInstanceOfType(c));
 
-        static void Make(Node node, Transform parent, string value)
+        static GameObject Make(Node node, Transform parent, string value)
         {
+            GameObject first = null;
             var parts = node.Line.Split(':');
             var words = parts[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var name = string.Join(" ", words.Where(w => !"!#>@".Contains(w[0]))).Replace("$", value);
@@ -370,6 +385,7 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
             foreach (var copy in copies.Success ? copies.Groups[1].Value.Split('|') : new[] { value })
             {
                 var go = new GameObject(copies.Success ? name.Replace(copies.Value, copy) : name);
+                first = first ?? go;
                 if (parent != null || name == "Canvas") go.AddComponent<RectTransform>();
                 if (parent != null) go.transform.SetParent(parent, false);
                 foreach (var type in parts.Length > 1 ? parts[1].Split(',') : new string[0])
@@ -386,6 +402,7 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
                 }
                 foreach (var kid in node.Kids) Make(kid, go.transform, copies.Success ? copy : value);
             }
+            return first;
         }
 
         // The inspector reference: the object, its Transform or its component of the field's type, in the nearest
