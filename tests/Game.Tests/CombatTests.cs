@@ -3,28 +3,19 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Player;
 
 public class CombatTests
 {
     static readonly Vector2 Middle = new Vector2(360, 640);
-
-    static bool Shown(string path) => Driver.Find(path).activeInHierarchy;
 
     static bool TitlePlays(string state) => Driver.Find("BossTitle").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 
     // A new game with the tutorial skipped through its own button, in the combat view.
     static void StartInCombat()
     {
-        Driver.StartGame();
-        Driver.Run(1);
-        Assert.True(Driver.Click("BTN_SkipTutorial"));
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
-    }
-
-    static void Kill()
-    {
-        Driver.Tap(Middle);
-        Driver.Run(1.2f);
+        StartSkippingTutorial();
+        SwipeToCombat();
     }
 
     // Brings the game to the last stage of a city with nine mobs down, then kills the tenth and the boss.
@@ -49,7 +40,7 @@ public class CombatTests
         var combat = Driver.Find("GS_Combat").transform;
         float skillsX = skills.position.x;
 
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         Assert.Equal(RootGame.ECenterState.Combat, RootGame.Instance.CenterState);
         Assert.Equal(skillsX, combat.position.x);
         Assert.Equal(skillsX - Screen.width, skills.position.x);
@@ -211,7 +202,7 @@ public class CombatTests
             ("Weapons", "Weapons"), ("Partners", "Partners"), ("Boosters", "Boosters") })
         {
             if (button == "Weapons")
-                Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+                SwipeToCombat();
             Assert.True(Driver.Click("BTN_" + button) && Shown(panel) && !Shown("Skilles"));
             Driver.Run(1);
             Assert.True(Driver.Click("BTN_" + button) && !Shown(panel) && Shown("Skilles"));
@@ -235,7 +226,7 @@ public class CombatTests
     {
         Driver.StartGame();
         Driver.Run(1);
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         Assert.Equal(RootGame.ECenterState.SkillBuilding, RootGame.Instance.CenterState);
 
         Driver.Click("BTN_SkipTutorial");
@@ -244,7 +235,7 @@ public class CombatTests
         Driver.Swipe(new Vector2(600, 1100), new Vector2(100, 1100));
         Assert.Equal(RootGame.ECenterState.SkillBuilding, RootGame.Instance.CenterState);
 
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         Assert.Equal(RootGame.ECenterState.Combat, RootGame.Instance.CenterState);
         string health = Driver.Text("TXT_Health");
         Driver.Tap(new Vector2(360, 100));

@@ -3,32 +3,20 @@ using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
+using static Player;
 
 // Issue 7: saving and loading, sages, the depot, rewarded ads, offline earnings and the progress reset.
 public class EconomyTests
 {
-    static bool Shown(string path) => Driver.Find(path).activeInHierarchy;
-    static double Number(string path) => double.Parse(Driver.Text(path));
-    static string Format(double amount) => RootGame.Instance.ChangeResourceAmountFormat(amount);
     static GameProgress GP => RootBase.GP;
-
-    static void Press(params string[] buttons)
-    {
-        foreach (var button in buttons)
-            Assert.True(Driver.Click(button), button);
-    }
 
     // A new game with the tutorial skipped, as a player who knows the game starts; some currency to spend.
     static void StartPlaying(double exp = 1e6, double gold = 1e6)
     {
-        Driver.StartGame();
-        Driver.Run(1);
-        Press("BTN_SkipTutorial");
+        StartSkippingTutorial();
         RootGame.Instance.IncreaseExp(exp);
         RootGame.Instance.IncreaseGold(gold);
     }
-
-    static void SwipeToCombat() => Driver.Swipe(new Vector2(600, 700), new Vector2(100, 700));
 
     // A trainer keeps the first skill learning and a partner deals damage, so both earn while away.
     static void HireTrainerAndPartner()

@@ -6,25 +6,16 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
+using static Player;
 
 public class ServicesTests
 {
-    static bool Shown(string path) => Driver.Find(path).activeInHierarchy;
-
     static InputField Field(string path) => Driver.Find(path).GetComponent<InputField>();
-
-    static void Kill()
-    {
-        Driver.Tap(new Vector2(360, 640));
-        Driver.Run(1.2f);
-    }
 
     // A game with the tutorial skipped, and the settings opened from the menu.
     static void OpenSettings(bool newGame = true)
     {
-        Driver.StartGame(newGame);
-        Driver.Run(1);
-        Driver.Click("BTN_SkipTutorial");
+        StartSkippingTutorial(newGame);
         Assert.True(Driver.Click("BTN_ChangeGameState") && Driver.Click("BTN_Settings"));
     }
 
@@ -80,7 +71,7 @@ public class ServicesTests
         Assert.True(Driver.Click("UI_ForagingClosedCanBuy"));
         root.IncreaseExp(root.sTrainList[0].ExpNeedToHire);
         Assert.True(Driver.Click("BTN_SkillTrainersTB") && Driver.Click("BTN_BearGrillsHire") && Driver.Click("BTN_TextTitle_SkillTrainersExit"));
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         Assert.True(Driver.Click("Tutorial/BTN_Ok"));
         root.IncreaseGold(root.Hero.levelUpCosts[0]);
         Assert.True(Driver.Click("BTN_Weapons") && Driver.Click("BTN_LevelUp") && Driver.Click("BTN_TextTitle_WeaponsExit"));
@@ -265,7 +256,7 @@ public class ServicesTests
         Assert.Same(tracks[RootGame.Instance.City.CurrentCityIndex % tracks.Length], music.clip);
         Assert.Contains(AudioHandler.Instance.GeneralClick, AudioHandler.Instance.GetComponent<AudioSource>().OneShots);
         Assert.True(Driver.Click("BTN_SettingsBack") && Driver.Click("BTN_ChangeGameState"));
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         RootBase.GP.Combat.Stage = RootGame.Instance.City.StagesCountRequirementForNextCity;
         RootBase.GP.Combat.MobsKilledInStage = 9;
         RootBase.GP.Combat.HeroLevel = 300;

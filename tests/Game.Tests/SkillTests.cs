@@ -1,9 +1,9 @@
-using System.Globalization;
 using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Player;
 
 // Issue 5: the skill jobs (learning, levels, trainers, upgrades, trophies, badges, statistics, hero stats).
 public class SkillTests
@@ -11,24 +11,10 @@ public class SkillTests
     // A new game with the tutorial skipped from the top bar, as a player may; exp given to reach a state quickly.
     static void Play(double exp = 0)
     {
-        Driver.StartGame();
-        Driver.Run(1);
-        Click("BTN_SkipTutorial");
+        StartSkippingTutorial();
         if (exp > 0) RootGame.Instance.Exp = exp;
         Driver.Run(Driver.Frame);
     }
-
-    static void Click(params string[] paths)
-    {
-        foreach (var path in paths)
-            Assert.True(Driver.Click(path), path);
-    }
-
-    static bool Shown(string path) => Driver.Find(path).activeInHierarchy;
-
-    static double Number(string path) => double.Parse(Driver.Text(path), CultureInfo.InvariantCulture);
-
-    static string Format(double value) => RootGame.Instance.ChangeResourceAmountFormat(value);
 
     [Fact]
     public void LearningASkillPaysItsEarningsWhenTheCycleEnds()
@@ -36,7 +22,7 @@ public class SkillTests
         Play();
         double earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
 
-        Click("BTN_ShelterBuilding");
+        Press("BTN_ShelterBuilding");
         Driver.Run(0.25f);
         Assert.Equal("0", Driver.Text("TXT_Exp"));
         Driver.Run(0.5f);
@@ -52,7 +38,7 @@ public class SkillTests
         Play(1000);
         double cost = Number("TXT_ShelterBuildingBuy"), earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
 
-        Click("BTN_ShelterBuildingBuy");
+        Press("BTN_ShelterBuildingBuy");
         Assert.Equal("2", Driver.Text("TXT_ShelterBuildingCount"));
         Assert.Equal(2 * earn, Number("TXT_ShelterBuildingEarnMoneyAmount"));
         Assert.Equal(Format(1000 - cost), Driver.Text("TXT_Exp"));
@@ -60,18 +46,18 @@ public class SkillTests
         double single = Number("TXT_ShelterBuildingBuy");
         Assert.Equal("x1", Driver.Text("TXT_BuyInBulkValue"));
         Assert.Equal("x1", Driver.Text("TXT_ShelterBuildingBuyRatio"));
-        Click("BTN_BuyInBulk");
+        Press("BTN_BuyInBulk");
         Assert.Equal("x10", Driver.Text("TXT_BuyInBulkValue"));
         Assert.Equal("x10", Driver.Text("TXT_ShelterBuildingBuyRatio"));
         Assert.True(Number("TXT_ShelterBuildingBuy") > 10 * single);
-        Click("BTN_BuyInBulk", "BTN_BuyInBulk");
+        Press("BTN_BuyInBulk", "BTN_BuyInBulk");
         Assert.Equal("Max", Driver.Text("TXT_BuyInBulkValue"));
         Assert.True(Number("TXT_ShelterBuildingBuy") <= RootBase.GP.Currency.Exp);
         int max = int.Parse(Driver.Text("TXT_ShelterBuildingBuyRatio").Substring(1));
 
-        Click("BTN_ShelterBuildingBuy");
+        Press("BTN_ShelterBuildingBuy");
         Assert.Equal((2 + max).ToString(), Driver.Text("TXT_ShelterBuildingCount"));
-        Click("BTN_BuyInBulk");
+        Press("BTN_BuyInBulk");
         Assert.Equal("x1", Driver.Text("TXT_ShelterBuildingBuyRatio"));
         Assert.Empty(EngineHost.Errors);
     }
@@ -80,21 +66,21 @@ public class SkillTests
     public void AHiredTrainerKeepsItsSkillLearningAndTheInfoPopupOpensAndCloses()
     {
         Play(1500);
-        Click("BTN_SkillTrainersTB");
+        Press("BTN_SkillTrainersTB");
         double exp = 1500 - RootGame.Instance.sTrainList[0].ExpNeedToHire;
 
-        Click("BTN_BearGrillsHire");
+        Press("BTN_BearGrillsHire");
         Assert.Equal(Format(exp), Driver.Text("TXT_Exp"));
         Assert.True(Shown("EL_BearGrills/IMG_Hired"));
         Assert.False(Shown("BTN_BearGrillsHire"));
         Driver.Run(2);
         Assert.True(RootBase.GP.Currency.Exp >= exp + 3 * Number("TXT_ShelterBuildingEarnMoneyAmount"));
 
-        Click("BTN_MickeyHawkSkills");
+        Press("BTN_MickeyHawkSkills");
         Assert.True(Shown("SkillTrainersInfo"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkName"), Driver.Text("SkillTrainersInfo/TXT_Name"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkDescription"), Driver.Text("SkillTrainersInfo/TXT_Skill"));
-        Click("SkillTrainersInfo/BTN_Exit");
+        Press("SkillTrainersInfo/BTN_Exit");
         Assert.False(Shown("SkillTrainersInfo"));
         Assert.Empty(EngineHost.Errors);
     }
@@ -104,10 +90,10 @@ public class SkillTests
     {
         Play(20000);
         double earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
-        Click("BTN_UpgradesTB");
+        Press("BTN_UpgradesTB");
         double price = RootGame.Instance.upgradesAcList[0].Price;
 
-        Click("BTN_UpgradeACShelterBuilding0Buy");
+        Press("BTN_UpgradeACShelterBuilding0Buy");
         Assert.Equal(Format(20000 - price), Driver.Text("TXT_Exp"));
         Assert.Equal(2 * earn, Number("TXT_ShelterBuildingEarnMoneyAmount"));
         Assert.Null(Driver.Find("EL_UpgradeACShelterBuilding0"));
@@ -121,10 +107,10 @@ public class SkillTests
     {
         Play();
         RootGame.Instance.SagesCount = 3000;
-        Click("BTN_UpgradesTB", "BTN_UpgradesCombat");
+        Press("BTN_UpgradesTB", "BTN_UpgradesCombat");
         Assert.True(Shown("EL_UpgradeTTForaging1"));
 
-        Click("BTN_UpgradeTTForaging1Buy");
+        Press("BTN_UpgradeTTForaging1Buy");
         Assert.Equal(3000 - RootGame.Instance.upgradesTtList[1].Price, RootBase.GP.Sages.Count);
         Assert.Equal("10", Driver.Text("TXT_ForagingCount"));
         Assert.True(Driver.Find("UI_ForagingOpened").activeSelf);
@@ -140,16 +126,16 @@ public class SkillTests
         float time = RootGame.Instance.sList[0].LearningTime;
         var goal = Driver.Text("EL_Trophy_ShelterBuilding/TXT_Name");
 
-        Click("BTN_BuyInBulk", "BTN_ShelterBuildingBuy");
+        Press("BTN_BuyInBulk", "BTN_ShelterBuildingBuy");
         Assert.True(Shown("ThophyNotification"));
         Assert.Equal(goal.Replace("Buy", "Collected:"), Driver.Text("TXT_TrophyName"));
         Assert.Equal(time / 2, RootGame.Instance.sList[0].LearningTime);
         Assert.Equal("2/5", Driver.Text("EL_Trophy_ShelterBuilding/TXT_CommonProgress"));
 
-        Click("BTN_TrophyNotification");
+        Press("BTN_TrophyNotification");
         Assert.False(Shown("ThophyNotification"));
         Assert.True(Shown("EL_Trophy_ShelterBuilding"));
-        Click("BTN_TrophiesCombat");
+        Press("BTN_TrophiesCombat");
         Assert.True(Shown("EL_Trophy_TapTimes"));
         Assert.False(Shown("EL_Trophy_ShelterBuilding"));
         Assert.Empty(EngineHost.Errors);
@@ -159,7 +145,7 @@ public class SkillTests
     public void ALifetimeTrophyPaysPlatinum()
     {
         Play();
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        SwipeToCombat();
         var reward = Driver.Text("EL_Trophy_TapTimes/TXT_Reward");
         RootBase.GP.Statistics.TapTimes = 99;
 
@@ -183,9 +169,9 @@ public class SkillTests
         Assert.True(Shown("IMG_SkillTrainersAlert"));
         Assert.True(Shown("IMG_UpgradesAlert"));
 
-        Click("BTN_SkillTrainersTB");
+        Press("BTN_SkillTrainersTB");
         Assert.False(Shown("IMG_SkillTrainersAlert"));
-        Click("BTN_UpgradesTB");
+        Press("BTN_UpgradesTB");
         Assert.False(Shown("IMG_UpgradesAlert"));
         Assert.Empty(EngineHost.Errors);
     }
@@ -194,8 +180,8 @@ public class SkillTests
     public void StatisticsShowTheFiguresAndFollowPlay()
     {
         Play(1000);
-        Click("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_SkillTrainersTB");
-        Click("BTN_ChangeGameState", "BTN_Settings", "BTN_Statistics");
+        Press("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_SkillTrainersTB");
+        Press("BTN_ChangeGameState", "BTN_Settings", "BTN_Statistics");
         Assert.True(Shown("UI_Statistics"));
         Driver.Run(0.1f);
         Assert.Equal(Driver.Text("TXT_ShelterBuildingCount"), Driver.Text("TXT_SkillUpgradesValue"));
@@ -210,7 +196,7 @@ public class SkillTests
     public void HeroStatsShowLevelAndExperiencePerSecondAndTheTabsSwitch()
     {
         Play(1000);
-        Click("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_HeroStats");
+        Press("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_HeroStats");
         Assert.True(Shown("HeroStats"));
         Driver.Run(1);
         Assert.Equal(RootBase.GP.Combat.HeroLevel.ToString(), Driver.Text("HeroStats/TXT_Level"));
@@ -219,13 +205,13 @@ public class SkillTests
 
         var head = Driver.Find("TXT_HeroStatsHead").GetComponent<Text>();
         var chest = Driver.Find("TXT_HeroStatsChest").GetComponent<Text>();
-        Click("BTN_HeroStatsChest");
+        Press("BTN_HeroStatsChest");
         var selected = chest.color;
         Assert.NotEqual(selected, head.color);
-        Click("BTN_HeroStatsHead");
+        Press("BTN_HeroStatsHead");
         Assert.Equal(selected, head.color);
         Assert.NotEqual(selected, chest.color);
-        Click("BTN_HeroStatsExit");
+        Press("BTN_HeroStatsExit");
         Assert.False(Shown("HeroStats"));
         Assert.Empty(EngineHost.Errors);
     }
@@ -235,8 +221,8 @@ public class SkillTests
     public void TooLittleCurrencyBuysNothing()
     {
         Play(3);
-        Click("BTN_ShelterBuildingBuy", "BTN_SkillTrainersTB", "BTN_BearGrillsHire");
-        Click("BTN_UpgradesTB", "BTN_UpgradeACShelterBuilding0Buy", "BTN_UpgradesCombat", "BTN_UpgradeTTForaging1Buy");
+        Press("BTN_ShelterBuildingBuy", "BTN_SkillTrainersTB", "BTN_BearGrillsHire");
+        Press("BTN_UpgradesTB", "BTN_UpgradeACShelterBuilding0Buy", "BTN_UpgradesCombat", "BTN_UpgradeTTForaging1Buy");
         Assert.Equal("1", Driver.Text("TXT_ShelterBuildingCount"));
         Assert.True(Driver.Find("BTN_BearGrillsHire").activeSelf);
         Assert.NotNull(Driver.Find("EL_UpgradeACShelterBuilding0"));
@@ -251,15 +237,15 @@ public class SkillTests
     public void TheLastUpgradeRowsAreReplacedByNothing()
     {
         Play(1e18);
-        Click("BTN_UpgradesTB");
+        Press("BTN_UpgradesTB");
         var rows = Driver.Find("Upgrades/ScrollContentAC").transform;
         int data = RootGame.Instance.cashUpgrades.dataArray.Length, shown = rows.childCount;
         for (int i = 0; i < data - shown; i++)
-            Click("BTN_" + rows.GetChild(0).name.Substring(3) + "Buy");
+            Press("BTN_" + rows.GetChild(0).name.Substring(3) + "Buy");
         var skill = RootGame.Instance.sList[(int)Skill.EType.WeaponMaking];
         double multiplier = skill.upgradesProfitMultiplier * RootGame.Instance.upgradesAcList[8].Multiplier;
 
-        Click("BTN_UpgradeACWeaponMaking8Buy");
+        Press("BTN_UpgradeACWeaponMaking8Buy");
         Assert.Equal(shown - 1, rows.childCount);
         Assert.Equal(rows.childCount, rows.Cast<Transform>().Select(t => t.name).Distinct().Count());
         Assert.Equal(multiplier, skill.upgradesProfitMultiplier);
@@ -271,11 +257,11 @@ public class SkillTests
     public void ATrainerHiredForAClosedSkillStartsItWhenBought()
     {
         Play(20000);
-        Click("BTN_SkillTrainersTB", "BTN_MickeyHawkHire", "BTN_SkillTrainersTB");
+        Press("BTN_SkillTrainersTB", "BTN_MickeyHawkHire", "BTN_SkillTrainersTB");
         Assert.False(RootGame.Instance.sList[1].isLearning);
         double exp = RootBase.GP.Currency.Exp - Number("TXT_ForagingBuyFirstTimeCost");
 
-        Click("UI_ForagingClosedCanBuy");
+        Press("UI_ForagingClosedCanBuy");
         Assert.True(Shown("UI_ForagingOpened"));
         Driver.Run(RootGame.Instance.sList[1].LearningTime * 2 + 0.1f);
         Assert.True(RootBase.GP.Currency.Exp >= exp + 2 * Number("TXT_ForagingEarnMoneyAmount"));

@@ -2,6 +2,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Player;
 
 // Issue 6: the hero and his weapons, partners and their skills, boosters (jobs J14-J17).
 public class TeamTests
@@ -11,15 +12,12 @@ public class TeamTests
     // A new game with the tutorial skipped, swiped over to combat, where the top bar holds Weapons, Partners and Boosters.
     static void StartInCombat(double gold)
     {
-        Driver.StartGame();
-        Driver.Run(1);
-        Driver.Click("BTN_SkipTutorial");
-        Driver.Swipe(new Vector2(600, 640), new Vector2(100, 640));
+        StartSkippingTutorial();
+        SwipeToCombat();
         RootGame.Instance.Gold = gold;
         Driver.Run(Driver.Frame);
     }
 
-    static bool Shown(string path) => Driver.Find(path).activeInHierarchy;
     static bool Lit(string path) => Driver.Find(path).GetComponent<Image>().enabled;
     static Booster Booster(string type) => RootGame.Instance.boostersList.Find(b => b.Type.ToString() == type);
 
