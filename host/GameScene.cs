@@ -411,15 +411,14 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
         {
             for (var p = go.transform.parent; p != null; p = p.parent)
                 foreach (var c in built.Where(c => c.gameObject == p.gameObject))
-                    for (var t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    var f = Prefabs.Field(c.GetType(), field);
+                    if (f != null)
                     {
-                        var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                        if (f != null)
-                        {
-                            Prefabs.Set(c, field, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : (object)On(go, f.FieldType));
-                            return;
-                        }
+                        f.SetValue(c, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : (object)On(go, f.FieldType));
+                        return;
                     }
+                }
             throw new MissingFieldException(go.name, field);
         }
 

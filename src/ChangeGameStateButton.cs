@@ -25,7 +25,7 @@ public class ChangeGameStateButton : BaseBehaviour
     }
 
     /// <summary>
-    /// GameState shows the menu sprites and any other state shows the exit sprites. Highlighted and
+    /// Game shows the menu sprites and any other state shows the exit sprites. Highlighted and
     /// disabled reuse the idle sprite, so only pressing changes the look.
     /// </summary>
     public void Change(EState stateValue)

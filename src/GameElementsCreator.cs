@@ -11,7 +11,9 @@ public abstract class GameElementsCreator : IGameElementCreator
 
 	#region Creator methods
 
-	protected virtual void CreateGameObjects(int typeNumb) { }
+	protected virtual void CreateGameObjects(int typeNumb)
+	{
+	}
 
 	/// <summary>
 	/// Renames the title prefab's children so they include the name, and moves its exit button

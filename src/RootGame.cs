@@ -1414,7 +1414,7 @@ public class RootGame : RootBase
 		set
 		{
 			RootBase.GP.Ads.Timer = value;
-			// Any timer value of zero or less switches the ads manager to End, and every value
+			// Any timer value of zero or less switches the ads manager to Done, and every value
 			// also refreshes all three countdown labels.
 			AdsManager.TimerState = ((value > 0f) ? AdsManager.ETimerState.Process : AdsManager.ETimerState.Done);
 			string correctTimeFormat = BaseBehaviour.GetCorrectTimeFormat(value);

@@ -103,8 +103,7 @@ public class UpgradeAC : Upgrade
 	{
         if (mUpgradeGo == null)
             return;
-		// Button state is rechecked only on these messages; other experience changes leave it as
-		// it was.
+		// Button state is rechecked when experience changes, an upgrade is bought or the upgrades are reset.
 		if (e.Message == EMessage.CurrencyExpChanged ||
 			e.Message == EMessage.UpgradePurchasedForExp ||
             e.Message == EMessage.AfterUpgradesReset)

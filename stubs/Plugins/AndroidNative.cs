@@ -7,21 +7,19 @@ public class AndroidNotificationManager : Singleton<AndroidNotificationManager>
 {
 	public class Notification
 	{
-		public int Id;
 		public string Title;
 		public string Message;
 		public int Seconds;
 	}
 
-	// Pending local notifications, and how many times all were cancelled.
+	// Pending local notifications.
 	public List<Notification> Scheduled = new List<Notification>();
-	public int CancelAllCount;
 	private int mLastId;
 
 	public int ScheduleLocalNotification(string title, string message, int seconds)
 	{
 		mLastId++;
-		Scheduled.Add(new Notification { Id = mLastId, Title = title, Message = message, Seconds = seconds });
+		Scheduled.Add(new Notification { Title = title, Message = message, Seconds = seconds });
 		Debug.Log("Local notification " + mLastId + " in " + seconds + " s: " + title + " / " + message);
 		return mLastId;
 	}
@@ -29,7 +27,6 @@ public class AndroidNotificationManager : Singleton<AndroidNotificationManager>
 	public void CancelAllLocalNotifications()
 	{
 		Scheduled.Clear();
-		CancelAllCount++;
 		Debug.Log("Local notifications cancelled");
 	}
 }

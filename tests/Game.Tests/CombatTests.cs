@@ -11,13 +11,6 @@ public class CombatTests
 
     static bool TitlePlays(string state) => Driver.Find("BossTitle").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 
-    // A new game with the tutorial skipped through its own button, in the combat view.
-    static void StartInCombat()
-    {
-        StartSkippingTutorial();
-        SwipeToCombat();
-    }
-
     // Brings the game to the last stage of a city with nine mobs down, then kills the tenth and the boss.
     static void ClearCity(int city, int heroLevel)
     {
@@ -127,8 +120,10 @@ public class CombatTests
         Assert.Contains(needed, Driver.Text("TXT_NextCityRequirements"));
         Driver.Click("BTN_NextCityRequirementsOK");
         Assert.False(Shown("NextCityRequirements"));
+        Driver.Click("BTN_GotoNextCity");
+        RootGame.Instance.IncreaseExp(RootGame.Instance.City.ExpRequirementForNextCity - RootBase.GP.Currency.TotalExp);
+        Assert.False(Shown("NextCityRequirements"));
 
-        RootBase.GP.Currency.TotalExp = RootGame.Instance.City.ExpRequirementForNextCity;
         foreach (var close in new[] { "BTN_GotoNo", "BTN_GotoExit" })
         {
             Driver.Click("BTN_GotoNextCity");
@@ -136,8 +131,12 @@ public class CombatTests
             Driver.Click(close);
             Assert.False(Shown("GotoNextCityScreen"));
         }
+        var music = MusicSingleton.Instance.myAudio;
+        var tracks = Resources.LoadAll<AudioClip>("Music");
+        Assert.Same(tracks[0], music.clip);
         Driver.Click("BTN_GotoNextCity");
         Assert.True(Driver.Click("BTN_GotoYes"));
+        Assert.False(music.isPlaying);
         Assert.NotEqual(city, Driver.Text("TXT_CityValue"));
         Assert.Equal(RootGame.Instance.City.CurrentCityName.ToUpper(), Driver.Text("TXT_CityValue"));
         Assert.True(Shown("NextCityFlashScreen"));
@@ -145,6 +144,9 @@ public class CombatTests
 
         Assert.True(Driver.Click("BTN_FlashContinue") && !Shown("NextCityFlashScreen"));
         Assert.Equal(EState.Game, RootGame.Instance.State);
+        Assert.True(music.isPlaying);
+        Assert.Same(tracks[RootGame.Instance.City.CurrentCityIndex % tracks.Length], music.clip);
+        Assert.NotSame(tracks[0], music.clip);
         Assert.Empty(EngineHost.Errors);
     }
 

@@ -10,14 +10,6 @@ public class EconomyTests
 {
     static GameProgress GP => RootBase.GP;
 
-    // A new game with the tutorial skipped, as a player who knows the game starts; some currency to spend.
-    static void StartPlaying(double exp = 1e6, double gold = 1e6)
-    {
-        StartSkippingTutorial();
-        RootGame.Instance.IncreaseExp(exp);
-        RootGame.Instance.IncreaseGold(gold);
-    }
-
     // A trainer keeps the first skill learning and a partner deals damage, so both earn while away.
     static void HireTrainerAndPartner()
     {
@@ -29,7 +21,7 @@ public class EconomyTests
     [Fact]
     public void ProgressSavedOnPauseIsLoadedAtTheNextStart()
     {
-        StartPlaying();
+        StartPlaying(1e6, 1e6);
         RootGame.Instance.PlatinumBars = 70;
         Press("UI_ForagingClosedCanBuy", "BTN_ShelterBuildingBuy");
         SwipeToCombat();
@@ -54,7 +46,7 @@ public class EconomyTests
     [Fact]
     public void SagesResetTheRunAndRaiseSkillEarnings()
     {
-        StartPlaying(exp: 4e15);
+        StartPlaying(4e15, 1e6);
         double earning = Number("TXT_ShelterBuildingEarnMoneyAmount");
         Press("BTN_ShelterBuildingBuy", "BTN_SagesTB");
         RootGame.Instance.City.Level = 2;
@@ -79,7 +71,7 @@ public class EconomyTests
     [Fact]
     public void SagesForPlatinumNeed200BarsAndAnyPendingSage()
     {
-        StartPlaying(exp: 4e15);
+        StartPlaying(4e15, 1e6);
         RootGame.Instance.PlatinumBars = 199;
         double pending = RootGame.Instance.SagesOnResetCount, gold = GP.Currency.Gold;
         Press("BTN_SagesTB", "BTN_Claim", "BTN_ResetPlatinum");
@@ -105,7 +97,7 @@ public class EconomyTests
     [Fact]
     public void DepotSkillsProductsSpendPlatinumOnTheirEffects()
     {
-        StartPlaying(exp: 0);
+        StartPlaying(gold: 1e6);
         Press("BTN_ShelterBuilding");
         double earning = Number("TXT_ShelterBuildingEarnMoneyAmount"), day = RootGame.Instance.EPS * 86400;
         Press("BTN_ChangeGameState", "BTN_Depot");
@@ -136,7 +128,7 @@ public class EconomyTests
     [Fact]
     public void DepotCombatProductsActOnTheFight()
     {
-        StartPlaying(gold: 1e4);
+        StartPlaying(1e6, 1e4);
         RootGame.Instance.PlatinumBars = 1000;
         SwipeToCombat();
         OpenDepotCombatTab();
@@ -176,7 +168,7 @@ public class EconomyTests
     [Fact]
     public void RewardedAdDoublesEarningsForFourHoursAndUsesAPerk()
     {
-        StartPlaying();
+        StartPlaying(1e6, 1e6);
         double earning = Number("TXT_ShelterBuildingEarnMoneyAmount");
         Press("BTN_AdvertisingUsual");
         Assert.Contains(">6<", Driver.Text("Pre/TXT_PerksAvailable"));
@@ -211,7 +203,7 @@ public class EconomyTests
     [Fact]
     public void WelcomeBackAfterQuittingAddsWhatWasEarnedOffline()
     {
-        StartPlaying();
+        StartPlaying(1e6, 1e6);
         HireTrainerAndPartner();
         EngineHost.Quit();
         GP.Common.GameExitOrSuspendDateTime = DateTime.Now.AddHours(-2).ToBinary();
@@ -234,7 +226,7 @@ public class EconomyTests
     [Fact]
     public void WelcomeBackOnResumeOnlyAfterMoreThan120Seconds()
     {
-        StartPlaying();
+        StartPlaying(1e6, 1e6);
         HireTrainerAndPartner();
         foreach (var away in new[] { 100, 1800 })
         {
@@ -253,7 +245,7 @@ public class EconomyTests
     [Fact]
     public void ResetProgressWipesTheSaveAndStartsANewGame()
     {
-        StartPlaying();
+        StartPlaying(1e6, 1e6);
         RootGame.Instance.PlatinumBars = 70;
         EngineHost.Pause(true);
         Press("BTN_ChangeGameState", "BTN_Settings", "BTN_ResetProgress", "BTN_ResetNo");

@@ -15,6 +15,22 @@ static class Player
             Press("BTN_SkipTutorial");
     }
 
+    // The same start, with experience and gold earned as the game earns them, to reach a state quickly.
+    public static void StartPlaying(double exp = 0, double gold = 0)
+    {
+        StartSkippingTutorial();
+        RootGame.Instance.IncreaseExp(exp);
+        RootGame.Instance.IncreaseGold(gold);
+        Driver.Run(Driver.Frame);
+    }
+
+    // The same start, swiped over to combat, where the top bar holds Weapons, Partners and Boosters.
+    public static void StartInCombat(double gold = 0)
+    {
+        StartPlaying(gold: gold);
+        SwipeToCombat();
+    }
+
     public static void Press(params string[] buttons)
     {
         foreach (var button in buttons)

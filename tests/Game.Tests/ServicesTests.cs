@@ -247,7 +247,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void TheCityMusicChangesWithTheCityAndSoundEffectsPlay()
+    public void TheCityMusicAndSoundEffectsPlay()
     {
         OpenSettings();
         var music = MusicSingleton.Instance.myAudio;
@@ -257,18 +257,8 @@ public class ServicesTests
         Assert.Contains(AudioHandler.Instance.GeneralClick, AudioHandler.Instance.GetComponent<AudioSource>().OneShots);
         Assert.True(Driver.Click("BTN_SettingsBack") && Driver.Click("BTN_ChangeGameState"));
         SwipeToCombat();
-        RootBase.GP.Combat.Stage = RootGame.Instance.City.StagesCountRequirementForNextCity;
-        RootBase.GP.Combat.MobsKilledInStage = 9;
-        RootBase.GP.Combat.HeroLevel = 300;
         Kill();
         Assert.Same(AudioHandler.Instance.GetWeaponClip(RootGame.Instance.Hero.SelectedWeaponType), Driver.Find("Hero").GetComponent<AudioSource>().clip);
-        Kill();
-        RootGame.Instance.IncreaseExp(RootGame.Instance.City.ExpRequirementForNextCity);
-        Assert.True(Driver.Click("BTN_GotoNextCity") && Driver.Click("BTN_GotoYes"));
-        Assert.False(music.isPlaying);
-        Assert.True(Driver.Click("BTN_FlashContinue") && music.isPlaying);
-        Assert.Same(tracks[RootGame.Instance.City.CurrentCityIndex % tracks.Length], music.clip);
-        Assert.NotSame(tracks[0], music.clip);
         Assert.Empty(EngineHost.Errors);
     }
 

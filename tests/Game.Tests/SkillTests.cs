@@ -8,18 +8,10 @@ using static Player;
 // Issue 5: the skill jobs (learning, levels, trainers, upgrades, trophies, badges, statistics, hero stats).
 public class SkillTests
 {
-    // A new game with the tutorial skipped from the top bar, as a player may; exp given to reach a state quickly.
-    static void Play(double exp = 0)
-    {
-        StartSkippingTutorial();
-        if (exp > 0) RootGame.Instance.Exp = exp;
-        Driver.Run(Driver.Frame);
-    }
-
     [Fact]
     public void LearningASkillPaysItsEarningsWhenTheCycleEnds()
     {
-        Play();
+        StartPlaying();
         double earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
 
         Press("BTN_ShelterBuilding");
@@ -35,7 +27,7 @@ public class SkillTests
     [Fact]
     public void BuyingSkillLevelsSpendsExperienceAndTheBulkSelectorChangesTheCost()
     {
-        Play(1000);
+        StartPlaying(1000);
         double cost = Number("TXT_ShelterBuildingBuy"), earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
 
         Press("BTN_ShelterBuildingBuy");
@@ -65,7 +57,7 @@ public class SkillTests
     [Fact]
     public void AHiredTrainerKeepsItsSkillLearningAndTheInfoPopupOpensAndCloses()
     {
-        Play(1500);
+        StartPlaying(1500);
         Press("BTN_SkillTrainersTB");
         double exp = 1500 - RootGame.Instance.sTrainList[0].ExpNeedToHire;
 
@@ -88,7 +80,7 @@ public class SkillTests
     [Fact]
     public void ACashUpgradeMultipliesItsSkillAndMakesWayForTheNextRow()
     {
-        Play(20000);
+        StartPlaying(20000);
         double earn = Number("TXT_ShelterBuildingEarnMoneyAmount");
         Press("BTN_UpgradesTB");
         double price = RootGame.Instance.upgradesAcList[0].Price;
@@ -105,7 +97,7 @@ public class SkillTests
     [Fact]
     public void ASagesUpgradeGivesFreeLevelsForSages()
     {
-        Play();
+        StartPlaying();
         RootGame.Instance.SagesCount = 3000;
         Press("BTN_UpgradesTB", "BTN_UpgradesCombat");
         Assert.True(Shown("EL_UpgradeTTForaging1"));
@@ -122,7 +114,7 @@ public class SkillTests
     [Fact]
     public void ASkillTrophyRewardsItsSkillAndItsNotificationOpensTheTrophiesPanel()
     {
-        Play(1000);
+        StartPlaying(1000);
         float time = RootGame.Instance.sList[0].LearningTime;
         var goal = Driver.Text("EL_Trophy_ShelterBuilding/TXT_Name");
 
@@ -144,7 +136,7 @@ public class SkillTests
     [Fact]
     public void ALifetimeTrophyPaysPlatinum()
     {
-        Play();
+        StartPlaying();
         SwipeToCombat();
         var reward = Driver.Text("EL_Trophy_TapTimes/TXT_Reward");
         RootBase.GP.Statistics.TapTimes = 99;
@@ -162,7 +154,7 @@ public class SkillTests
     [Fact]
     public void BadgesLightWhenSomethingBecomesAffordableAndGoOffWhenItsPanelOpens()
     {
-        Play();
+        StartPlaying();
         Assert.False(Shown("IMG_SkillTrainersAlert"));
         RootGame.Instance.IncreaseExp(RootGame.Instance.upgradesAcList[0].Price);
         Driver.Run(Driver.Frame);
@@ -179,23 +171,24 @@ public class SkillTests
     [Fact]
     public void StatisticsShowTheFiguresAndFollowPlay()
     {
-        Play(1000);
+        StartPlaying(1000);
         Press("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_SkillTrainersTB");
         Press("BTN_ChangeGameState", "BTN_Settings", "BTN_Statistics");
         Assert.True(Shown("UI_Statistics"));
         Driver.Run(0.1f);
         Assert.Equal(Driver.Text("TXT_ShelterBuildingCount"), Driver.Text("TXT_SkillUpgradesValue"));
-        double total = Number("TXT_TotalExpEarnedValue");
+        double total = RootBase.GP.Currency.TotalExp;
 
         Driver.Run(2);
-        Assert.True(Number("TXT_TotalExpEarnedValue") >= total + 3 * Number("TXT_ShelterBuildingEarnMoneyAmount"));
+        Assert.True(RootBase.GP.Currency.TotalExp >= total + 3 * Number("TXT_ShelterBuildingEarnMoneyAmount"));
+        Assert.Equal(Format(RootBase.GP.Currency.TotalExp), Driver.Text("TXT_TotalExpEarnedValue"));
         Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
     public void HeroStatsShowLevelAndExperiencePerSecondAndTheTabsSwitch()
     {
-        Play(1000);
+        StartPlaying(1000);
         Press("BTN_SkillTrainersTB", "BTN_BearGrillsHire", "BTN_HeroStats");
         Assert.True(Shown("HeroStats"));
         Driver.Run(1);
@@ -220,7 +213,7 @@ public class SkillTests
     [Fact]
     public void TooLittleCurrencyBuysNothing()
     {
-        Play(3);
+        StartPlaying(3);
         Press("BTN_ShelterBuildingBuy", "BTN_SkillTrainersTB", "BTN_BearGrillsHire");
         Press("BTN_UpgradesTB", "BTN_UpgradeACShelterBuilding0Buy", "BTN_UpgradesCombat", "BTN_UpgradeTTForaging1Buy");
         Assert.Equal("1", Driver.Text("TXT_ShelterBuildingCount"));
@@ -236,7 +229,7 @@ public class SkillTests
     [Fact]
     public void TheLastUpgradeRowsAreReplacedByNothing()
     {
-        Play(1e18);
+        StartPlaying(1e18);
         Press("BTN_UpgradesTB");
         var rows = Driver.Find("Upgrades/ScrollContentAC").transform;
         int data = RootGame.Instance.cashUpgrades.dataArray.Length, shown = rows.childCount;
@@ -256,7 +249,7 @@ public class SkillTests
     [Fact]
     public void ATrainerHiredForAClosedSkillStartsItWhenBought()
     {
-        Play(20000);
+        StartPlaying(20000);
         Press("BTN_SkillTrainersTB", "BTN_MickeyHawkHire", "BTN_SkillTrainersTB");
         Assert.False(RootGame.Instance.sList[1].isLearning);
         double exp = RootBase.GP.Currency.Exp - Number("TXT_ForagingBuyFirstTimeCost");

@@ -9,15 +9,6 @@ public class TeamTests
 {
     static readonly string[] Boosters = { "Deadshot", "SmokinBarrell", "FocusStrike", "QuickFire", "Wetwork" };
 
-    // A new game with the tutorial skipped, swiped over to combat, where the top bar holds Weapons, Partners and Boosters.
-    static void StartInCombat(double gold)
-    {
-        StartSkippingTutorial();
-        SwipeToCombat();
-        RootGame.Instance.Gold = gold;
-        Driver.Run(Driver.Frame);
-    }
-
     static bool Lit(string path) => Driver.Find(path).GetComponent<Image>().enabled;
     static Booster Booster(string type) => RootGame.Instance.boostersList.Find(b => b.Type.ToString() == type);
 
@@ -70,7 +61,7 @@ public class TeamTests
     [Fact]
     public void TooLittleCurrencyNeitherLevelsTheHeroNorBuysAWeapon()
     {
-        StartInCombat(0);
+        StartInCombat();
         Driver.Click("BTN_Weapons");
         RootGame.Instance.PlatinumBars = double.Parse(Driver.Text("EL_ThunderStick/TXT_BuyCost")) - 1;
         Driver.Click("EL_PeaShooter/BTN_LevelUp");
@@ -148,7 +139,7 @@ public class TeamTests
     [Fact]
     public void TooLittleGoldHiresNoPartnerAndEachSkillsTableListsThatPartnersOwnSkills()
     {
-        StartInCombat(0);
+        StartInCombat();
         Driver.Click("BTN_Partners");
         RootGame.Instance.Gold = double.Parse(Driver.Text("TXT_VadraGiNeedToHire")) - 1;
         Driver.Click("BTN_VadraHire");
@@ -220,7 +211,7 @@ public class TeamTests
     [Fact]
     public void ABoosterNotOwnedInUseOrCoolingDownCannotBeActivatedAndTooLittleGoldBuysNone()
     {
-        StartInCombat(0);
+        StartInCombat();
         Driver.Click("BTN_Boosters");
         RootGame.Instance.Gold = Booster("Deadshot").Price - 1;
         Driver.Click("BTN_BoosterDeadshotBuy");

@@ -14,8 +14,6 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
-        public string error { get; private set; }
-        public long responseCode { get; private set; }
 
         public static UnityWebRequest Get(string uri)
         {
@@ -48,17 +46,13 @@ namespace UnityEngine.Networking
                 {
                     using (var response = await s_Client.GetAsync(url))
                     {
-                        responseCode = (long)response.StatusCode;
                         downloadHandler.text = await response.Content.ReadAsStringAsync();
-                        isHttpError = responseCode >= 400;
-                        if (isHttpError)
-                            error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                        isHttpError = (int)response.StatusCode >= 400;
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     isNetworkError = true;
-                    error = e.Message;
                 }
                 operation.isDone = true;
             });

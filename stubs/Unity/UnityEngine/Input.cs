@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
         public int tapCount { get; set; }
     }
@@ -20,46 +19,34 @@ namespace UnityEngine
     {
         static Touch[] current = new Touch[0];
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        static bool mouseHeld, mousePressed, mouseDown;
 
         public static int touchCount => current.Length;
-        public static Touch[] touches => (Touch[])current.Clone();
         public static Touch GetTouch(int index) => current[index];
-        public static Vector3 mousePosition { get; private set; }
+        public static Vector3 mousePosition { get; }
 
         public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
-        public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+        // The host feeds no mouse: the game reads touches.
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
 
-        // Host/tests: touches stay until changed; a pressed key is down during the next frame only; mouse button 0.
+        // Host/tests: touches stay until changed; a pressed key is down during the next frame only.
         public static void SetTouches(params Touch[] touches) => current = touches ?? new Touch[0];
         public static void PressKey(KeyCode key) => pressed.Add(key);
-
-        public static void SetMouse(Vector3 position, bool down)
-        {
-            mousePosition = position;
-            if (down && !mouseHeld) mousePressed = true;
-            mouseHeld = down;
-        }
 
         internal static void BeginFrame()
         {
             down.Clear();
             down.UnionWith(pressed);
             pressed.Clear();
-            mouseDown = mousePressed;
-            mousePressed = false;
         }
 
-        internal static void EndFrame() { down.Clear(); mouseDown = false; }
+        internal static void EndFrame() => down.Clear();
 
         internal static void Clear()
         {
             current = new Touch[0];
             pressed.Clear(); down.Clear();
-            mouseHeld = mousePressed = mouseDown = false;
-            mousePosition = default;
         }
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) => EngineHost.Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => EngineHost.Destroy(obj, t);
         public static void DestroyObject(Object obj) => EngineHost.Destroy(obj, 0f);
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
