@@ -30,7 +30,6 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
   BG: Image, City
   Game: VerticalLayoutGroup, CanvasGroup, SkillsManager, SkillTrainersManager, TrophiesAcManager, TrophiesTtManager, PartnersManager, WeaponsManager, BoostersManager, UpgradesAcManager, UpgradesTtManager, Sages, Settings, RateApp, DepoProductsManager
     UI_TopBar: LayoutElement, Alert
-      BTN_ChangeGameState >RootGame: Image, Button, ChangeGameStateButton
       BTN_{SkillTrainers|Upgrades|Sages}TB >RootGame: Button
         IMG_$Alert: Image
       BTN_{Weapons|Partners|Boosters} >RootGame: Button
@@ -171,6 +170,7 @@ Canvas: Canvas, RootGame, ScreenInfo, SaveDataManager, ViewSystem
         TXT_Timer: Text
   Menu: CanvasGroup
     BTN_{Trophies|Upgrades|SkillTrainers|Sages|Depot|Settings|Rewards} >RootGame: Button
+  BTN_ChangeGameState >RootGame: Image, Button, ChangeGameStateButton
   EarnedOffline: EarnedOffline
     {TXT_Rank|TXT_WasOfflineTime|TXT_EarnedOfflineExp|TXT_EarnedOfflineGold|TXT_WelcomeBackInfo}: Text
     BTN_AdvertisingUsualOffline >EarnedOffline: Image, Button
