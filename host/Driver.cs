@@ -38,11 +38,11 @@ namespace Host
 
         public static string Text(string name) => Find(name).GetComponent<Text>().text;
 
-        // A click reaches a button only when it is shown and interactable, as on a screen.
+        // A click reaches a button only when it is shown and interactable (its CanvasGroups too), as on a screen.
         public static bool Click(string name)
         {
             var button = Find(name).GetComponent<Button>();
-            if (!button.gameObject.activeInHierarchy || !button.interactable)
+            if (!button.gameObject.activeInHierarchy || !button.IsInteractable())
                 return false;
             button.onClick.Invoke();
             Run(Frame);

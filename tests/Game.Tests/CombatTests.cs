@@ -184,7 +184,7 @@ public class CombatTests
         Driver.StartGame();
         Driver.Run(1);
         Driver.Click("BTN_SkipTutorial");
-        Assert.True(Driver.Click("BTN_ChangeGameState"));
+        Assert.True(!Driver.Click("Menu/BTN_Trophies") && Driver.Click("BTN_ChangeGameState"));
         Assert.Equal(1f, Driver.Find("Menu").GetComponent<CanvasGroup>().alpha);
         Assert.Equal(0f, Driver.Find("Game").GetComponent<CanvasGroup>().alpha);
         foreach (var (button, panel, exit) in new[] { ("Trophies", "Trophies", "BTN_TrophiesExit"), ("Upgrades", "Upgrades", "BTN_UpgradesExit"),

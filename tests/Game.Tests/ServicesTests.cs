@@ -71,6 +71,7 @@ public class ServicesTests
         Assert.True(Driver.Click("UI_ForagingClosedCanBuy"));
         root.IncreaseExp(root.sTrainList[0].ExpNeedToHire);
         Assert.True(Driver.Click("BTN_SkillTrainersTB") && Driver.Click("BTN_BearGrillsHire") && Driver.Click("BTN_TextTitle_SkillTrainersExit"));
+        Assert.False(Driver.Click("BTN_ShelterBuilding"));
         SwipeToCombat();
         Assert.True(Driver.Click("Tutorial/BTN_Ok"));
         root.IncreaseGold(root.Hero.levelUpCosts[0]);

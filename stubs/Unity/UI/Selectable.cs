@@ -10,6 +10,16 @@ namespace UnityEngine.UI
         public Image image { get => (targetGraphic as Image) ?? GetComponent<Image>(); set => targetGraphic = value; }
         public bool interactable { get; set; } = true;
         public SpriteState spriteState { get; set; }
+
+        // Its own flag and every enabled CanvasGroup above it, as Unity's.
+        public bool IsInteractable()
+        {
+            for (var t = transform; t != null; t = t.parent)
+                foreach (var group in t.GetComponents<CanvasGroup>())
+                    if (group.enabled && !group.interactable)
+                        return false;
+            return interactable;
+        }
     }
 
     public struct SpriteState
