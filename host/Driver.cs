@@ -10,10 +10,12 @@ namespace Host
     {
         public const float Frame = 1f / 40;
 
-        // A fresh engine, then the "Game" scene as the program loads it (behind the demo check, which only the "Loading" scene holds).
-        public static void StartGame(bool newGame = true)
+        // A fresh engine on a phone's screen (or the size given), then the "Game" scene as the program loads it (behind the
+        // demo check, which only the "Loading" scene holds).
+        public static void StartGame(bool newGame = true, int width = 720, int height = 1280)
         {
             EngineHost.Reset();
+            Screen.SetResolution(width, height, false);
             if (newGame)
                 PlayerPrefs.DeleteAll();
             Scenes.Install();

@@ -276,7 +276,7 @@ public class ServicesTests
     [Fact]
     public void TheScreenRatioCorrectionsMoveHeroEnemyAndPartnersOnceAtStart()
     {
-        Driver.StartGame();
+        Driver.StartGame(width: 1536, height: 2048);
         Driver.Run(2);
         var info = RootGame.Instance.ScreenInfo;
         Assert.True(info.ScreenYOffsetCorrection > 0 && info.ScreenRatioScaleMultiplier < 1);
