@@ -9,8 +9,9 @@ namespace Host
         public static void Install()
         {
             EngineHost.BuildScenes = new[] { "Loading", "Game" };
-            // ScreenInfo after the default time: its Start tells the screen corrections that subscribe in their Start.
-            EngineHost.ExecutionOrder = new[] { typeof(RootGame), typeof(MonoBehaviour), typeof(ScreenInfo) };
+            // ScreenInfo after the default time: its Start tells the screen corrections that subscribe in their Start, and these
+            // come before RootGame, whose Start hides the trophy notice (an inactive object's Start waits until it is shown).
+            EngineHost.ExecutionOrder = new[] { typeof(ScreenCorrection), typeof(RootGame), typeof(MonoBehaviour), typeof(ScreenInfo) };
             EngineHost.SceneBuilder = name =>
             {
                 Prefabs.Register();

@@ -274,7 +274,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void TheScreenRatioCorrectionsMoveHeroEnemyAndPartnersOnceAtStart()
+    public void TheScreenRatioCorrectionsMoveHeroEnemyPartnersAndTheTrophyNoticeOnceAtStart()
     {
         Driver.StartGame(width: 1536, height: 2048);
         Driver.Run(2);
@@ -287,6 +287,7 @@ public class ServicesTests
             Driver.Find("PartnerHeroes").transform.localPosition.x, 4);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Hero").transform.localScale.x, 5);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Enemy").transform.localScale.x, 5);
+        Assert.Equal(110, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
         Assert.Empty(EngineHost.Errors);
     }
 }
