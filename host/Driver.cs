@@ -10,10 +10,12 @@ namespace Host
     {
         public const float Frame = 1f / 40;
 
-        // A fresh engine, then the "Game" scene as the program loads it (behind the demo check, which only the "Loading" scene holds).
-        public static void StartGame(bool newGame = true)
+        // A fresh engine on a phone's screen (or the size given), then the "Game" scene as the program loads it (behind the
+        // demo check, which only the "Loading" scene holds).
+        public static void StartGame(bool newGame = true, int width = 720, int height = 1280)
         {
             EngineHost.Reset();
+            Screen.SetResolution(width, height, false);
             if (newGame)
                 PlayerPrefs.DeleteAll();
             Scenes.Install();
@@ -38,11 +40,11 @@ namespace Host
 
         public static string Text(string name) => Find(name).GetComponent<Text>().text;
 
-        // A click reaches a button only when it is shown and interactable, as on a screen.
+        // A click reaches a button only when it is shown and interactable (its CanvasGroups too), as on a screen.
         public static bool Click(string name)
         {
             var button = Find(name).GetComponent<Button>();
-            if (!button.gameObject.activeInHierarchy || !button.interactable)
+            if (!button.gameObject.activeInHierarchy || !button.IsInteractable())
                 return false;
             button.onClick.Invoke();
             Run(Frame);

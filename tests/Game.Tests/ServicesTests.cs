@@ -71,6 +71,7 @@ public class ServicesTests
         Assert.True(Driver.Click("UI_ForagingClosedCanBuy"));
         root.IncreaseExp(root.sTrainList[0].ExpNeedToHire);
         Assert.True(Driver.Click("BTN_SkillTrainersTB") && Driver.Click("BTN_BearGrillsHire") && Driver.Click("BTN_TextTitle_SkillTrainersExit"));
+        Assert.False(Driver.Click("BTN_ShelterBuilding"));
         SwipeToCombat();
         Assert.True(Driver.Click("Tutorial/BTN_Ok"));
         root.IncreaseGold(root.Hero.levelUpCosts[0]);
@@ -263,9 +264,9 @@ public class ServicesTests
     }
 
     [Fact]
-    public void TheScreenRatioCorrectionsMoveHeroEnemyAndPartnersOnceAtStart()
+    public void TheScreenRatioCorrectionsMoveHeroEnemyPartnersAndTheTrophyNoticeOnceAtStart()
     {
-        Driver.StartGame();
+        Driver.StartGame(width: 1536, height: 2048);
         Driver.Run(2);
         var info = RootGame.Instance.ScreenInfo;
         Assert.True(info.ScreenYOffsetCorrection > 0 && info.ScreenRatioScaleMultiplier < 1);
@@ -276,6 +277,7 @@ public class ServicesTests
             Driver.Find("PartnerHeroes").transform.localPosition.x, 4);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Hero").transform.localScale.x, 5);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Enemy").transform.localScale.x, 5);
+        Assert.Equal(110, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
         Assert.Empty(EngineHost.Errors);
     }
 }
