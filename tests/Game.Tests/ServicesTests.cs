@@ -277,7 +277,7 @@ public class ServicesTests
             Driver.Find("PartnerHeroes").transform.localPosition.x, 4);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Hero").transform.localScale.x, 5);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Enemy").transform.localScale.x, 5);
-        Assert.Equal(110, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
+        Assert.Equal(110 * info.ScreenYOffsetCorrection, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
         Assert.Empty(EngineHost.Errors);
     }
 }

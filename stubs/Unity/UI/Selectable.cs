@@ -15,9 +15,11 @@ namespace UnityEngine.UI
         public bool IsInteractable()
         {
             for (var t = transform; t != null; t = t.parent)
-                foreach (var group in t.GetComponents<CanvasGroup>())
-                    if (group.enabled && !group.interactable)
-                        return false;
+            {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && !group.interactable)
+                    return false;
+            }
             return interactable;
         }
     }
