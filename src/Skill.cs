@@ -549,12 +549,7 @@ public class Skill : GameElement
 		{
 			mBuyInBulkCount = (int)RootGame.Instance.buyInBulk.State;
 
-			// Free levels are taken off the priced position. If they outnumber bought ones, the
-			// bought count is used instead.
-			int fromCount = mPurchasedForExpCount - mPurchasedForFreeCount;
-
-			if (fromCount < 0)
-				fromCount = mPurchasedForExpCount;
+			int fromCount = mPurchasedForExpCount;
 
 			mBuyInBulkCost = GetTotalCostFromTo(fromCount, fromCount + mBuyInBulkCount);
 

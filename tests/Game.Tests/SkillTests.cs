@@ -116,6 +116,15 @@ public class SkillTests
         Assert.True(Driver.Find("UI_ForagingOpened").activeSelf);
         Assert.Null(Driver.Find("EL_UpgradeTTForaging1"));
         Assert.True(Shown("EL_UpgradeTTShelterBuilding16"));
+
+        // Ten bought levels on top of the free ones: x1 prices the next from the bought count, as Max does.
+        RootGame.Instance.Exp = 1e6;
+        Press("BTN_UpgradesExit", "BTN_BuyInBulk", "BTN_ForagingBuy", "BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk");
+        double single = Number("TXT_ForagingBuy");
+        RootGame.Instance.Exp = 0;
+        Press("BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk");
+        Assert.Equal("x1", Driver.Text("TXT_ForagingBuyRatio"));
+        Assert.Equal(single, Number("TXT_ForagingBuy"));
         Assert.Empty(EngineHost.Errors);
     }
 
