@@ -22,10 +22,7 @@ public static class SkillTrainerUtils
 
         if (type == SkillTrainer.EType.DaveCanters)
         {
-            // This text joins two backstories, each labelled with a name. The first one is the
-            // same as the MickeyHawk text.
-            return "Mickey hawk: Mickey has always been inclined towards nature and organic substances. His love for foraging dates back to the period when he went fishing and hunting with his father. If anything, foraging taught him how to survive in the toughest of situations. Least to say, he is your guy when it comes to fetching anything in an hour of need. " +
-                   "Dave Canters: Splashing through puddles, making paper boats and dancing in the rain, Dave spent his childhood in that innocence. As he grew, his camaraderie with water did too. Dave now works in the water filtration department. He caters to the needs of uncountable households and returns home with a baggage of love which comes from serving others.";
+            return "Splashing through puddles, making paper boats and dancing in the rain, Dave spent his childhood in that innocence. As he grew, his camaraderie with water did too. Dave now works in the water filtration department. He caters to the needs of uncountable households and returns home with a baggage of love which comes from serving others.";
         }
 
         if (type == SkillTrainer.EType.MarsPepsim)

@@ -80,8 +80,12 @@ public class SkillTests
         Assert.True(Shown("SkillTrainersInfo"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkName"), Driver.Text("SkillTrainersInfo/TXT_Name"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkDescription"), Driver.Text("SkillTrainersInfo/TXT_Skill"));
+        var mickey = Driver.Text("SkillTrainersInfo/TXT_Description");
         Press("SkillTrainersInfo/BTN_Exit");
         Assert.False(Shown("SkillTrainersInfo"));
+
+        Press("BTN_DaveCantersSkills");
+        Assert.DoesNotContain(mickey, Driver.Text("SkillTrainersInfo/TXT_Description"));
         Assert.Empty(EngineHost.Errors);
     }
 
