@@ -360,6 +360,12 @@ public class Partner : GameElement
     private double CalculateTotalPrice(int startFrom)
     {
         EUpgradeType upgradeType = UpgradeType;
+        // At a skill level the bulk walk reads the types the other way round: its LevelUp is the skill
+        // still to take.
+        if (mBuyInBulkCount > 1 && LevelIsBoosted(startFrom))
+        {
+            upgradeType = upgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
+        }
         double totalPrice = 0;
 
         var level = startFrom;
@@ -434,14 +440,19 @@ public class Partner : GameElement
         var level = Level;
         double totalPrice = 0;
 
-        // This call runs in single-step mode, so level and upgradeType are still unchanged for the
-        // loop below.
+        // This call runs in single-step mode, so level and upgradeType are still unchanged; the loop
+        // below reads upgradeType the other way round at a skill level, as CalculateTotalPrice does.
         bool isBuyInBulkLowerThenOne = GetNextPrice(ref level, ref upgradeType, true) > RootGame.Instance.Gold;
 
         if (isBuyInBulkLowerThenOne)
         {
             count = 1;
             return count;
+        }
+
+        if (LevelIsBoosted(level))
+        {
+            upgradeType = upgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
         }
 
         // The loop stops only once the running total exceeds gold. The price grows by 1.075 per

@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -125,11 +126,14 @@ public class TeamTests
         while (Driver.Text("TXT_VadraLevel") != "LV. " + skill.LEVEL)
             Driver.Click("BTN_VadraHire");
         Assert.Equal("UPGRADE: NEW SKILL", Driver.Text("TXT_VadraUpgrade"));
-        var dps = RootGame.Instance.partnersList[0].DPS;
+        var vadra = RootGame.Instance.partnersList[0];
+        double BulkPrice() { Press("BTN_BuyInBulk"); var price = vadra.Price; Press("BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk"); return price; }
+        double dps = vadra.DPS, skillPrice = vadra.Price, pending = BulkPrice();
 
         Assert.True(Driver.Click("BTN_VadraHire"));
         Assert.Equal("LV. " + skill.LEVEL, Driver.Text("TXT_VadraLevel"));
         Assert.Equal(dps * (1 + skill.NUMBER / 100.0), RootGame.Instance.partnersList[0].DPS, 0);
+        double taken = BulkPrice();
 
         Assert.True(Driver.Click("BTN_VadraSkills"));
         Driver.Run(Driver.Frame);
@@ -142,6 +146,16 @@ public class TeamTests
         Assert.Equal(table.skillUnachievedClr, Driver.Find("UI_Lvl25/TXT_LevelNeed").GetComponent<Text>().color);
         Assert.True(Driver.Click("PartnerSkillsTable/BTN_Exit"));
         Assert.False(Shown("PartnerSkillsTable"));
+
+        // x10 from the skill level, pending or taken, costs what the same ten purchases cost one by one.
+        var singles = new double[10];
+        for (int i = 0; i < 10; i++)
+        {
+            singles[i] = vadra.Price;
+            Press("BTN_VadraHire");
+        }
+        Assert.Equal(skillPrice + singles[..9].Sum(), pending, 6);
+        Assert.Equal(singles.Sum(), taken, 6);
         Assert.Empty(EngineHost.Errors);
     }
 
