@@ -1175,9 +1175,8 @@ public class RootGame : RootBase
 		{
 			double num = 0.0;
 			// Tap damage uses the taps counted since the last CalculateDps run. CalculateDps
-			// clears that count every 0.5 s, so the value is taps per half second rather than per
-			// second.
-			num += Hero.Damage2 * SwipeDetector.TapsPerSecond + Booster.DeadshotDamage;
+			// clears that count every 0.5 s, so it is doubled to taps per second.
+			num += Hero.Damage2 * SwipeDetector.TapsPerSecond * 2 + Booster.DeadshotDamage;
 			// The loop runs over PARTNERS_COUNT entries, so partnersList must hold at least that
 			// many.
 			for (int i = 0; i < PARTNERS_COUNT; i++)

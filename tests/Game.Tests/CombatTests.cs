@@ -58,11 +58,16 @@ public class CombatTests
     {
         StartInCombat();
         string fullHealth = Driver.Text("TXT_Health");
+        // Eight taps a second (no critical under this seed): the DPS label counts them per second.
+        Random.InitState(1);
         for (int i = 0; i < 8; i++)
+        {
             Driver.Tap(Middle);
+            Driver.Run(0.05f);
+        }
         Assert.NotEqual(fullHealth, Driver.Text("TXT_Health"));
         Assert.True(Driver.Find("IMG_Health").GetComponent<Image>().fillAmount < 1f);
-        Assert.NotEqual(" 0", Driver.Text("TXT_DpsValue"));
+        Assert.Equal(" " + Format(8 * RootGame.Instance.Hero.Damage2), Driver.Text("TXT_DpsValue"));
         Assert.Equal(8, RootBase.GP.Statistics.TapTimes);
 
         Random.InitState(7);
