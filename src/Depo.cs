@@ -115,17 +115,14 @@ public class Depo : BaseBehaviour
         scrollContentCombat = gameObject.FindInTree("ScrollContentCombat");
         scrollContentShop = gameObject.FindInTree("ScrollContentShop");
 
-        // Gives the ScrollRect content before Start sets the first tab.
-        scrollRect.content = scrollContentSkills.GetComponent<RectTransform>();
+        // The first tab is set here rather than in Start, which runs only when the depot is first
+        // shown and would overwrite a tab chosen before that (the store popup's Shop).
+        State = Estate.Skills;
     }
     
     public override void Start()
     {
         base.Start();
-        
-        // Setting the state in Start rather than Awake means every tab reference from Awake is
-        // already set.
-        State = Estate.Skills;
     }
 
     public override void OnProcessUI(GameObject go)

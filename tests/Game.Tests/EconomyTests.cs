@@ -87,7 +87,7 @@ public class EconomyTests
         Press("BTN_AreYouSureYes");
         Assert.True(Shown("GoToStore"));
         Press("BTN_GoToStoreYes");
-        Assert.True(Shown("Depot"));
+        Assert.True(Shown("Depot") && Shown("ScrollContentShop"));
         Assert.Equal((0, 199), (GP.Sages.Count, GP.Currency.PlatinumBars));
 
         RootGame.Instance.PlatinumBars = 250;
