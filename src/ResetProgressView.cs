@@ -41,6 +41,8 @@ public class ResetProgressView : BaseBehaviour
 			// This wipes every saved preference. The Game scene is then reloaded to start from
 			// scratch.
 			PlayerPrefs.DeleteAll();
+			// The boosters' effects are static and would outlive the reload.
+			Booster.ResetMultipliers();
 			txtTitleGo.SetActive(false);
 			txtResettingGo.SetActive(true);
 			// The buttons are hidden during the reset so it cannot be triggered again.

@@ -254,6 +254,10 @@ public class EconomyTests
     public void ResetProgressWipesTheSaveAndStartsANewGame()
     {
         StartPlaying();
+        SwipeToCombat();
+        var tap = RootGame.Instance.HeroTapDamageMultiplier;
+        Press("BTN_Boosters", "BTN_BoosterSmokinBarrellBuy", "BTN_BoostersExit", "BTN_SmokinBarrell");
+        Assert.True(RootGame.Instance.HeroTapDamageMultiplier > tap);
         RootGame.Instance.PlatinumBars = 70;
         EngineHost.Pause(true);
         Press("BTN_ChangeGameState", "BTN_Settings", "BTN_ResetProgress", "BTN_ResetNo");
@@ -266,6 +270,7 @@ public class EconomyTests
 
         Assert.Equal("", PlayerPrefs.GetString("UPrepperData", ""));
         Assert.Equal(("0", true, false), (Driver.Text("TXT_PB"), Shown("IntroScreen"), GP.Common.IsTutorialStarted));
+        Assert.Equal(tap, RootGame.Instance.HeroTapDamageMultiplier);
         Assert.Empty(EngineHost.Errors);
     }
 }
