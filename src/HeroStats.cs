@@ -100,8 +100,6 @@ public class HeroStats : BaseBehaviour
 
         uiAvatarImg = gameObject.FindInTree<Image>("IMG_IconContent");
 
-        CheckStats();
-
 
         // Only the scene size is read from ScreenShotAreaGo, converted to screen space, so the
         // capture area is fixed after Awake. Resizing it later has no effect.
@@ -211,6 +209,8 @@ public class HeroStats : BaseBehaviour
     void CheckStats()
     {
         uiLevelTxt.text = Level.ToString();
+        uiLoacationTxt.text = Location;
+        uiDpsTxt.text = ChangeResourceAmountFormat(Dps);
         // Two decimals, so 3.14159 shows as "3.14".
         uiEpsTxt.text = Eps.ToString("0.00");
     }

@@ -213,6 +213,8 @@ public class SkillTests
         Assert.True(Shown("HeroStats"));
         Driver.Run(1);
         Assert.Equal(RootBase.GP.Combat.HeroLevel.ToString(), Driver.Text("HeroStats/TXT_Level"));
+        Assert.Equal(Driver.Text("TXT_CityValue"), Driver.Text("HeroStats/TXT_Location"));
+        Assert.Equal(Driver.Text("TXT_DpsValue").Trim(), Driver.Text("HeroStats/TXT_DamagePerSec"));
         var skill = RootGame.Instance.sList[0];
         Assert.Equal((skill.EarnExp / skill.LearningTime).ToString("0.00"), Driver.Text("HeroStats/TXT_ExpPerSec"));
 
