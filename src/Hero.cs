@@ -148,13 +148,9 @@ public class Hero : Creature
         {
             double d = BaseDamage * RootGame.Instance.AllDamageMultiplier * RootGame.Instance.HeroTapDamageMultiplier;
 
-            // Reading this property can itself flag a critical shot and change isCriticalShot, so
-            // it is not a pure query; a later Attack in the same state will then count that
-            // critical.
             if (!isCriticalShot && UnityEngine.Random.value <= RootGame.Instance.HeroCriticalChance)
             {
                 d *= RootGame.Instance.HeroCriticalDamageMultiplier;
-                isCriticalShot = true;
             }
 
             // Inner Rage triples damage while its counter is above zero; Attack decrements it on
@@ -488,8 +484,6 @@ public class Hero : Creature
         double dmg = BaseDamage * RootGame.Instance.AllDamageMultiplier * RootGame.Instance.HeroTapDamageMultiplier;
          
 
-        // This roll is separate from the one in Damage, so a critical flagged earlier by reading
-        // Damage still counts here.
         if (UnityEngine.Random.value <= RootGame.Instance.HeroCriticalChance)
         {
             dmg *= RootGame.Instance.HeroCriticalDamageMultiplier;

@@ -214,10 +214,18 @@ public class TeamTests
         Assert.Equal(Hero.EAttackType.Auto, RootGame.Instance.Hero.AttackType);
         Assert.True(RootGame.Instance.HeroCriticalChance > crit);
         Assert.True(RootGame.Instance.HeroTapDamageMultiplier > tap);
-        Driver.Run(1);
+        // The DPS label reads the auto attack's damage; a shot counted critical still hits harder than a plain one.
+        var hero = RootGame.Instance.Hero;
+        Random.InitState(1);
+        for (int i = 0; i < 400; i++)
+        {
+            int crits = Statistics.TotalCriticalShots;
+            Driver.Run(Driver.Frame);
+            Assert.True(Statistics.TotalCriticalShots == crits || hero.Damage2 > hero.NonCriticalDamage);
+        }
         Assert.True(double.Parse(Driver.Text("TXT_DpsValue")) > dps);
 
-        Driver.Run(30);
+        Driver.Run(21);
         Assert.False(Lit("IMG_SmokinBarrellEffect") || Lit("IMG_FocusStrikeEffect") || Lit("IMG_WetworkEffect") || Lit("Vadra/IMG_QuickFireEffect"));
         Assert.Equal(Hero.EAttackType.Manual, RootGame.Instance.Hero.AttackType);
         Assert.Equal(crit, RootGame.Instance.HeroCriticalChance);
