@@ -173,8 +173,7 @@ public class PlayService : BaseBehaviour
 			text = "Games Save Failed";
 			Debug.Log(text);
 		}
-		// This toast is shown for both outcomes. The real result is only in the log text.
-		AndroidToast.ShowToastNotification("Game Saved");
+		AndroidToast.ShowToastNotification(text);
 	}
 
 	private void ActionConnectionResultReceived(GooglePlayConnectionResult result)
