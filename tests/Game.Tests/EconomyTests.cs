@@ -79,7 +79,7 @@ public class EconomyTests
         Press("BTN_AreYouSureYes");
         Assert.True(Shown("GoToStore"));
         Press("BTN_GoToStoreYes");
-        Assert.True(Shown("Depot"));
+        Assert.True(Shown("Depot") && Shown("ScrollContentShop"));
         Assert.Equal((0, 199), (GP.Sages.Count, GP.Currency.PlatinumBars));
 
         RootGame.Instance.PlatinumBars = 250;
@@ -245,7 +245,10 @@ public class EconomyTests
     [Fact]
     public void ResetProgressWipesTheSaveAndStartsANewGame()
     {
-        StartPlaying(1e6, 1e6);
+        StartInCombat(1e6);
+        var tap = RootGame.Instance.HeroTapDamageMultiplier;
+        Press("BTN_Boosters", "BTN_BoosterSmokinBarrellBuy", "BTN_BoostersExit", "BTN_SmokinBarrell");
+        Assert.True(RootGame.Instance.HeroTapDamageMultiplier > tap);
         RootGame.Instance.PlatinumBars = 70;
         EngineHost.Pause(true);
         Press("BTN_ChangeGameState", "BTN_Settings", "BTN_ResetProgress", "BTN_ResetNo");
@@ -258,6 +261,7 @@ public class EconomyTests
 
         Assert.Equal("", PlayerPrefs.GetString("UPrepperData", ""));
         Assert.Equal(("0", true, false), (Driver.Text("TXT_PB"), Shown("IntroScreen"), GP.Common.IsTutorialStarted));
+        Assert.Equal(tap, RootGame.Instance.HeroTapDamageMultiplier);
         Assert.Empty(EngineHost.Errors);
     }
 }

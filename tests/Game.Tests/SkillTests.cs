@@ -72,8 +72,12 @@ public class SkillTests
         Assert.True(Shown("SkillTrainersInfo"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkName"), Driver.Text("SkillTrainersInfo/TXT_Name"));
         Assert.Equal(Driver.Text("TXT_MickeyHawkDescription"), Driver.Text("SkillTrainersInfo/TXT_Skill"));
+        var mickey = Driver.Text("SkillTrainersInfo/TXT_Description");
         Press("SkillTrainersInfo/BTN_Exit");
         Assert.False(Shown("SkillTrainersInfo"));
+
+        Press("BTN_DaveCantersSkills");
+        Assert.DoesNotContain(mickey, Driver.Text("SkillTrainersInfo/TXT_Description"));
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -108,6 +112,15 @@ public class SkillTests
         Assert.True(Driver.Find("UI_ForagingOpened").activeSelf);
         Assert.Null(Driver.Find("EL_UpgradeTTForaging1"));
         Assert.True(Shown("EL_UpgradeTTShelterBuilding16"));
+
+        // Ten bought levels on top of the free ones: x1 prices the next from the bought count, as Max does.
+        RootGame.Instance.Exp = 1e6;
+        Press("BTN_UpgradesExit", "BTN_BuyInBulk", "BTN_ForagingBuy", "BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk");
+        double single = Number("TXT_ForagingBuy");
+        RootGame.Instance.Exp = 0;
+        Press("BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk");
+        Assert.Equal("x1", Driver.Text("TXT_ForagingBuyRatio"));
+        Assert.Equal(single, Number("TXT_ForagingBuy"));
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -193,6 +206,8 @@ public class SkillTests
         Assert.True(Shown("HeroStats"));
         Driver.Run(1);
         Assert.Equal(RootBase.GP.Combat.HeroLevel.ToString(), Driver.Text("HeroStats/TXT_Level"));
+        Assert.Equal(Driver.Text("TXT_CityValue"), Driver.Text("HeroStats/TXT_Location"));
+        Assert.Equal(Driver.Text("TXT_DpsValue").Trim(), Driver.Text("HeroStats/TXT_DamagePerSec"));
         var skill = RootGame.Instance.sList[0];
         Assert.Equal((skill.EarnExp / skill.LearningTime).ToString("0.00"), Driver.Text("HeroStats/TXT_ExpPerSec"));
 

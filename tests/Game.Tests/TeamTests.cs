@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -116,11 +117,14 @@ public class TeamTests
         while (Driver.Text("TXT_VadraLevel") != "LV. " + skill.LEVEL)
             Driver.Click("BTN_VadraHire");
         Assert.Equal("UPGRADE: NEW SKILL", Driver.Text("TXT_VadraUpgrade"));
-        var dps = RootGame.Instance.partnersList[0].DPS;
+        var vadra = RootGame.Instance.partnersList[0];
+        double BulkPrice() { Press("BTN_BuyInBulk"); var price = vadra.Price; Press("BTN_BuyInBulk", "BTN_BuyInBulk", "BTN_BuyInBulk"); return price; }
+        double dps = vadra.DPS, skillPrice = vadra.Price, pending = BulkPrice();
 
         Assert.True(Driver.Click("BTN_VadraHire"));
         Assert.Equal("LV. " + skill.LEVEL, Driver.Text("TXT_VadraLevel"));
         Assert.Equal(dps * (1 + skill.NUMBER / 100.0), RootGame.Instance.partnersList[0].DPS, 0);
+        double taken = BulkPrice();
 
         Assert.True(Driver.Click("BTN_VadraSkills"));
         Driver.Run(Driver.Frame);
@@ -133,6 +137,16 @@ public class TeamTests
         Assert.Equal(table.skillUnachievedClr, Driver.Find("UI_Lvl25/TXT_LevelNeed").GetComponent<Text>().color);
         Assert.True(Driver.Click("PartnerSkillsTable/BTN_Exit"));
         Assert.False(Shown("PartnerSkillsTable"));
+
+        // x10 from the skill level, pending or taken, costs what the same ten purchases cost one by one.
+        var singles = new double[10];
+        for (int i = 0; i < 10; i++)
+        {
+            singles[i] = vadra.Price;
+            Press("BTN_VadraHire");
+        }
+        Assert.Equal(skillPrice + singles[..9].Sum(), pending, 6);
+        Assert.Equal(singles.Sum(), taken, 6);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -191,10 +205,18 @@ public class TeamTests
         Assert.Equal(Hero.EAttackType.Auto, RootGame.Instance.Hero.AttackType);
         Assert.True(RootGame.Instance.HeroCriticalChance > crit);
         Assert.True(RootGame.Instance.HeroTapDamageMultiplier > tap);
-        Driver.Run(1);
+        // The DPS label reads the auto attack's damage; a shot counted critical still hits harder than a plain one.
+        var hero = RootGame.Instance.Hero;
+        Random.InitState(1);
+        for (int i = 0; i < 400; i++)
+        {
+            int crits = Statistics.TotalCriticalShots;
+            Driver.Run(Driver.Frame);
+            Assert.True(Statistics.TotalCriticalShots == crits || hero.Damage2 > hero.NonCriticalDamage);
+        }
         Assert.True(double.Parse(Driver.Text("TXT_DpsValue")) > dps);
 
-        Driver.Run(30);
+        Driver.Run(21);
         Assert.False(Lit("IMG_SmokinBarrellEffect") || Lit("IMG_FocusStrikeEffect") || Lit("IMG_WetworkEffect") || Lit("Vadra/IMG_QuickFireEffect"));
         Assert.Equal(Hero.EAttackType.Manual, RootGame.Instance.Hero.AttackType);
         Assert.Equal(crit, RootGame.Instance.HeroCriticalChance);
