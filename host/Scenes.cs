@@ -9,8 +9,7 @@ namespace Host
         public static void Install()
         {
             EngineHost.BuildScenes = new[] { "Loading", "Game" };
-            // ScreenInfo after the default time: its Start tells the screen corrections that subscribe in their Start, and these
-            // come before RootGame, whose Start hides the trophy notice (an inactive object's Start waits until it is shown).
+            // The screen corrections subscribe in their Start before RootGame's hides the trophy notice; ScreenInfo's tells them.
             EngineHost.ExecutionOrder = new[] { typeof(ScreenCorrection), typeof(RootGame), typeof(MonoBehaviour), typeof(ScreenInfo) };
             EngineHost.SceneBuilder = name =>
             {

@@ -72,8 +72,6 @@ namespace UnityEngine
         }
 
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
             new AnimatorStateInfo(Length(layerIndex), norm.TryGetValue(layerIndex, out var t) ? t : 0f, current.TryGetValue(layerIndex, out var n) ? n : null);

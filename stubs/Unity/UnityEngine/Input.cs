@@ -26,7 +26,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        // The host feeds no mouse: the game reads touches.
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
 
