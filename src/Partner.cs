@@ -359,13 +359,7 @@ public class Partner : GameElement
     /// </summary>
     private double CalculateTotalPrice(int startFrom)
     {
-        EUpgradeType upgradeType = UpgradeType;
-        // At a skill level the bulk walk reads the types the other way round: its LevelUp is the skill
-        // still to take.
-        if (mBuyInBulkCount > 1 && LevelIsBoosted(startFrom))
-        {
-            upgradeType = upgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
-        }
+        EUpgradeType upgradeType = mBuyInBulkCount > 1 ? GetBulkUpgradeType(startFrom) : UpgradeType;
         double totalPrice = 0;
 
         var level = startFrom;
@@ -381,6 +375,20 @@ public class Partner : GameElement
         }
 
         return totalPrice;
+    }
+
+    /// <summary>
+    /// The type a bulk walk starts from. At a skill level the walk reads the types the other way round
+    /// from UpgradeType: its LevelUp is the skill still to take.
+    /// </summary>
+    private EUpgradeType GetBulkUpgradeType(int level)
+    {
+        if (!LevelIsBoosted(level))
+        {
+            return UpgradeType;
+        }
+
+        return UpgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
     }
 
     /// <summary>
@@ -450,10 +458,7 @@ public class Partner : GameElement
             return count;
         }
 
-        if (LevelIsBoosted(level))
-        {
-            upgradeType = upgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
-        }
+        upgradeType = GetBulkUpgradeType(level);
 
         // The loop stops only once the running total exceeds gold. The price grows by 1.075 per
         // level, so this always ends for any finite gold amount.
