@@ -149,8 +149,7 @@ public class SkillTests
     [Fact]
     public void ALifetimeTrophyPaysPlatinum()
     {
-        StartPlaying();
-        SwipeToCombat();
+        StartInCombat();
         var reward = Driver.Text("EL_Trophy_TapTimes/TXT_Reward");
         RootBase.GP.Statistics.TapTimes = 99;
 
