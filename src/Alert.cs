@@ -55,9 +55,9 @@ public class Alert : BaseBehaviour
         boostersAlertGo.SetActive(false);
 
         double sagesCount = RootGame.Instance.SagesOnResetCount;
-        // The threshold starts at whatever would be earned on reset, floored at 50, so a fresh
-        // session does not badge for sages already available; e.g. 30 gives 50, 120 gives 120.
-        sagesAlertCount = sagesCount > 50 ? sagesCount : 50;
+        // The threshold starts at twice what would be earned on reset, floored at 50, so a fresh
+        // session does not badge for sages already available; e.g. 30 gives 50, 120 gives 240.
+        sagesAlertCount = sagesCount >= 50 ? sagesCount * 2 : 50;
 
         CheckSkillTrainersAlert();
         CheckUpgradesAlert();

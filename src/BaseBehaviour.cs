@@ -607,32 +607,32 @@ public class BaseBehaviour : MonoBehaviour
 
         // These keys must match the suffix strings that ChangeResourceAmountFormat produces
         // character for character, or the lookup falls through to 0.
-        if (prefix == "сa") return 1e168;
-        if (prefix == "сb") return 1e171;
-        if (prefix == "сc") return 1e174;
-        if (prefix == "сd") return 1e177;
-        if (prefix == "сe") return 1e180;
-        if (prefix == "сf") return 1e183;
-        if (prefix == "сg") return 1e186;
-        if (prefix == "сh") return 1e189;
-        if (prefix == "сi") return 1e192;
-        if (prefix == "сj") return 1e195;
-        if (prefix == "сk") return 1e198;
-        if (prefix == "сl") return 1e201;
-        if (prefix == "сm") return 1e204;
-        if (prefix == "сn") return 1e207;
-        if (prefix == "сo") return 1e210;
-        if (prefix == "сp") return 1e213;
-        if (prefix == "сq") return 1e216;
-        if (prefix == "сr") return 1e219;
-        if (prefix == "сs") return 1e222;
-        if (prefix == "сt") return 1e225;
-        if (prefix == "сu") return 1e228;
-        if (prefix == "сv") return 1e231;
-        if (prefix == "сw") return 1e234;
-        if (prefix == "сx") return 1e237;
-        if (prefix == "сy") return 1e240;
-        if (prefix == "сz") return 1e243;
+        if (prefix == "ca") return 1e168;
+        if (prefix == "cb") return 1e171;
+        if (prefix == "cc") return 1e174;
+        if (prefix == "cd") return 1e177;
+        if (prefix == "ce") return 1e180;
+        if (prefix == "cf") return 1e183;
+        if (prefix == "cg") return 1e186;
+        if (prefix == "ch") return 1e189;
+        if (prefix == "ci") return 1e192;
+        if (prefix == "cj") return 1e195;
+        if (prefix == "ck") return 1e198;
+        if (prefix == "cl") return 1e201;
+        if (prefix == "cm") return 1e204;
+        if (prefix == "cn") return 1e207;
+        if (prefix == "co") return 1e210;
+        if (prefix == "cp") return 1e213;
+        if (prefix == "cq") return 1e216;
+        if (prefix == "cr") return 1e219;
+        if (prefix == "cs") return 1e222;
+        if (prefix == "ct") return 1e225;
+        if (prefix == "cu") return 1e228;
+        if (prefix == "cv") return 1e231;
+        if (prefix == "cw") return 1e234;
+        if (prefix == "cx") return 1e237;
+        if (prefix == "cy") return 1e240;
+        if (prefix == "cz") return 1e243;
 
         if (prefix == "da") return 1e246;
         if (prefix == "db") return 1e249;

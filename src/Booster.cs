@@ -367,7 +367,7 @@ public class Booster : GameElement
 	private IEnumerator ExecuteQuickFire()
 	{
 		// Level 0 gives 1.5 and level 2 gives 2.5.
-		partnersQuickFireDamageMultiplier = 0.5f * mLevel + 1f;
+		partnersQuickFireDamageMultiplier = 0.5f * mLevel + 1.5f;
 		AudioHandler.Instance.PlaySound(ESoundType.QuickFire, 1f);
 		RootGame.Instance.Notify(EMessage.BoosterActivated);
 		RootGame.Instance.Notify(EMessage.BoosterQuickFireActivated);

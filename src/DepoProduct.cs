@@ -194,6 +194,10 @@ public class DepoProduct : BaseBehaviour
     {
         base.OnProcessUI(go);
 
+        // Training grants experience per second over its period, so with none it is refused
+        // before the platinum is spent.
+        if (go.name.Contains("TrainingBuy") && RootGame.Instance.EPS <= 0)
+            return;
         // Execute keeps its last value, so a click on an unrecognised object still charges Price
         // and runs the previous effect, QuickTraining by default.
         if (go.name == "BTN_QuickTrainingBuy")
@@ -263,8 +267,7 @@ public class DepoProduct : BaseBehaviour
     // Начисление опыта за сутки
     private void ExecuteQuickTraining()
     {
-        // With no experience per second, nothing is granted, but the platinum has already been
-        // taken by the caller.
+        // With no experience per second, nothing is granted; the caller refuses the purchase then.
         if (RootGame.Instance.EPS > 0)
         {
             var value = GetExpByPeriod(ETimePeriod.Day);

@@ -372,7 +372,7 @@ public class Hero : Creature
                             }
                             
                             AutoAttackTimer = 0.075f;
-                            AutoAttackTimer = 0.001f;
+                            AutoManualAttackTimer = 0.001f;
 
                             Attack();
 
@@ -521,7 +521,7 @@ public class Hero : Creature
             }
             catch (Exception ex)
             {
-                State = (EState)Enum.Parse(typeof(EState), Type + "Attack" + (1));
+                State = (EState)Enum.Parse(typeof(EState), Type + "Idle" + (1));
             }
         }
         else if (e.Message == EMessage.BoosterDeadshotDeactivated)

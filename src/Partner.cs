@@ -359,7 +359,7 @@ public class Partner : GameElement
     /// </summary>
     private double CalculateTotalPrice(int startFrom)
     {
-        EUpgradeType upgradeType = mBuyInBulkCount > 1 ? GetBulkUpgradeType(startFrom) : UpgradeType;
+        EUpgradeType upgradeType = UpgradeType;
         double totalPrice = 0;
 
         var level = startFrom;
@@ -375,20 +375,6 @@ public class Partner : GameElement
         }
 
         return totalPrice;
-    }
-
-    /// <summary>
-    /// The type a bulk walk starts from. At a skill level the walk reads the types the other way round
-    /// from UpgradeType: its LevelUp is the skill still to take.
-    /// </summary>
-    private EUpgradeType GetBulkUpgradeType(int level)
-    {
-        if (!LevelIsBoosted(level))
-        {
-            return UpgradeType;
-        }
-
-        return UpgradeType == EUpgradeType.LevelUp ? EUpgradeType.SkillUp : EUpgradeType.LevelUp;
     }
 
     /// <summary>
@@ -411,25 +397,21 @@ public class Partner : GameElement
         }
         else
         {
-            // In bulk mode a skill level takes two purchases. The level-up is charged at five
-            // times the price and switches to SkillUp without raising level. The next call stays
-            // on the same level, switches back to LevelUp and only then raises level.
-            if (LevelIsBoosted(level))
+            // In bulk mode a skill level takes two purchases, as LevelUp makes them. The skill step
+            // is charged at five times the price and switches back to LevelUp without raising level.
+            // A level-up raises level and switches to SkillUp when the new level unlocks a skill.
+            if (LevelIsBoosted(level) && upgradeType == EUpgradeType.SkillUp)
             {
-                if (upgradeType == EUpgradeType.LevelUp)
-                {
-                    price *= 5;
-                    upgradeType = EUpgradeType.SkillUp;
-                }
-                else
-                {
-                    upgradeType = EUpgradeType.LevelUp;
-                    level++;
-                }
+                price *= 5;
+                upgradeType = EUpgradeType.LevelUp;
             }
             else
             {
                 level++;
+                if (LevelIsBoosted(level))
+                {
+                    upgradeType = EUpgradeType.SkillUp;
+                }
             }
         }
 
@@ -448,8 +430,8 @@ public class Partner : GameElement
         var level = Level;
         double totalPrice = 0;
 
-        // This call runs in single-step mode, so level and upgradeType are still unchanged; the loop
-        // below reads upgradeType the other way round at a skill level, as CalculateTotalPrice does.
+        // This call runs in single-step mode, so level and upgradeType are still unchanged for the
+        // loop below.
         bool isBuyInBulkLowerThenOne = GetNextPrice(ref level, ref upgradeType, true) > RootGame.Instance.Gold;
 
         if (isBuyInBulkLowerThenOne)
@@ -457,8 +439,6 @@ public class Partner : GameElement
             count = 1;
             return count;
         }
-
-        upgradeType = GetBulkUpgradeType(level);
 
         // The loop stops only once the running total exceeds gold. The price grows by 1.075 per
         // level, so this always ends for any finite gold amount.

@@ -12,7 +12,7 @@ public class PartnerParser
             return Partner.EType.StormOwl;
         else if (partnerSource.Contains("Flying"))
             return Partner.EType.FlyingFox;
-        else if (partnerSource.Contains("Blue"))
+        else if (partnerSource.Contains("Blue") && !partnerSource.Contains("Green"))
             return Partner.EType.BlueMan;
         else if (partnerSource.Contains("Master"))
             return Partner.EType.MasterX;

@@ -359,9 +359,9 @@ public class Skill : GameElement
 
     private void OnCurrencyExpChanged() {
         // Fixed-step costs do not depend on exp, so they are recalculated once and then skipped
-        // until the flag is cleared.
-        if (    RootGame.Instance.buyInBulk.State != BuyInBulk.ЕBuyState.Max
-             && !wasCostRecalculated)
+        // until the flag is cleared; the Max count and cost follow exp.
+        if (    RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max
+             || !wasCostRecalculated)
         {
             CalculateBuyInBulkCountAndCost();
         }

@@ -47,7 +47,7 @@ public class TrophyAcParser
         string[] data = rewardStr.Split(' ');
         multiplierStr = data[data.Length - 1].Substring(1);
 
-        return System.Convert.ToDouble(multiplierStr);
+        return System.Convert.ToDouble(multiplierStr, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static string ParseEffect(string rewardStr)

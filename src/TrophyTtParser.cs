@@ -26,9 +26,9 @@ public class TrophyTtParser
         string[] data = goalStr.Split(' ');
         double goal = 0;
         if(data.Length == 1)
-            goal = System.Convert.ToDouble(data[0]);
+            goal = System.Convert.ToDouble(data[0], System.Globalization.CultureInfo.InvariantCulture);
         else if(data.Length > 1)
-            goal = System.Convert.ToDouble(data[0]) * BaseBehaviour.GetAmountFromPrefix(data[1]);
+            goal = System.Convert.ToDouble(data[0], System.Globalization.CultureInfo.InvariantCulture) * BaseBehaviour.GetAmountFromPrefix(data[1]);
 
         return goal;
     }

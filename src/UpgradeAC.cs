@@ -129,6 +129,7 @@ public class UpgradeAC : Upgrade
 	public bool CreateNextElement()
 	{
 		Object.Destroy(mUpgradeGo.gameObject);
+		RootGame.Instance.OnAction -= new GameActionHandler(HandleOnAction);
 		// Checked before advancing; the object is destroyed even when no next row exists.
 		if (upgradeParser.CurrentPosition + 1 >= dataArray.Length)
 			return false;

@@ -73,14 +73,14 @@ public class UpgradeAcParser
         string[] data = description.Split(' ');
         if (description.Contains("%"))
         {
-            s = data[data.Length - 1].Substring(1, 1); 
+            s = data[data.Length - 1].Substring(1).TrimEnd('%'); 
             Debug.Log("Contains, multiplier = " + s);
-            return System.Convert.ToDouble(s) / 100;
+            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture) / 100;
         }
         else
         {
             s = data[data.Length - 1].Substring(1);
-            return System.Convert.ToDouble(s);
+            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -90,7 +90,7 @@ public class UpgradeAcParser
         double priceDb = 0;
         try
         {
-            priceDb = System.Convert.ToDouble(data[1]);
+            priceDb = System.Convert.ToDouble(data[1], System.Globalization.CultureInfo.InvariantCulture);
         }
         catch
         {

@@ -136,6 +136,7 @@ public class UpgradeTT : Upgrade
 	public bool CreateNextElement()
 	{
 		Object.Destroy(mUpgradeGo.gameObject);
+		RootGame.Instance.OnAction -= new GameActionHandler(HandleOnAction);
 		// The bounds check comes after Destroy, so the object is removed even when nothing
 		// follows.
 		if (upgradeParser.CurrentPosition + 1 >= dataArray.Length)

@@ -73,18 +73,18 @@ public class UpgradeTtParser
 
         if (description.Contains("%"))
         {
-            s = data[data.Length - 1].Substring(1, 1);
-            return System.Convert.ToDouble(s) / 100;
+            s = data[data.Length - 1].Substring(1).TrimEnd('%');
+            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture) / 100;
         }
         else if (description.Contains("+"))
         {
             s = data[data.Length - 1];
-            return System.Convert.ToDouble(s);
+            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
         }
         else
         {
             s = data[data.Length - 1].Substring(1);
-            return System.Convert.ToDouble(s);
+            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -102,7 +102,7 @@ public class UpgradeTtParser
         double priceDb = 0;
         try
         {
-            priceDb = System.Convert.ToDouble(data[0]);
+            priceDb = System.Convert.ToDouble(data[0], System.Globalization.CultureInfo.InvariantCulture);
         }
         catch
         {

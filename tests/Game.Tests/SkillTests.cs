@@ -49,6 +49,9 @@ public class SkillTests
 
         Press("BTN_ShelterBuildingBuy");
         Assert.Equal((2 + max).ToString(), Driver.Text("TXT_ShelterBuildingCount"));
+        // The Max count follows experience as it comes in.
+        RootGame.Instance.IncreaseExp(1e6);
+        Assert.True(int.Parse(Driver.Text("TXT_ShelterBuildingBuyRatio").Substring(1)) > max);
         Press("BTN_BuyInBulk");
         Assert.Equal("x1", Driver.Text("TXT_ShelterBuildingBuyRatio"));
         Assert.Empty(EngineHost.Errors);
@@ -256,6 +259,19 @@ public class SkillTests
         Assert.Equal(shown - 1, rows.childCount);
         Assert.Equal(rows.childCount, rows.Cast<Transform>().Select(t => t.name).Distinct().Count());
         Assert.Equal(multiplier, skill.upgradesProfitMultiplier);
+
+        // The same at the end of the sages upgrades, whose last row raises the sages' effectiveness.
+        RootGame.Instance.SagesCount = 1e9;
+        Press("BTN_UpgradesCombat");
+        rows = Driver.Find("Upgrades/ScrollContentTT").transform;
+        data = RootGame.Instance.sagesUpgrages.dataArray.Length;
+        shown = rows.childCount;
+        for (int i = 0; i < data - shown; i++)
+            Press("BTN_" + rows.GetChild(0).name.Substring(3) + "Buy");
+        double effectiveness = RootGame.Instance.SagesEffectiveness;
+        Press("BTN_" + rows.GetChild(shown - 1).name.Substring(3) + "Buy");
+        Assert.Equal(shown - 1, rows.childCount);
+        Assert.Equal(effectiveness + 0.05, RootGame.Instance.SagesEffectiveness, 6);
         Assert.Empty(EngineHost.Errors);
     }
 

@@ -205,6 +205,7 @@ public class TeamTests
         Assert.Equal(Hero.EAttackType.Auto, RootGame.Instance.Hero.AttackType);
         Assert.True(RootGame.Instance.HeroCriticalChance > crit);
         Assert.True(RootGame.Instance.HeroTapDamageMultiplier > tap);
+        Assert.Equal(2f, global::Booster.partnersQuickFireDamageMultiplier);
         // The DPS label reads the auto attack's damage; a shot counted critical still hits harder than a plain one.
         var hero = RootGame.Instance.Hero;
         Random.InitState(1);
