@@ -16,7 +16,7 @@ public class EnemyRootScreenCorrection : BaseBehaviour, IScreenCorrection
 
         // Moves the object up by a fixed 230 units scaled by the screen's Y correction; a
         // correction of 0.5 adds 115.
-        rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x,
+        rectTransf.anchoredPosition = new Vector2(rectTransf.anchoredPosition.x,
                                         rectTransf.anchoredPosition.y + OffsetYPosition * RootGame.Instance.ScreenInfo.ScreenYOffsetCorrection);
     }
 

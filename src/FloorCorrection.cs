@@ -19,7 +19,7 @@ public class FloorCorrection : BaseBehaviour, IScreenCorrection
 		}
 
         // Lifts the floor by 260 units times the screen's Y correction, applied once at Start.
-        rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x,
+        rectTransf.anchoredPosition = new Vector2(rectTransf.anchoredPosition.x,
                                         rectTransf.anchoredPosition.y + OffsetYPosition * RootGame.Instance.ScreenInfo.ScreenYOffsetCorrection);
     }
 

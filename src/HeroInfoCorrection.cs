@@ -17,7 +17,7 @@ public class HeroInfoCorrection : BaseBehaviour, IScreenCorrection
         RootGame.Instance.OnAction += HandleOnAction; 
 
         // Offset of 180 units times the screen Y correction, applied once at Start.
-        rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x,
+        rectTransf.anchoredPosition = new Vector2(rectTransf.anchoredPosition.x,
                                         rectTransf.anchoredPosition.y + OffsetYPosition * RootGame.Instance.ScreenInfo.ScreenYOffsetCorrection);
     }
 

@@ -15,7 +15,7 @@ public class HeroRootScreenCorrection : BaseBehaviour, IScreenCorrection
         base.Start();
 
         // Same 230-unit lift as the enemy root, so hero and enemy stay level.
-        rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x,
+        rectTransf.anchoredPosition = new Vector2(rectTransf.anchoredPosition.x,
                                         rectTransf.anchoredPosition.y + OffsetYPosition * RootGame.Instance.ScreenInfo.ScreenYOffsetCorrection);
     }
 

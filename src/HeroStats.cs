@@ -59,6 +59,7 @@ public class HeroStats : BaseBehaviour
 
     public GameObject uiHeroStatsGo;
     bool wasScreenShot;
+    Sprite avatarSpr;
 
     #region [Rubics]   
 
@@ -126,6 +127,10 @@ public class HeroStats : BaseBehaviour
     public override void Start()
     {
         base.Start();
+
+        // The flag keeps the first Update from starting a second capture.
+        SetScreenshotProcess();
+        wasScreenShot = true;
     }
 
     public void SetScreenshotProcess()
@@ -168,7 +173,14 @@ public class HeroStats : BaseBehaviour
         Camera.main.targetTexture = null;
         Rect rec = new Rect(0, 0, screenshot.width, screenshot.height);
         // The sprite covers the whole texture, pivots at its centre and uses 100 pixels per unit.
-        uiAvatarImg.sprite = Sprite.Create(screenshot, rec, new Vector2(0.5f, 0.5f), 100);
+        // The previous capture is released as the new one takes its place.
+        if (avatarSpr != null)
+        {
+            Destroy(avatarSpr.texture);
+            Destroy(avatarSpr);
+        }
+        avatarSpr = Sprite.Create(screenshot, rec, new Vector2(0.5f, 0.5f), 100);
+        uiAvatarImg.sprite = avatarSpr;
         // The view is teleported back before the combat UI is shown again, so the player never
         // sees the shifted view.
         SwipeDetector.Instance.Swipe(SwipeDetector.EDirection.ToLeft, SwipeDetector.EType.Teleport);

@@ -101,11 +101,13 @@ public class MusicSingleton : BaseBehaviour
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        if (scene.name == "Game" && IsMusicEnabled)
+        if (scene.name == "Game")
         {
-            // Subscribes on every Game scene load while music is on; nothing here unsubscribes.
+            // Subscribes on every Game scene load, so music switched on later follows the game's
+            // events; nothing here unsubscribes.
             RootGame.Instance.OnAction += HandleOnAction;
-            Play();
+            if (IsMusicEnabled)
+                Play();
         }
     }
 

@@ -49,6 +49,8 @@ public class PlayService : BaseBehaviour
 
 	private void OnDestroy()
 	{
+		GooglePlayConnection.ActionConnectionResultReceived -= new Action<GooglePlayConnectionResult>(this.ActionConnectionResultReceived);
+		GooglePlayManager.ActionAvailableDeviceAccountsLoaded -= new Action<List<string>>(this.ActionAvaliableDeviceAccountsLoaded);
 		GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= new Action(this.ActionNewGameSaveRequest);
 		GooglePlaySavedGamesManager.ActionGameSaveLoaded -= new Action<GP_SpanshotLoadResult>(this.ActionGameSaveLoaded);
 		GooglePlaySavedGamesManager.ActionConflict -= new Action<GP_SnapshotConflict>(this.ActionConflict);

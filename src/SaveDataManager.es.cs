@@ -115,5 +115,6 @@ public class SaveDataManager : BaseIOSFeaturePreview
 	{
 		iCloudManager.OnCloudInitAction -= new Action<Result>(this.OnCloundInitAction);
 		iCloudManager.OnCloudDataReceivedAction -= new Action<iCloudData>(this.OnCloudDataReceivedAction);
+		iCloudManager.OnStoreDidChangeExternally -= new Action<System.Collections.Generic.List<iCloudData>>(this.HandleOnStoreDidChangeExternally);
 	}
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 public abstract class ScreenCorrection : BaseBehaviour, IScreenCorrection
 {
     private RectTransform rectTransf;
+    private Vector2 startPosition;
 
     public abstract float OffsetXPosition { get; }
     public  abstract float OffsetYPosition { get; }
@@ -15,6 +16,7 @@ public abstract class ScreenCorrection : BaseBehaviour, IScreenCorrection
         base.Start();
 
         rectTransf = GetComponent<RectTransform>();
+        startPosition = rectTransf.anchoredPosition;
         RootGame.Instance.OnAction += HandleOnAction;
     }
 
@@ -22,10 +24,10 @@ public abstract class ScreenCorrection : BaseBehaviour, IScreenCorrection
     {
         if (e.Message == EMessage.ScreenRatioOffsetCorrections)
         {
-            // Starts from anchoredPosition, so repeated messages replace the offset instead of
+            // Starts from the position at Start, so repeated messages replace the offset instead of
             // adding to it. Example: a factor of 0.5 with X of -120 moves the element 60 left.
-            rectTransf.localPosition = new Vector2(rectTransf.anchoredPosition.x + OffsetXPosition * (float)e.Data, 
-                                                   rectTransf.anchoredPosition.y + OffsetYPosition * (float)e.Data);
+            rectTransf.anchoredPosition = new Vector2(startPosition.x + OffsetXPosition * (float)e.Data, 
+                                                      startPosition.y + OffsetYPosition * (float)e.Data);
         }
     }
 }

@@ -65,7 +65,7 @@ public class SwipeDetector : BaseBehaviour
 				// right of the visible one so that it slides in from that side.
 				if (RootGame.Instance.CenterState == RootGame.ECenterState.SkillBuilding)
 				{
-					centerMovingRectTrans[1].position = new Vector2(centerMovingRectTrans[0].position.x + screenWidth, centerMovingRectTrans[2].position.y);
+					centerMovingRectTrans[1].position = new Vector2(centerMovingRectTrans[0].position.x + screenWidth, centerMovingRectTrans[1].position.y);
 					RootGame.Instance.CenterState = RootGame.ECenterState.Combat;
 				}
 				else if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)

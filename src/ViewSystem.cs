@@ -14,7 +14,7 @@ public class ViewSystem : MonoBehaviour
 
 	IDictionary<Type, ViewBase> _mapViews;
 
-    private void Start()
+    private void Awake()
     {
 		// Only these three view types can be opened.
 		_mapViews = new Dictionary<Type, ViewBase>
@@ -33,7 +33,7 @@ public class ViewSystem : MonoBehaviour
 	{
 		var type = typeof (T);
 		ViewBase view;
-		// The map is built in Start, so calling OpenView before then fails.
+		// The map is built in Awake, so other components can open views from their own Start.
 		if (_mapViews.TryGetValue(type, out view))
 		{
 			view.Show ();

@@ -123,6 +123,10 @@ public class ServicesTests
         Assert.False(RootBase.GP.Settings.IsMusicEnabled || RootBase.GP.Settings.IsSoundEnabled || RootBase.GP.Settings.IsNotificationsEnabled);
         Assert.False(MusicSingleton.Instance.myAudio.isPlaying);
         Assert.Equal(0f, AudioListener.volume);
+        // Music switched on in play follows the game's events from then on.
+        Assert.True(Driver.Click("BTN_Music") && MusicSingleton.Instance.myAudio.isPlaying);
+        RootGame.Instance.Notify(EMessage.GotoNextCityYesBtnPressed);
+        Assert.False(MusicSingleton.Instance.myAudio.isPlaying);
     }
 
     [Fact]
@@ -277,6 +281,9 @@ public class ServicesTests
             Driver.Find("PartnerHeroes").transform.localPosition.x, 4);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Hero").transform.localScale.x, 5);
         Assert.Equal(info.ScreenRatioScaleMultiplier, Driver.Find("Enemy").transform.localScale.x, 5);
+        Assert.Equal(110 * info.ScreenYOffsetCorrection, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
+        // A repeated offset message leaves the notice where the first one put it.
+        info.NotifyChanges();
         Assert.Equal(110 * info.ScreenYOffsetCorrection, Driver.Find("ThophyNotification").transform.localPosition.y, 4);
         Assert.Empty(EngineHost.Errors);
     }

@@ -37,8 +37,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         Sprite() { }
+        public Texture2D texture { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) => new Sprite();
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) => new Sprite { texture = texture };
     }
 
     public class AudioClip : Object
