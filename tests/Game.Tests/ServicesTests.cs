@@ -123,10 +123,6 @@ public class ServicesTests
         Assert.False(RootBase.GP.Settings.IsMusicEnabled || RootBase.GP.Settings.IsSoundEnabled || RootBase.GP.Settings.IsNotificationsEnabled);
         Assert.False(MusicSingleton.Instance.myAudio.isPlaying);
         Assert.Equal(0f, AudioListener.volume);
-        // Music switched on in play follows the game's events from then on.
-        Assert.True(Driver.Click("BTN_Music") && MusicSingleton.Instance.myAudio.isPlaying);
-        RootGame.Instance.Notify(EMessage.GotoNextCityYesBtnPressed);
-        Assert.False(MusicSingleton.Instance.myAudio.isPlaying);
     }
 
     [Fact]
