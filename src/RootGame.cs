@@ -515,8 +515,8 @@ public class RootGame : RootBase
 	{
 		if (e.Message == EMessage.GoldDropReachedUIText)
 		{
-			double num = (double)e.Data;
-			uiGiTxt.text = ChangeResourceAmountFormat(num);
+			double gold = (double)e.Data;
+			uiGiTxt.text = ChangeResourceAmountFormat(gold);
 			uiResourcesGo.GetComponent<Animator>().SetTrigger("GoldIncrease");
 		}
 		// Only center, root and skill building state changes go on to refresh gold and the ad
@@ -1141,7 +1141,7 @@ public class RootGame : RootBase
 	{
 		get
 		{
-			double num = 0.0;
+			double eps = 0.0;
 			// The loop runs over SKILLS_COUNT entries, so sList must hold at least that many.
 			for (int i = 0; i < SKILLS_COUNT; i++)
 			{
@@ -1149,10 +1149,10 @@ public class RootGame : RootBase
 				// Only skills that are currently learning add to experience per second.
 				if (skill.isLearning)
 				{
-					num += skill.EPS;
+					eps += skill.EPS;
 				}
 			}
-			return num;
+			return eps;
 		}
 	}
 
@@ -1160,12 +1160,12 @@ public class RootGame : RootBase
 	{
 		get
 		{
-			double num = 0.0;
+			double earnedExp = 0.0;
 			for (int i = 0; i < SKILLS_COUNT; i++)
 			{
-				num += sList[i].EarnedExpOffline;
+				earnedExp += sList[i].EarnedExpOffline;
 			}
-			return num;
+			return earnedExp;
 		}
 	}
 
@@ -1173,10 +1173,10 @@ public class RootGame : RootBase
 	{
 		get
 		{
-			double num = 0.0;
+			double dps = 0.0;
 			// Tap damage uses the taps counted since the last CalculateDps run. CalculateDps
 			// clears that count every 0.5 s, so it is doubled to taps per second.
-			num += Hero.Damage2 * SwipeDetector.TapsPerSecond * 2 + Booster.DeadshotDamage;
+			dps += Hero.Damage2 * SwipeDetector.TapsPerSecond * 2 + Booster.DeadshotDamage;
 			// The loop runs over PARTNERS_COUNT entries, so partnersList must hold at least that
 			// many.
 			for (int i = 0; i < PARTNERS_COUNT; i++)
@@ -1184,19 +1184,19 @@ public class RootGame : RootBase
 				Partner partner = partnersList[i];
 				if (partner.isOwned)
 				{
-					num += partner.DPS;
+					dps += partner.DPS;
 				}
 			}
 			if (Hero.AttackType == Hero.EAttackType.Auto)
 			{
-				num += Hero.AutoAttackDPS;
+				dps += Hero.AutoAttackDPS;
 			}
 			else if (Hero.AttackType == Hero.EAttackType.AutoManual && Input.touchCount > 0)
 			{
-				num += Hero.AutoAttackDPS;
+				dps += Hero.AutoAttackDPS;
 			}
 			// The total is rounded to a whole number.
-			return Math.Round(num);
+			return Math.Round(dps);
 		}
 	}
 
