@@ -410,8 +410,8 @@ public class Booster : GameElement
 			
 			// Deadshot fills over its delay, the others over their duration, matching how long
 			// each stays On.
-			var delayProciv = Type == EType.Deadshot ? mDelay : mDuration;
-			uiBoosterFrameImg.fillAmount = Mathf.MoveTowards (uiBoosterFrameImg.fillAmount, 1f, Time.deltaTime / delayProciv);
+			var fillTime = Type == EType.Deadshot ? mDelay : mDuration;
+			uiBoosterFrameImg.fillAmount = Mathf.MoveTowards (uiBoosterFrameImg.fillAmount, 1f, Time.deltaTime / fillTime);
 		
 			if (durationTimeLeft <= 0)
 			{

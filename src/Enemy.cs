@@ -738,32 +738,32 @@ public class Enemy : Creature
             return;
 
         var hpPercentages = health / InitialHealth;
-        int enemyTypeShit = Type == EType.Normal ? EnemyIndex : BossCurrentStageIndex;
+        int partsIndex = Type == EType.Normal ? EnemyIndex : BossCurrentStageIndex;
         
         if (Type == EType.Boss)
         {
             // A missing damaged sprite leaves that part unchanged; Unity's object truth test
             // treats an unassigned Sprite as false. damagedParts must have an entry for every
             // index used.
-            if (hpPercentages <= 0.9f && damagedParts[enemyTypeShit].rightLeg1)
+            if (hpPercentages <= 0.9f && damagedParts[partsIndex].rightLeg1)
             {
-                imgRightLeg1.sprite = damagedParts[enemyTypeShit].rightLeg1;
+                imgRightLeg1.sprite = damagedParts[partsIndex].rightLeg1;
             }
-            if (hpPercentages <= 0.75f && damagedParts[enemyTypeShit].rightHand1)
+            if (hpPercentages <= 0.75f && damagedParts[partsIndex].rightHand1)
             {
-                imgRightHand1.sprite = damagedParts[enemyTypeShit].rightHand1;
+                imgRightHand1.sprite = damagedParts[partsIndex].rightHand1;
             }
-            if (hpPercentages <= 0.6f && damagedParts[enemyTypeShit].leftLeg1)
+            if (hpPercentages <= 0.6f && damagedParts[partsIndex].leftLeg1)
             {
-                imgLeftLeg1.sprite = damagedParts[enemyTypeShit].leftLeg1;
+                imgLeftLeg1.sprite = damagedParts[partsIndex].leftLeg1;
             }
-            if (hpPercentages <= 0.45f && damagedParts[enemyTypeShit].head)
+            if (hpPercentages <= 0.45f && damagedParts[partsIndex].head)
             {
-                imgHead.sprite = damagedParts[enemyTypeShit].head;
+                imgHead.sprite = damagedParts[partsIndex].head;
             }
-            if (hpPercentages <= 0.3f && damagedParts[enemyTypeShit].body)
+            if (hpPercentages <= 0.3f && damagedParts[partsIndex].body)
             {
-                imgBody.sprite = damagedParts[enemyTypeShit].body;
+                imgBody.sprite = damagedParts[partsIndex].body;
             }
         }
     }
@@ -772,47 +772,47 @@ public class Enemy : Creature
     {
 
         var hpPercentages = health / InitialHealth;
-        int enemyTypeShit = Type == EType.Normal ? EnemyIndex : BossCurrentStageIndex;
+        int partsIndex = Type == EType.Normal ? EnemyIndex : BossCurrentStageIndex;
 
         float minAngle = -15;
         float maxAngle = 15;
-        int indexOfEffects = 2;
+        int effectsCount = 2;
         GameObject go;
 
         if (Type == EType.Boss)
         {
-            if (hpPercentages <= 0.9f && damagedParts[enemyTypeShit].rightLeg1)
+            if (hpPercentages <= 0.9f && damagedParts[partsIndex].rightLeg1)
             {
                 go = gameObject.FindInTree("RightLeg1_DamageEffect");
                 // The float Random.Range includes both ends, so the tilt is anywhere in −15°…15°.
                 go.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(minAngle, maxAngle));
                 // The integer Random.Range excludes its upper bound, so this fires "Damage0" or
                 // "Damage1".
-                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, indexOfEffects));
+                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, effectsCount));
             }
-            if (hpPercentages <= 0.75f && damagedParts[enemyTypeShit].rightHand1)
+            if (hpPercentages <= 0.75f && damagedParts[partsIndex].rightHand1)
             {
                 go = gameObject.FindInTree("RightHand1_DamageEffect");
                 go.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(minAngle, maxAngle));
-                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, indexOfEffects));
+                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, effectsCount));
             }
-            if (hpPercentages <= 0.6f && damagedParts[enemyTypeShit].leftLeg1)
+            if (hpPercentages <= 0.6f && damagedParts[partsIndex].leftLeg1)
             {
                 go = gameObject.FindInTree("LeftLeg1_DamageEffect");
                 go.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(minAngle, maxAngle));
-                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, indexOfEffects));
+                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, effectsCount));
             }
-            if (hpPercentages <= 0.45f && damagedParts[enemyTypeShit].head)
+            if (hpPercentages <= 0.45f && damagedParts[partsIndex].head)
             {
                 go = gameObject.FindInTree("Head_DamageEffect");
                 go.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(minAngle, maxAngle));
-                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, indexOfEffects));
+                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, effectsCount));
             }
-            if (hpPercentages <= 0.3f && damagedParts[enemyTypeShit].body)
+            if (hpPercentages <= 0.3f && damagedParts[partsIndex].body)
             {
                 go = gameObject.FindInTree("Body_DamageEffect");
                 go.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(minAngle, maxAngle));
-                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, indexOfEffects));
+                go.GetComponentInChildren<Animator>().SetTrigger("Damage" + UnityEngine.Random.Range(0, effectsCount));
             }
         }
     }
@@ -969,10 +969,10 @@ public class Enemy : Creature
         // Blocks SetBodyParts from the kill until the delayed Spawn clears the flag. Otherwise the
         // dead enemy's sprites would keep being swapped during the death animation.
         isSpawning = true;
-		bool isFirstGoldTrophyGoing = (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification) && RootGame.Instance.CenterState == RootGame.ECenterState.Combat;
+		bool isCombatShown = (RootGame.Instance.State == global::EState.Game || RootGame.Instance.State == global::EState.ThophyNotification) && RootGame.Instance.CenterState == RootGame.ECenterState.Combat;
         // Gold is paid before MobDefeated/BossDefeated run. BossDefeated resets Type to Normal and
         // may raise Stage, which would change GoldDrop if this call came later.
-        RootGame.Instance.IncreaseGold(GoldDrop, !isFirstGoldTrophyGoing);
+        RootGame.Instance.IncreaseGold(GoldDrop, !isCombatShown);
 
         RootGame.Instance.Notify(EMessage.EnemyDefeated, null);
         

@@ -28,16 +28,16 @@ public class GoldDropManager : BaseBehaviour
         {
             if (RootGame.Instance.IsCombatModeActive)
             {
-                GameObject goldPrefab = Instantiate(mGoldPrefab);
-                goldPrefab.transform.SetParent(mSpawnPoint.transform, false);
+                GameObject goldDropGo = Instantiate(mGoldPrefab);
+                goldDropGo.transform.SetParent(mSpawnPoint.transform, false);
 
                 // Число в GoldDrop примет то значение, на котором действие дошло до окошка отображения текущего золота
-                goldPrefab.GetComponent<GoldDrop>().goldAmountOnUIReached = RootGame.Instance.Gold;
+                goldDropGo.GetComponent<GoldDrop>().goldAmountOnUIReached = RootGame.Instance.Gold;
 
-                goldPrefab.GetComponent<Text>().text = ChangeResourceAmountFormat(RootGame.Instance.Enemy.GoldDrop, "0");
+                goldDropGo.GetComponent<Text>().text = ChangeResourceAmountFormat(RootGame.Instance.Enemy.GoldDrop, "0");
 
                 // Запуск анимации выпадения золота
-                Animator animator = goldPrefab.GetComponent<Animator>();
+                Animator animator = goldDropGo.GetComponent<Animator>();
                 // Random.Range with int arguments excludes the upper bound, so Appear1 to Appear4
                 // are used.
                 var animationName = string.Format("Appear{0}", Random.Range(1, 5));

@@ -655,8 +655,8 @@ public class Hero : Creature
 
         while (true)
         {
-            var dList = GetCostFromLevel(i++);
-            cost += dList;
+            var levelCost = GetCostFromLevel(i++);
+            cost += levelCost;
 
             // Adds level costs while the total stays within gold. When even one level is
             // unaffordable, the count is forced to 1 and that level's cost kept, so the buy button
@@ -668,7 +668,7 @@ public class Hero : Creature
                 if (count == 0)
                     count = 1;
                 else
-                    cost -= dList;
+                    cost -= levelCost;
 
                 break;
             }

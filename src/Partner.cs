@@ -273,7 +273,7 @@ public class Partner : GameElement
         }
 
 
-        var mPartnersGo = RootGame.Instance.gsCombatGo.FindInTree("PartnerHeroes");
+        var partnerHeroesGo = RootGame.Instance.gsCombatGo.FindInTree("PartnerHeroes");
 
         // This overrides the PositionInScroll set in the switch above, so scroll order always
         // follows enum order.

@@ -40,11 +40,11 @@ public class PartnersCreator : GameElementsCreator
 	{
 		try
 		{
-			var owP = GetPartnerByType(Partner.EType.Orewall);
+			var orewallPartner = GetPartnerByType(Partner.EType.Orewall);
 			
-			if (owP.partnerSkillsReqList == null || owP.partnerSkillsReqList.Count == 0)
+			if (orewallPartner.partnerSkillsReqList == null || orewallPartner.partnerSkillsReqList.Count == 0)
 			{
-				owP.CreatePartnerSkillsReqList();
+				orewallPartner.CreatePartnerSkillsReqList();
 			}
 		}
 		catch (Exception e)
