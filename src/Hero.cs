@@ -279,7 +279,7 @@ public class Hero : Creature
             if (State.ToString().Contains("Idle") && AttackType == EAttackType.Auto)
             {
                 animator.speed = ANIM_SPEED_NORMAL;
-                HurtAnimHandle();
+                AttackAnimHandle();
             }
 
             if (State.ToString().Contains("Attack") && AttackType == EAttackType.AutoManual)
@@ -293,7 +293,7 @@ public class Hero : Creature
                         // In AutoManual mode the hero keeps attacking while any finger is down and
                         // drops to idle once all touches end.
                         if (Input.touchCount > 0)
-                            HurtAnimHandle();
+                            AttackAnimHandle();
                         else
                             IdleAnimHandle();
                     }
@@ -326,7 +326,7 @@ public class Hero : Creature
         }
     }
 
-    private void HurtAnimHandle()
+    private void AttackAnimHandle()
     {
         State = (EState)Enum.Parse(typeof(EState), Type + "Attack" + (1));
     }
