@@ -116,424 +116,424 @@ public class BaseBehaviour : MonoBehaviour
     /// so 999.6 with "0" gives "1000". Rounding can carry into the next tier's range: 999999 gives
     /// "1000.00k". Output uses the current culture's decimal separator.
     /// </summary>
-    public string ChangeResourceAmountFormat(double mAmount, string formatStr = "0")
+    public string ChangeResourceAmountFormat(double amount, string formatStr = "0")
     {
         // This is the result when no threshold below matches.
-        string upResourceAmount = mAmount.ToString(formatStr);
+        string upResourceAmount = amount.ToString(formatStr);
 
-        if (mAmount >= 1e306)
+        if (amount >= 1e306)
         {
-            upResourceAmount = (mAmount / 1e306).ToString("0.00") + "du";
+            upResourceAmount = (amount / 1e306).ToString("0.00") + "du";
         }
-        else if (mAmount >= 1e303)
+        else if (amount >= 1e303)
         {
-            upResourceAmount = (mAmount / 1e303).ToString("0.00") + "dt";
+            upResourceAmount = (amount / 1e303).ToString("0.00") + "dt";
         }
-        else if (mAmount >= 1e300)
+        else if (amount >= 1e300)
         {
-            upResourceAmount = (mAmount / 1e300).ToString("0.00") + "ds";
+            upResourceAmount = (amount / 1e300).ToString("0.00") + "ds";
         }
-        else if (mAmount >= 1e297)
+        else if (amount >= 1e297)
         {
-            upResourceAmount = (mAmount / 1e297).ToString("0.00") + "dr";
+            upResourceAmount = (amount / 1e297).ToString("0.00") + "dr";
         }
-        else if (mAmount >= 1e294)
+        else if (amount >= 1e294)
         {
-            upResourceAmount = (mAmount / 1e294).ToString("0.00") + "dq";
+            upResourceAmount = (amount / 1e294).ToString("0.00") + "dq";
         }
-        else if (mAmount >= 1e291)
+        else if (amount >= 1e291)
         {
-            upResourceAmount = (mAmount / 1e291).ToString("0.00") + "dp";
+            upResourceAmount = (amount / 1e291).ToString("0.00") + "dp";
         }
-        else if (mAmount >= 1e288)
+        else if (amount >= 1e288)
         {
-            upResourceAmount = (mAmount / 1e288).ToString("0.00") + "do";
+            upResourceAmount = (amount / 1e288).ToString("0.00") + "do";
         }
-        else if (mAmount >= 1e285)
+        else if (amount >= 1e285)
         {
-            upResourceAmount = (mAmount / 1e285).ToString("0.00") + "dn";
+            upResourceAmount = (amount / 1e285).ToString("0.00") + "dn";
         }
-        else if (mAmount >= 1e282)
+        else if (amount >= 1e282)
         {
-            upResourceAmount = (mAmount / 1e282).ToString("0.00") + "dm";
+            upResourceAmount = (amount / 1e282).ToString("0.00") + "dm";
         }
-        else if (mAmount >= 1e279)
+        else if (amount >= 1e279)
         {
-            upResourceAmount = (mAmount / 1e279).ToString("0.00") + "dl";
+            upResourceAmount = (amount / 1e279).ToString("0.00") + "dl";
         }
-        else if (mAmount >= 1e276)
+        else if (amount >= 1e276)
         {
-            upResourceAmount = (mAmount / 1e276).ToString("0.00") + "dk";
+            upResourceAmount = (amount / 1e276).ToString("0.00") + "dk";
         }
-        else if (mAmount >= 1e273)
+        else if (amount >= 1e273)
         {
-            upResourceAmount = (mAmount / 1e273).ToString("0.00") + "dj";
+            upResourceAmount = (amount / 1e273).ToString("0.00") + "dj";
         }
-        else if (mAmount >= 1e270)
+        else if (amount >= 1e270)
         {
-            upResourceAmount = (mAmount / 1e270).ToString("0.00") + "di";
+            upResourceAmount = (amount / 1e270).ToString("0.00") + "di";
         }
-        else if (mAmount >= 1e267)
+        else if (amount >= 1e267)
         {
-            upResourceAmount = (mAmount / 1e267).ToString("0.00") + "dh";
+            upResourceAmount = (amount / 1e267).ToString("0.00") + "dh";
         }
-        else if (mAmount >= 1e264)
+        else if (amount >= 1e264)
         {
-            upResourceAmount = (mAmount / 1e264).ToString("0.00") + "dg";
+            upResourceAmount = (amount / 1e264).ToString("0.00") + "dg";
         }
-        else if (mAmount >= 1e261)
+        else if (amount >= 1e261)
         {
-            upResourceAmount = (mAmount / 1e261).ToString("0.00") + "df";
+            upResourceAmount = (amount / 1e261).ToString("0.00") + "df";
         }
-        else if (mAmount >= 1e258)
+        else if (amount >= 1e258)
         {
-            upResourceAmount = (mAmount / 1e258).ToString("0.00") + "de";
+            upResourceAmount = (amount / 1e258).ToString("0.00") + "de";
         }
-        else if (mAmount >= 1e255)
+        else if (amount >= 1e255)
         {
-            upResourceAmount = (mAmount / 1e255).ToString("0.00") + "dd";
+            upResourceAmount = (amount / 1e255).ToString("0.00") + "dd";
         }
-        else if (mAmount >= 1e252)
+        else if (amount >= 1e252)
         {
-            upResourceAmount = (mAmount / 1e252).ToString("0.00") + "dc";
+            upResourceAmount = (amount / 1e252).ToString("0.00") + "dc";
         }
-        else if (mAmount >= 1e249)
+        else if (amount >= 1e249)
         {
-            upResourceAmount = (mAmount / 1e249).ToString("0.00") + "db";
+            upResourceAmount = (amount / 1e249).ToString("0.00") + "db";
         }
-        else if (mAmount >= 1e246)
+        else if (amount >= 1e246)
         {
-            upResourceAmount = (mAmount / 1e246).ToString("0.00") + "da";
+            upResourceAmount = (amount / 1e246).ToString("0.00") + "da";
         }
-        else if (mAmount >= 1e243)
+        else if (amount >= 1e243)
         {
-            upResourceAmount = (mAmount / 1e243).ToString("0.00") + "cz";
+            upResourceAmount = (amount / 1e243).ToString("0.00") + "cz";
         }
-        else if (mAmount >= 1e240)
+        else if (amount >= 1e240)
         {
-            upResourceAmount = (mAmount / 1e240).ToString("0.00") + "cy";
+            upResourceAmount = (amount / 1e240).ToString("0.00") + "cy";
         }
-        else if (mAmount >= 1e237)
+        else if (amount >= 1e237)
         {
-            upResourceAmount = (mAmount / 1e237).ToString("0.00") + "cx";
+            upResourceAmount = (amount / 1e237).ToString("0.00") + "cx";
         }
-        else if (mAmount >= 1e234)
+        else if (amount >= 1e234)
         {
-            upResourceAmount = (mAmount / 1e234).ToString("0.00") + "cw";
+            upResourceAmount = (amount / 1e234).ToString("0.00") + "cw";
         }
-        else if (mAmount >= 1e231)
+        else if (amount >= 1e231)
         {
-            upResourceAmount = (mAmount / 1e231).ToString("0.00") + "cv";
+            upResourceAmount = (amount / 1e231).ToString("0.00") + "cv";
         }
-        else if (mAmount >= 1e228)
+        else if (amount >= 1e228)
         {
-            upResourceAmount = (mAmount / 1e228).ToString("0.00") + "cu";
+            upResourceAmount = (amount / 1e228).ToString("0.00") + "cu";
         }
-        else if (mAmount >= 1e225)
+        else if (amount >= 1e225)
         {
-            upResourceAmount = (mAmount / 1e225).ToString("0.00") + "ct";
+            upResourceAmount = (amount / 1e225).ToString("0.00") + "ct";
         }
-        else if (mAmount >= 1e222)
+        else if (amount >= 1e222)
         {
-            upResourceAmount = (mAmount / 1e222).ToString("0.00") + "cs";
+            upResourceAmount = (amount / 1e222).ToString("0.00") + "cs";
         }
-        else if (mAmount >= 1e219)
+        else if (amount >= 1e219)
         {
-            upResourceAmount = (mAmount / 1e219).ToString("0.00") + "cr";
+            upResourceAmount = (amount / 1e219).ToString("0.00") + "cr";
         }
-        else if (mAmount >= 1e216)
+        else if (amount >= 1e216)
         {
-            upResourceAmount = (mAmount / 1e216).ToString("0.00") + "cq";
+            upResourceAmount = (amount / 1e216).ToString("0.00") + "cq";
         }
-        else if (mAmount >= 1e213)
+        else if (amount >= 1e213)
         {
-            upResourceAmount = (mAmount / 1e213).ToString("0.00") + "cp";
+            upResourceAmount = (amount / 1e213).ToString("0.00") + "cp";
         }
-        else if (mAmount >= 1e210)
+        else if (amount >= 1e210)
         {
-            upResourceAmount = (mAmount / 1e210).ToString("0.00") + "co";
+            upResourceAmount = (amount / 1e210).ToString("0.00") + "co";
         }
-        else if (mAmount >= 1e207)
+        else if (amount >= 1e207)
         {
-            upResourceAmount = (mAmount / 1e207).ToString("0.00") + "cn";
+            upResourceAmount = (amount / 1e207).ToString("0.00") + "cn";
         }
-        else if (mAmount >= 1e204)
+        else if (amount >= 1e204)
         {
-            upResourceAmount = (mAmount / 1e204).ToString("0.00") + "cm";
+            upResourceAmount = (amount / 1e204).ToString("0.00") + "cm";
         }
-        else if (mAmount >= 1e201)
+        else if (amount >= 1e201)
         {
-            upResourceAmount = (mAmount / 1e201).ToString("0.00") + "cl";
+            upResourceAmount = (amount / 1e201).ToString("0.00") + "cl";
         }
-        else if (mAmount >= 1e198)
+        else if (amount >= 1e198)
         {
-            upResourceAmount = (mAmount / 1e198).ToString("0.00") + "ck";
+            upResourceAmount = (amount / 1e198).ToString("0.00") + "ck";
         }
-        else if (mAmount >= 1e195)
+        else if (amount >= 1e195)
         {
-            upResourceAmount = (mAmount / 1e195).ToString("0.00") + "cj";
+            upResourceAmount = (amount / 1e195).ToString("0.00") + "cj";
         }
-        else if (mAmount >= 1e192)
+        else if (amount >= 1e192)
         {
-            upResourceAmount = (mAmount / 1e192).ToString("0.00") + "ci";
+            upResourceAmount = (amount / 1e192).ToString("0.00") + "ci";
         }
-        else if (mAmount >= 1e189)
+        else if (amount >= 1e189)
         {
-            upResourceAmount = (mAmount / 1e189).ToString("0.00") + "ch";
+            upResourceAmount = (amount / 1e189).ToString("0.00") + "ch";
         }
-        else if (mAmount >= 1e186)
+        else if (amount >= 1e186)
         {
-            upResourceAmount = (mAmount / 1e186).ToString("0.00") + "cg";
+            upResourceAmount = (amount / 1e186).ToString("0.00") + "cg";
         }
-        else if (mAmount >= 1e183)
+        else if (amount >= 1e183)
         {
-            upResourceAmount = (mAmount / 1e183).ToString("0.00") + "cf";
+            upResourceAmount = (amount / 1e183).ToString("0.00") + "cf";
         }
-        else if (mAmount >= 1e180)
+        else if (amount >= 1e180)
         {
-            upResourceAmount = (mAmount / 1e180).ToString("0.00") + "ce";
+            upResourceAmount = (amount / 1e180).ToString("0.00") + "ce";
         }
-        else if (mAmount >= 1e177)
+        else if (amount >= 1e177)
         {
-            upResourceAmount = (mAmount / 1e177).ToString("0.00") + "cd";
+            upResourceAmount = (amount / 1e177).ToString("0.00") + "cd";
         }
-        else if (mAmount >= 1e174)
+        else if (amount >= 1e174)
         {
-            upResourceAmount = (mAmount / 1e174).ToString("0.00") + "cc";
+            upResourceAmount = (amount / 1e174).ToString("0.00") + "cc";
         }
-        else if (mAmount >= 1e171)
+        else if (amount >= 1e171)
         {
-            upResourceAmount = (mAmount / 1e171).ToString("0.00") + "cb";
+            upResourceAmount = (amount / 1e171).ToString("0.00") + "cb";
         }
-        else if (mAmount >= 1e168)
+        else if (amount >= 1e168)
         {
-            upResourceAmount = (mAmount / 1e168).ToString("0.00") + "ca";
+            upResourceAmount = (amount / 1e168).ToString("0.00") + "ca";
         }
-        else if (mAmount >= 1e165)
+        else if (amount >= 1e165)
         {
-            upResourceAmount = (mAmount / 1e165).ToString("0.00") + "bz";
+            upResourceAmount = (amount / 1e165).ToString("0.00") + "bz";
         }
-        else if (mAmount >= 1e162)
+        else if (amount >= 1e162)
         {
-            upResourceAmount = (mAmount / 1e162).ToString("0.00") + "by";
+            upResourceAmount = (amount / 1e162).ToString("0.00") + "by";
         }
-        else if (mAmount >= 1e159)
+        else if (amount >= 1e159)
         {
-            upResourceAmount = (mAmount / 1e159).ToString("0.00") + "bx";
+            upResourceAmount = (amount / 1e159).ToString("0.00") + "bx";
         }
-        else if (mAmount >= 1e156)
+        else if (amount >= 1e156)
         {
-            upResourceAmount = (mAmount / 1e156).ToString("0.00") + "bw";
+            upResourceAmount = (amount / 1e156).ToString("0.00") + "bw";
         }
-        else if (mAmount >= 1e153)
+        else if (amount >= 1e153)
         {
-            upResourceAmount = (mAmount / 1e153).ToString("0.00") + "bv";
+            upResourceAmount = (amount / 1e153).ToString("0.00") + "bv";
         }
-        else if (mAmount >= 1e150)
+        else if (amount >= 1e150)
         {
-            upResourceAmount = (mAmount / 1e150).ToString("0.00") + "bu";
+            upResourceAmount = (amount / 1e150).ToString("0.00") + "bu";
         }
-        else if (mAmount >= 1e147)
+        else if (amount >= 1e147)
         {
-            upResourceAmount = (mAmount / 1e147).ToString("0.00") + "bt";
+            upResourceAmount = (amount / 1e147).ToString("0.00") + "bt";
         }
-        else if (mAmount >= 1e144)
+        else if (amount >= 1e144)
         {
-            upResourceAmount = (mAmount / 1e144).ToString("0.00") + "bs";
+            upResourceAmount = (amount / 1e144).ToString("0.00") + "bs";
         }
-        else if (mAmount >= 1e141)
+        else if (amount >= 1e141)
         {
-            upResourceAmount = (mAmount / 1e141).ToString("0.00") + "br";
+            upResourceAmount = (amount / 1e141).ToString("0.00") + "br";
         }
-        else if (mAmount >= 1e138)
+        else if (amount >= 1e138)
         {
-            upResourceAmount = (mAmount / 1e138).ToString("0.00") + "bq";
+            upResourceAmount = (amount / 1e138).ToString("0.00") + "bq";
         }
-        else if (mAmount >= 1e135)
+        else if (amount >= 1e135)
         {
-            upResourceAmount = (mAmount / 1e135).ToString("0.00") + "bp";
+            upResourceAmount = (amount / 1e135).ToString("0.00") + "bp";
         }
-        else if (mAmount >= 1e132)
+        else if (amount >= 1e132)
         {
-            upResourceAmount = (mAmount / 1e132).ToString("0.00") + "bo";
+            upResourceAmount = (amount / 1e132).ToString("0.00") + "bo";
         }
-        else if (mAmount >= 1e129)
+        else if (amount >= 1e129)
         {
-            upResourceAmount = (mAmount / 1e129).ToString("0.00") + "bn";
+            upResourceAmount = (amount / 1e129).ToString("0.00") + "bn";
         }
-        else if (mAmount >= 1e126)
+        else if (amount >= 1e126)
         {
-            upResourceAmount = (mAmount / 1e126).ToString("0.00") + "bm";
+            upResourceAmount = (amount / 1e126).ToString("0.00") + "bm";
         }
-        else if (mAmount >= 1e123)
+        else if (amount >= 1e123)
         {
-            upResourceAmount = (mAmount / 1e123).ToString("0.00") + "bl";
+            upResourceAmount = (amount / 1e123).ToString("0.00") + "bl";
         }
-        else if (mAmount >= 1e120)
+        else if (amount >= 1e120)
         {
-            upResourceAmount = (mAmount / 1e120).ToString("0.00") + "bk";
+            upResourceAmount = (amount / 1e120).ToString("0.00") + "bk";
         }
-        else if (mAmount >= 1e117)
+        else if (amount >= 1e117)
         {
-            upResourceAmount = (mAmount / 1e117).ToString("0.00") + "bj";
+            upResourceAmount = (amount / 1e117).ToString("0.00") + "bj";
         }
-        else if (mAmount >= 1e114)
+        else if (amount >= 1e114)
         {
-            upResourceAmount = (mAmount / 1e114).ToString("0.00") + "bi";
+            upResourceAmount = (amount / 1e114).ToString("0.00") + "bi";
         }
-        else if (mAmount >= 1e111)
+        else if (amount >= 1e111)
         {
-            upResourceAmount = (mAmount / 1e111).ToString("0.00") + "bh";
+            upResourceAmount = (amount / 1e111).ToString("0.00") + "bh";
         }
-        else if (mAmount >= 1e108)
+        else if (amount >= 1e108)
         {
-            upResourceAmount = (mAmount / 1e108).ToString("0.00") + "bg";
+            upResourceAmount = (amount / 1e108).ToString("0.00") + "bg";
         }
-        else if (mAmount >= 1e105)
+        else if (amount >= 1e105)
         {
-            upResourceAmount = (mAmount / 1e105).ToString("0.00") + "bf";
+            upResourceAmount = (amount / 1e105).ToString("0.00") + "bf";
         }
-        else if (mAmount >= 1e102)
+        else if (amount >= 1e102)
         {
-            upResourceAmount = (mAmount / 1e102).ToString("0.00") + "be";
+            upResourceAmount = (amount / 1e102).ToString("0.00") + "be";
         }
-        else if (mAmount >= 1e100)
+        else if (amount >= 1e100)
         {
             // This step is 1e100, not 1e102, so "bc" covers only 1e99 up to 1e100, and 5e99 shows
             // as "5.00bc".
-            upResourceAmount = (mAmount / 1e100).ToString("0.00") + "bd";
+            upResourceAmount = (amount / 1e100).ToString("0.00") + "bd";
         }
-        else if (mAmount >= 1e99)
+        else if (amount >= 1e99)
         {
-            upResourceAmount = (mAmount / 1e99).ToString("0.00") + "bc";
+            upResourceAmount = (amount / 1e99).ToString("0.00") + "bc";
         }
-        else if (mAmount >= 1e96)
+        else if (amount >= 1e96)
         {
-            upResourceAmount = (mAmount / 1e96).ToString("0.00") + "bb";
+            upResourceAmount = (amount / 1e96).ToString("0.00") + "bb";
         }
-        else if (mAmount >= 1e93)
+        else if (amount >= 1e93)
         {
-            upResourceAmount = (mAmount / 1e93).ToString("0.00") + "ba";
+            upResourceAmount = (amount / 1e93).ToString("0.00") + "ba";
         }
-        else if (mAmount >= 1e90)
+        else if (amount >= 1e90)
         {
-            upResourceAmount = (mAmount / 1e90).ToString("0.00") + "az";
+            upResourceAmount = (amount / 1e90).ToString("0.00") + "az";
         }
-        else if (mAmount >= 1e87)
+        else if (amount >= 1e87)
         {
-            upResourceAmount = (mAmount / 1e87).ToString("0.00") + "ay";
+            upResourceAmount = (amount / 1e87).ToString("0.00") + "ay";
         }
-        else if (mAmount >= 1e84)
+        else if (amount >= 1e84)
         {
-            upResourceAmount = (mAmount / 1e84).ToString("0.00") + "ax";
+            upResourceAmount = (amount / 1e84).ToString("0.00") + "ax";
         }
-        else if (mAmount >= 1e81)
+        else if (amount >= 1e81)
         {
-            upResourceAmount = (mAmount / 1e81).ToString("0.00") + "aw";
+            upResourceAmount = (amount / 1e81).ToString("0.00") + "aw";
         }
-        else if (mAmount >= 1e78)
+        else if (amount >= 1e78)
         {
-            upResourceAmount = (mAmount / 1e78).ToString("0.00") + "av";
+            upResourceAmount = (amount / 1e78).ToString("0.00") + "av";
         }
-        else if (mAmount >= 1e75)
+        else if (amount >= 1e75)
         {
-            upResourceAmount = (mAmount / 1e75).ToString("0.00") + "au";
+            upResourceAmount = (amount / 1e75).ToString("0.00") + "au";
         }
-        else if (mAmount >= 1e72)
+        else if (amount >= 1e72)
         {
-            upResourceAmount = (mAmount / 1e72).ToString("0.00") + "at";
+            upResourceAmount = (amount / 1e72).ToString("0.00") + "at";
         }
-        else if (mAmount >= 1e69)
+        else if (amount >= 1e69)
         {
-            upResourceAmount = (mAmount / 1e69).ToString("0.00") + "as";
+            upResourceAmount = (amount / 1e69).ToString("0.00") + "as";
         }
-        else if (mAmount >= 1e66)
+        else if (amount >= 1e66)
         {
-            upResourceAmount = (mAmount / 1e66).ToString("0.00") + "ar";
+            upResourceAmount = (amount / 1e66).ToString("0.00") + "ar";
         }
-        else if (mAmount >= 1e63)
+        else if (amount >= 1e63)
         {
-            upResourceAmount = (mAmount / 1e63).ToString("0.00") + "aq";
+            upResourceAmount = (amount / 1e63).ToString("0.00") + "aq";
         }
-        else if (mAmount >= 1e60)
+        else if (amount >= 1e60)
         {
-            upResourceAmount = (mAmount / 1e60).ToString("0.00") + "ap";
+            upResourceAmount = (amount / 1e60).ToString("0.00") + "ap";
         }
-        else if (mAmount >= 1e57)
+        else if (amount >= 1e57)
         {
-            upResourceAmount = (mAmount / 1e57).ToString("0.00") + "ao";
+            upResourceAmount = (amount / 1e57).ToString("0.00") + "ao";
         }
-        else if (mAmount >= 1e54)
+        else if (amount >= 1e54)
         {
-            upResourceAmount = (mAmount / 1e54).ToString("0.00") + "an";
+            upResourceAmount = (amount / 1e54).ToString("0.00") + "an";
         }
-        else if (mAmount >= 1e51)
+        else if (amount >= 1e51)
         {
-            upResourceAmount = (mAmount / 1e51).ToString("0.00") + "am";
+            upResourceAmount = (amount / 1e51).ToString("0.00") + "am";
         }
-        else if (mAmount >= 1e48)
+        else if (amount >= 1e48)
         {
-            upResourceAmount = (mAmount / 1e48).ToString("0.00") + "al";
+            upResourceAmount = (amount / 1e48).ToString("0.00") + "al";
         }
-        else if (mAmount >= 1e45)
+        else if (amount >= 1e45)
         {
-            upResourceAmount = (mAmount / 1e45).ToString("0.00") + "ak";
+            upResourceAmount = (amount / 1e45).ToString("0.00") + "ak";
         }
-        else if (mAmount >= 1e42)
+        else if (amount >= 1e42)
         {
-            upResourceAmount = (mAmount / 1e42).ToString("0.00") + "aj";
+            upResourceAmount = (amount / 1e42).ToString("0.00") + "aj";
         }
-        else if (mAmount >= 1e39)
+        else if (amount >= 1e39)
         {
-            upResourceAmount = (mAmount / 1e39).ToString("0.00") + "ai";
+            upResourceAmount = (amount / 1e39).ToString("0.00") + "ai";
         }
-        else if (mAmount >= 1e36)
+        else if (amount >= 1e36)
         {
-            upResourceAmount = (mAmount / 1e36).ToString("0.00") + "ah";
+            upResourceAmount = (amount / 1e36).ToString("0.00") + "ah";
         }
-        else if (mAmount >= 1e33)
+        else if (amount >= 1e33)
         {
-            upResourceAmount = (mAmount / 1e33).ToString("0.00") + "ag";
+            upResourceAmount = (amount / 1e33).ToString("0.00") + "ag";
         }
-        else if (mAmount >= 1e30)
+        else if (amount >= 1e30)
         {
-            upResourceAmount = (mAmount / 1e30).ToString("0.00") + "af";
+            upResourceAmount = (amount / 1e30).ToString("0.00") + "af";
         }
-        else if (mAmount >= 1e27)
+        else if (amount >= 1e27)
         {
-            upResourceAmount = (mAmount / 1e27).ToString("0.00") + "ae";
+            upResourceAmount = (amount / 1e27).ToString("0.00") + "ae";
         }
-        else if (mAmount >= 1e24)
+        else if (amount >= 1e24)
         {
-            upResourceAmount = (mAmount / 1e24).ToString("0.00") + "ad";
+            upResourceAmount = (amount / 1e24).ToString("0.00") + "ad";
         }
-        else if (mAmount >= 1e21)
+        else if (amount >= 1e21)
         {
-            upResourceAmount = (mAmount / 1e21).ToString("0.00") + "ac";
+            upResourceAmount = (amount / 1e21).ToString("0.00") + "ac";
         }
-        else if (mAmount >= 1e18)
+        else if (amount >= 1e18)
         {
-            upResourceAmount = (mAmount / 1e18).ToString("0.00") + "ab";
+            upResourceAmount = (amount / 1e18).ToString("0.00") + "ab";
         }
-        else if (mAmount >= 1e15)
+        else if (amount >= 1e15)
         {
-            upResourceAmount = (mAmount / 1e15).ToString("0.00") + "aa";
+            upResourceAmount = (amount / 1e15).ToString("0.00") + "aa";
         }
-        else if (mAmount >= 1e12)
+        else if (amount >= 1e12)
         {
-            upResourceAmount = (mAmount / 1e12).ToString("0.00") + "t";
+            upResourceAmount = (amount / 1e12).ToString("0.00") + "t";
         }
-        else if (mAmount >= 1e9)
+        else if (amount >= 1e9)
         {
-            upResourceAmount = (mAmount / 1e9).ToString("0.00") + "b";
+            upResourceAmount = (amount / 1e9).ToString("0.00") + "b";
         }
-        else if (mAmount >= 1e6)
+        else if (amount >= 1e6)
         {
-            upResourceAmount = (mAmount / 1e6).ToString("0.00") + "m";
+            upResourceAmount = (amount / 1e6).ToString("0.00") + "m";
         }
-        else if (mAmount >= 1e3)
+        else if (amount >= 1e3)
         {
-            upResourceAmount = (mAmount / 1e3).ToString("0.00") + "k";
+            upResourceAmount = (amount / 1e3).ToString("0.00") + "k";
         }
 
         return upResourceAmount;

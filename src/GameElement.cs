@@ -18,10 +18,10 @@ public abstract class GameElement : ModelBase
     protected GameElement() { }
 
     #region Helpers
-    public string ChangeResourceAmountFormat(double mAmount)
+    public string ChangeResourceAmountFormat(double amount)
     {
         // Always formats with two decimals through RootGame.
-        return RootGame.Instance.ChangeResourceAmountFormat(mAmount, "0.00");
+        return RootGame.Instance.ChangeResourceAmountFormat(amount, "0.00");
     }
 
     public double GetAmountFromPrefix(string prefix)
