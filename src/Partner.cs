@@ -140,7 +140,7 @@ public class Partner : GameElement
 
             case EType.Grimson:
                 mName = "Grimson";
-                mPrice = (double)2.85 * GetAmountFromPrefix("k");
+                mPrice = 2.85 * GetAmountFromPrefix("k");
                 PositionInScroll = 18;
                 ID = 2;
                 break;
@@ -154,7 +154,7 @@ public class Partner : GameElement
 
             case EType.FlyingFox:
                 mName = "Flying Fox";
-                mPrice = (double)23.8 * GetAmountFromPrefix("m");
+                mPrice = 23.8 * GetAmountFromPrefix("m");
                 PositionInScroll = 15;
                 ID = 4;
                 break;
@@ -168,42 +168,42 @@ public class Partner : GameElement
 
             case EType.MasterX:
                 mName = "Master X";
-                mPrice = (double)54.7 * GetAmountFromPrefix("b");
+                mPrice = 54.7 * GetAmountFromPrefix("b");
                 PositionInScroll = 2;
                 ID = 6;
                 break;
 
             case EType.LoneWolf:
                 mName = "Lone Wolf";
-                mPrice = (double)8.2 * GetAmountFromPrefix("t");
+                mPrice = 8.2 * GetAmountFromPrefix("t");
                 PositionInScroll = 17;
                 ID = 7;
                 break;
 
             case EType.DeadSoul:
                 mName = "Dead Soul";
-                mPrice = (double)1.64 * GetAmountFromPrefix("aa");
+                mPrice = 1.64 * GetAmountFromPrefix("aa");
                 PositionInScroll = 9;
                 ID = 8;
                 break;
 
             case EType.MrGrimm:
                 mName = "Mr. Grimm";
-                mPrice = (double)2.46 * GetAmountFromPrefix("ab");
+                mPrice = 2.46 * GetAmountFromPrefix("ab");
                 PositionInScroll = 19;
                 ID = 9;
                 break;
 
             case EType.Grund:
                 mName = "Grund";
-                mPrice = (double)73.8 * GetAmountFromPrefix("ab");
+                mPrice = 73.8 * GetAmountFromPrefix("ab");
                 PositionInScroll = 8;
                 ID = 10;
                 break;
 
             case EType.Valu:
                 mName = "Valu";
-                mPrice = (double)2.44 * GetAmountFromPrefix("ac");
+                mPrice = 2.44 * GetAmountFromPrefix("ac");
                 PositionInScroll = 10;
                 ID = 11;
                 break;
@@ -217,56 +217,56 @@ public class Partner : GameElement
 
             case EType.Murmas:
                 mName = "Murmas";
-                mPrice = (double)48.7 * GetAmountFromPrefix("ad");
+                mPrice = 48.7 * GetAmountFromPrefix("ad");
                 PositionInScroll = 12;
                 ID = 13;
                 break;
 
             case EType.Zadra:
                 mName = "Zadra";
-                mPrice = (double)19.5 * GetAmountFromPrefix("ae");
+                mPrice = 19.5 * GetAmountFromPrefix("ae");
                 PositionInScroll = 14;
                 ID = 14;
                 break;
 
             case EType.Baharg:
                 mName = "Baharg";
-                mPrice = (double)21.4 * GetAmountFromPrefix("af");
+                mPrice = 21.4 * GetAmountFromPrefix("af");
                 PositionInScroll = 20;
                 ID = 15;
                 break;
 
             case EType.Darkmo:
                 mName = "Darkmo";
-                mPrice = (double)2.36 * GetAmountFromPrefix("ah");
+                mPrice = 2.36 * GetAmountFromPrefix("ah");
                 PositionInScroll = 6;
                 ID = 16;
                 break;
 
             case EType.Catli:
                 mName = "Catli";
-                mPrice = (double)25.9 * GetAmountFromPrefix("ak");
+                mPrice = 25.9 * GetAmountFromPrefix("ak");
                 PositionInScroll = 16;
                 ID = 17;
                 break;
 
             case EType.Amax:
                 mName = "Amax";
-                mPrice = (double)28.5 * GetAmountFromPrefix("ap");
+                mPrice = 28.5 * GetAmountFromPrefix("ap");
                 PositionInScroll = 4;
                 ID = 18;
                 break;
 
             case EType.Orewall:
                 mName = "Orewall";
-                mPrice = (double)3.14 * GetAmountFromPrefix("aw");
+                mPrice = 3.14 * GetAmountFromPrefix("aw");
                 PositionInScroll = 13;
                 ID = 19;
                 break;
 
             case EType.GreenBlue:
                 mName = "Green Blue";
-                mPrice = (double)3.76 * GetAmountFromPrefix("bh");
+                mPrice = 3.76 * GetAmountFromPrefix("bh");
                 PositionInScroll = 3;
                 ID = 20;
                 break;
