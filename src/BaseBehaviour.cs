@@ -666,9 +666,7 @@ public class BaseBehaviour : MonoBehaviour
     public static string GetCorrectTimeFormat(double sourceSeconds)
     {
         TimeSpan t = TimeSpan.FromSeconds(sourceSeconds);
-        string correctTimeFormat = string.Format("{0:00}:{1:00}:{2:00}", (int)t.TotalHours, t.Minutes, t.Seconds);
-
-        return correctTimeFormat;
+        return string.Format("{0:00}:{1:00}:{2:00}", (int)t.TotalHours, t.Minutes, t.Seconds);
     }
 
     /// <summary>

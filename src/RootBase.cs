@@ -126,12 +126,10 @@ public class RootBase : BaseBehaviour
     public byte[] SaveDataToBytes()
     {
         IFormatter formatter = new BinaryFormatter();
-        byte[] buffer;
         using (MemoryStream stream = new MemoryStream())
         {
             formatter.Serialize(stream, GameProgress);
-            buffer = stream.ToArray();
-            return buffer;
+            return stream.ToArray();
         }
     }
 

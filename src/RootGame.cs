@@ -630,8 +630,7 @@ public class RootGame : RootBase
 		// Every creator is run once, in the order the dictionary enumerates them.
 		foreach (KeyValuePair<string, IGameElementCreator> creator in Creators)
 		{
-			IGameElementCreator value = creator.Value;
-			value.Create();
+			creator.Value.Create();
 		}
 	}
 
