@@ -151,7 +151,7 @@ public class Weapon : GameElement
 		get
 		{
 			// This matches up to TheDirty, the last pistol.
-			return (int)this.mType <= 9;
+			return this.mType <= Weapon.EType.TheDirty;
 		}
 	}
 
@@ -160,7 +160,7 @@ public class Weapon : GameElement
 		get
 		{
 			// The range is RedRyder through BlackMamba.
-			return this.mType >= Weapon.EType.RedRyder && (int)this.mType <= 19;
+			return this.mType >= Weapon.EType.RedRyder && this.mType <= Weapon.EType.BlackMamba;
 		}
 	}
 
@@ -169,7 +169,7 @@ public class Weapon : GameElement
 		get
 		{
 			// The range is Rule303 through Choppa.
-			return this.mType >= Weapon.EType.Rule303 && (int)this.mType <= 29;
+			return this.mType >= Weapon.EType.Rule303 && this.mType <= Weapon.EType.Choppa;
 		}
 	}
 

@@ -74,7 +74,7 @@ public class WeaponsManager : GameElementsManager
     {
         // Clears owned indexes from 1 to 29 and keeps 0 and anything 30 or above. For example, {0,
         // 3, 30} becomes {0, 30}.
-        RootBase.GP.Combat.OwnedWeaponIndexes.RemoveAll(i => i > 0 && i < 30);
+        RootBase.GP.Combat.OwnedWeaponIndexes.RemoveAll(i => i > 0 && i < (int)Weapon.EType.ThunderStick);
         Debug.Log("RootBase.GP.Combat.OwnedWeaponIndexes.Count= " + RootBase.GP.Combat.OwnedWeaponIndexes.Count);
     }
 
