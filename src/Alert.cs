@@ -57,7 +57,7 @@ public class Alert : BaseBehaviour
         double sagesCount = RootGame.Instance.SagesOnResetCount;
         // The threshold starts at twice what would be earned on reset, floored at 50, so a fresh
         // session does not badge for sages already available; e.g. 30 gives 50, 120 gives 240.
-        sagesAlertCount = sagesCount >= 50 ? sagesCount * 2 : 50;
+        sagesAlertCount = sagesCount >= Constants.SagesInitialAlertCount ? sagesCount * 2 : Constants.SagesInitialAlertCount;
 
         CheckSkillTrainersAlert();
         CheckUpgradesAlert();
@@ -143,7 +143,7 @@ public class Alert : BaseBehaviour
 
             case EMessage.AfterSagesReset:
 
-                sagesAlertCount = 50;
+                sagesAlertCount = Constants.SagesInitialAlertCount;
 
                 break;
 
@@ -151,7 +151,7 @@ public class Alert : BaseBehaviour
             case EMessage.AfterSagesPlatinumReset:
 
                 sagesAlertGo.SetActive(false);
-                sagesAlertCount = 50;
+                sagesAlertCount = Constants.SagesInitialAlertCount;
 
                 break;
         }

@@ -509,7 +509,7 @@ public class Booster : GameElement
 		
 		uiBoosterIconFilledImg.fillAmount = 1f;
 		Level += 1;
-		Price *= 1386;
+		Price *= Constants.BoosterPriceIncreaseValue;
 		
 		// A running effect keeps going; its multiplier still uses the level it started with.
 		if (State != EState.On)

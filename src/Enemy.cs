@@ -67,7 +67,7 @@ public class Enemy : Creature
 	/// full boss.
 	/// </summary>
 	private bool IsMiniBossStage { get { return !(Stage % 5 == 0); } }
-	private bool IsReadyForBattle { get { return MobsKilledInStage >= 10; } }
+	private bool IsReadyForBattle { get { return MobsKilledInStage >= Constants.MobsInStage; } }
 
 	private bool IsBossWaitingForBattle
 	{
@@ -212,7 +212,7 @@ public class Enemy : Creature
     private GameObject flameExplosion;
     private GameObject deadshotCrosshair;
     
-    private float bossTimer = 30f;
+    private float bossTimer = Constants.BossBattleTime;
     private Animator animator;
 
     private bool isSpawning;
@@ -288,7 +288,7 @@ public class Enemy : Creature
 
     public double HiddenPackageGold
     {
-        get { return BaseGold * 5000; }
+        get { return BaseGold * Constants.HiddenPackageMultiplier; }
     }
     
     public double GoldDrop
@@ -320,7 +320,7 @@ public class Enemy : Creature
         {
             RootBase.GP.Combat.MobsKilledInStage = value;
             // The kill target is fixed at 10, matching IsReadyForBattle.
-            uiEnemyCounterTxt.text = value + "/" + 10;
+            uiEnemyCounterTxt.text = value + "/" + Constants.MobsInStage;
         }
     }
 
@@ -453,7 +453,7 @@ public class Enemy : Creature
 
         StartCoroutine(DoSpawn());
 
-        uiEnemyCounterTxt.text = MobsKilledInStage + "/" + 10;
+        uiEnemyCounterTxt.text = MobsKilledInStage + "/" + Constants.MobsInStage;
         uiStageTxt.text = RootBase.GP.Combat.Stage.ToString();
         RootGame.Instance.uiBossesDefeatedTxtValue.text = BossesKilledInStage + "/5";
     }
@@ -478,7 +478,7 @@ public class Enemy : Creature
         {
             BossTimer -= Time.deltaTime;
             // The bar assumes the fixed 30-second limit used throughout this class.
-            uiBossTimerForegroundImg.fillAmount = BossTimer / 30f;
+            uiBossTimerForegroundImg.fillAmount = BossTimer / Constants.BossBattleTime;
 
             if (BossTimer <= 0) 
                 LeaveBattle();
@@ -606,7 +606,7 @@ public class Enemy : Creature
         MobsKilledInStage = 0;
         Type = EType.Normal;
         FarmingMode = EFarmingMode.None;
-        BossTimer = 30f;
+        BossTimer = Constants.BossBattleTime;
 
         Spawn();
         RootGame.Instance.uiBossesDefeatedTxtValue.text = BossesKilledInStage + "/5";
@@ -631,7 +631,7 @@ public class Enemy : Creature
         // Infected mode keeps mobs spawning without counting toward the stage and shows the
         // start-battle button. IsBossWaitingForBattle stays true, so the retry uses the same boss.
         FarmingMode = EFarmingMode.FarmingCityInfected;
-        BossTimer = 30f;
+        BossTimer = Constants.BossBattleTime;
         Spawn();
         RootBase.Instance.Notify(EMessage.BossBattleFailed, null);	
     }
@@ -651,7 +651,7 @@ public class Enemy : Creature
         else if (Type == EType.Boss)
         {
             // Each boss fight starts with the full 30 seconds.
-            BossTimer = 30f;
+            BossTimer = Constants.BossBattleTime;
             
             uiBossTimerForegroundImg.fillAmount = 1f;
             uiBossTimerForegroundImg.transform.parent.gameObject.SetActive(true);
@@ -843,7 +843,7 @@ public class Enemy : Creature
 
         // Also refreshes the counter text through the property setter.
         MobsKilledInStage = 0;			
-        BossTimer = 30f;			
+        BossTimer = Constants.BossBattleTime;			
 
         uiBossTimerForegroundImg.fillAmount = 1f;
         uiBossTimerForegroundImg.transform.parent.gameObject.SetActive(false);

@@ -78,7 +78,7 @@ public class GameProgress
 	public class AdsSaveData
     {
         public bool WasBoost;
-        public int PerksAvailable = 6;
+        public int PerksAvailable = Constants.AdsPerksInitialCount;
         public float Timer = -1;
     }
 
@@ -104,7 +104,7 @@ public class GameProgress
     public class SagesSaveData
     {
         public double Count;
-        public double Effectiveness = 0.02;
+        public double Effectiveness = Constants.SagesInitialEffectiveness;
 	}
 
 	[System.Serializable]

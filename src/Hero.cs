@@ -156,7 +156,7 @@ public class Hero : Creature
             // Inner Rage triples damage while its counter is above zero; Attack decrements it on
             // every tap.
             if(InnerRageCounter > 0)
-                d *= 3d;
+                d *= Constants.HeroInnerRageDamageMultiplier;
 
             return Math.Round(d);
         }
@@ -371,8 +371,8 @@ public class Hero : Creature
                                 continue;
                             }
                             
-                            AutoAttackTimer = 0.075f;
-                            AutoManualAttackTimer = 0.001f;
+                            AutoAttackTimer = Constants.HeroAutoAttackTimerValue;
+                            AutoManualAttackTimer = Constants.HeroAutoManualAttackTimerValue;
 
                             Attack();
 
@@ -392,7 +392,7 @@ public class Hero : Creature
             {
                 if (IsTouchPositionValid(Input.mousePosition) && IsTouchBlockedByUI() == false)
                 {
-                    AutoAttackTimer = 0.075f;
+                    AutoAttackTimer = Constants.HeroAutoAttackTimerValue;
                     Attack();
 
                     if (RootGame.Instance.CenterState == RootGame.ECenterState.Combat)
@@ -405,8 +405,8 @@ public class Hero : Creature
         }
     }
 
-    float AutoAttackTimer = 0.075f;
-    float AutoManualAttackTimer = 0.001f;
+    float AutoAttackTimer = Constants.HeroAutoAttackTimerValue;
+    float AutoManualAttackTimer = Constants.HeroAutoManualAttackTimerValue;
 
     void HandleAutoAttack()
     {
@@ -414,13 +414,13 @@ public class Hero : Creature
         {
             if (AutoAttackTimer <= 0.0f)
             {
-                AutoAttackTimer = 0.075f;
+                AutoAttackTimer = Constants.HeroAutoAttackTimerValue;
             }
 
             // Attacks exactly on the frame the timer was reset to its period, then counts down by
             // frame time, so the fire rate is about one hit per 0.075 s or one per frame,
             // whichever is slower.
-            if (AutoAttackTimer == 0.075f)
+            if (AutoAttackTimer == Constants.HeroAutoAttackTimerValue)
             {
                 Attack();
             }
@@ -435,10 +435,10 @@ public class Hero : Creature
             {
                 if (AutoManualAttackTimer <= 0.0f)
                 {
-                    AutoManualAttackTimer = 0.001f;
+                    AutoManualAttackTimer = Constants.HeroAutoManualAttackTimerValue;
                 }
 
-                if (AutoManualAttackTimer == 0.001f)
+                if (AutoManualAttackTimer == Constants.HeroAutoManualAttackTimerValue)
                 {
                     Attack();
                 }
@@ -491,7 +491,7 @@ public class Hero : Creature
         }
 
         if (InnerRageCounter > 0)
-            dmg *= 3f;
+            dmg *= Constants.HeroInnerRageDamageMultiplier;
 
         mDamage2 = Math.Round(dmg);
         RootGame.Instance.Notify(EMessage.HeroAttack, mDamage2, isCriticalShot);
@@ -572,7 +572,7 @@ public class Hero : Creature
 
         // Going Nuts lasts 120 seconds, then returns the hero to manual attacks whatever mode was
         // active before.
-        yield return new WaitForSeconds(120f);
+        yield return new WaitForSeconds(Constants.HeroGoingNutsTimeValue);
 
         AttackType = EAttackType.Manual;
         RootGame.Instance.Notify(EMessage.DepotHeroGoingNutsWorkDone, null, null);
@@ -585,7 +585,7 @@ public class Hero : Creature
 
     private void ExecuteInnerRage()
     {
-        InnerRageCounter = 20;
+        InnerRageCounter = Constants.HeroInnerRageShotsNumber;
     }
 
     public void Reset()

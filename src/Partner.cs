@@ -384,7 +384,7 @@ public class Partner : GameElement
     /// </summary>
     private double GetNextPrice(ref int level, ref EUpgradeType upgradeType, bool stepByOne)
     {
-        var price = GetBasePrice() * Math.Pow(1.075, level);
+        var price = GetBasePrice() * Math.Pow(Constants.PartnerLevelUpgradePriceMultiplier, level);
 
         // In single-step mode level and upgradeType are left as they are, so repeated calls keep
         // returning the same price.
@@ -392,7 +392,7 @@ public class Partner : GameElement
         {
             if (LevelIsBoosted(level) && upgradeType == EUpgradeType.SkillUp)
             {
-                price *= 5;
+                price *= Constants.PartnersSkillUpgradePriceMultiplier;
             }
         }
         else
@@ -402,7 +402,7 @@ public class Partner : GameElement
             // A level-up raises level and switches to SkillUp when the new level unlocks a skill.
             if (LevelIsBoosted(level) && upgradeType == EUpgradeType.SkillUp)
             {
-                price *= 5;
+                price *= Constants.PartnersSkillUpgradePriceMultiplier;
                 upgradeType = EUpgradeType.LevelUp;
             }
             else

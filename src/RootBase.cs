@@ -157,7 +157,7 @@ public class RootBase : BaseBehaviour
             return;
         }
 
-        if (CalculateOfflineTime() > 120)
+        if (CalculateOfflineTime() > Constants.OfflineMimimumTime)
         {
             RootGame.Instance.OfflineEarning.Check(CalculateOfflineTime);
         }

@@ -494,7 +494,7 @@ public class RootGame : RootBase
 		PartnersManager.CheckHired();
 		// The DPS label is refreshed twice a second. The interval also sets the window the tap
 		// counter covers.
-		InvokeRepeating("CalculateDps", 0.5f, 0.5f);
+		InvokeRepeating("CalculateDps", Constants.CalculateDPSTimeValue, Constants.CalculateDPSTimeValue);
 		// CenterState is set before State because State's notice triggers HandleOnAction, which
 		// reads CenterState.
 		CenterState = ECenterState.SkillBuilding;
@@ -1471,7 +1471,7 @@ public class RootGame : RootBase
 		{
 			// The base critical chance is 0.05, added to the weapon, partner and booster bonuses.
 			// Example: a weapon with 0.10 and nothing else gives 0.15.
-			return Hero.SelectedWeapon.heroCriticalChance + global::PartnersManager.HeroCriticalChance + 0.05f + Booster.heroFocusStrikeCriticalChance;
+			return Hero.SelectedWeapon.heroCriticalChance + global::PartnersManager.HeroCriticalChance + Constants.HeroInitCriticalChance + Booster.heroFocusStrikeCriticalChance;
 		}
 	}
 
@@ -1481,7 +1481,7 @@ public class RootGame : RootBase
 		{
 			// Critical damage has a fixed 1.5 factor. Example: a weapon bonus of 0.2 with a
 			// partner multiplier of 1 gives 1.2 * 1 * 1.5 = 1.8.
-			return (1f + Hero.SelectedWeapon.heroCriticalDamageMultiplier) * global::PartnersManager.HeroCriticalDamageMultiplier * 1.5f;
+			return (1f + Hero.SelectedWeapon.heroCriticalDamageMultiplier) * global::PartnersManager.HeroCriticalDamageMultiplier * Constants.HeroInitCriticalDamage;
 		}
 	}
 

@@ -15,7 +15,7 @@ public class RootLoading : RootBase
 
         // The loading screen stays up for six seconds before the "Game" scene starts loading; the
         // method name does not match what it does.
-        Invoke ("ShowPrepperLogo", 6);
+        Invoke ("ShowPrepperLogo", Constants.LoadingSharkLogoShowTime);
     }
 
     private void ShowPrepperLogo ()

@@ -578,7 +578,7 @@ public class Weapon : GameElement
 		// overwritten with the flat 500, which is paid in platinum bars per PriceType.
 		if (this.IsSpecialGun)
 		{
-			this.buyCost = 500.0;
+			this.buyCost = Constants.SpecialGunsPlatinumBarsPrice;
 		}
 	}
 
