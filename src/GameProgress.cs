@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [System.Serializable]
 public class GameProgress
 {
-	#region Section_0
+	#region Sections
 	public CommonSaveData Common = new CommonSaveData();
     public SettingsSaveData Settings = new SettingsSaveData();
     public AdsSaveData Ads = new AdsSaveData();
@@ -20,7 +20,7 @@ public class GameProgress
 	public ModelsSaveData Models = new ModelsSaveData();
     #endregion
 
-    #region Section_1
+    #region Reset
     /// <summary>
     /// Prestige reset: only combat progress and this run's played time start over. Currency, sages,
     /// statistics, settings and models are kept, and so are owned weapons.
@@ -56,7 +56,7 @@ public class GameProgress
     }
     #endregion
 
-    #region Section_2
+    #region Save data classes
     [System.Serializable]
 	public class CommonSaveData
 	{
