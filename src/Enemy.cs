@@ -870,10 +870,10 @@ public class Enemy : Creature
     
     private int GetUniqueRandomEnemyIndex()
     {
-        bool isEarlyCitiesMobsAllowed = RootGame.Instance.City.Level > 23;
+        bool areAllMobsAllowed = RootGame.Instance.City.Level > 23;
         // There are 65 names. Before city level 24 only indices 0–44 are drawn from. Boss ids
         // 35–44 are always excluded, so early cities pick from 0–34.
-        int tmpMaxMobs = isEarlyCitiesMobsAllowed ? enemyNames.Length : enemyNames.Length - 20;
+        int tmpMaxMobs = areAllMobsAllowed ? enemyNames.Length : enemyNames.Length - 20;
         var tmpMobsIndexes = new List<int>(tmpMaxMobs);
  
         // Excludes the current mob and both recent bosses so the next face differs. The remaining
@@ -956,8 +956,8 @@ public class Enemy : Creature
             default:
                 // Unlisted city types fall back to a boss chosen by enum value, clamped into 0–9
                 // so the lookup stays in range.
-                int tmpMaxIndex = Mathf.Clamp((int)tmpCurCityType, 0, bossesIds.Count - 1);
-                tmpBossIndex = bossesIds[tmpMaxIndex];
+                int tmpClampedIndex = Mathf.Clamp((int)tmpCurCityType, 0, bossesIds.Count - 1);
+                tmpBossIndex = bossesIds[tmpClampedIndex];
                 break;
         }
 
