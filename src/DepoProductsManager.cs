@@ -37,14 +37,14 @@ public class DepoProductsManager : GameElementsManager
         if (e.Message == EMessage.DepotSkillsManualPurchased)
         {
             // Each manual purchase multiplies the divider by 1.21. Two purchases give about 1.464.
-            Depo.LearningTimeDivider *= 1.21f;
-            RootGame.Instance.Notify(EMessage.DepotLearningTimeDividerChanged, 1.21f);
+            Depo.LearningTimeDivider *= Constants.DepoLearningSpeedTimeDivider;
+            RootGame.Instance.Notify(EMessage.DepotLearningTimeDividerChanged, Constants.DepoLearningSpeedTimeDivider);
         }
         else if (e.Message == EMessage.DepotSkillsDigestPurchased)
         {
             // 1.21 to the third power is about 1.772, so the digest equals three manual purchases
             // at once.
-            float multiplier3 = Mathf.Pow(1.21f, 3);	//This way because the condition was to wait 3x of from the BaseManual multiplier time and than only get the Digest
+            float multiplier3 = Mathf.Pow(Constants.DepoLearningSpeedTimeDivider, 3);	//This way because the condition was to wait 3x of from the BaseManual multiplier time and than only get the Digest
             Depo.LearningTimeDivider *= multiplier3;
             RootGame.Instance.Notify(EMessage.DepotLearningTimeDividerChanged, multiplier3);
 

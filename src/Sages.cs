@@ -113,7 +113,7 @@ public class Sages : BaseBehaviour
         RootGame.Instance.TotalExp = 0;
 		RootGame.Instance.Gold = 0;
 		// Effectiveness goes back to 0.02, which is 2% per Sage.
-		RootGame.Instance.SagesEffectiveness = 2 * 0.01;
+		RootGame.Instance.SagesEffectiveness = Constants.SagesInitialEffectiveness;
     }
 
     private DateTime LastSagesClaimDateTime;

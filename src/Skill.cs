@@ -173,7 +173,7 @@ public class Skill : GameElement
 
 	public bool IsReadyForAnimatedProgressBar
 	{
-		get { return LearningTime <= 0.25f && skillTrainer.isOwned; }
+		get { return LearningTime <= Constants.SkillMinimumTimeToActivateAnimatedProgressBar && skillTrainer.isOwned; }
 	}
 
 	public float TrophyPhaseNormalizedProgress
