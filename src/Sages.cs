@@ -163,8 +163,7 @@ public class Sages : BaseBehaviour
                 // The stored value is a DateTime in ToBinary form, taken from DateTime.Now in the
                 // setter below.
                 LastSagesClaimDateTime = DateTime.FromBinary(RootBase.GP.Statistics.LastClaimSagesTime);
-                var sagesRestartTimeDifference = (float)(DateTime.Now - LastSagesClaimDateTime).TotalSeconds;
-                return sagesRestartTimeDifference;
+                return (float)(DateTime.Now - LastSagesClaimDateTime).TotalSeconds;
             }
             return 0;
         }

@@ -96,10 +96,7 @@ public class UpgradeAcParser
         {
             Debug.LogWarning("data[1] =" + data[1]);
         }
-        string s = data[2];
-        double price = priceDb * BaseBehaviour.GetAmountFromPrefix(data[2]); ;
-
-        return price;
+        return priceDb * BaseBehaviour.GetAmountFromPrefix(data[2]);
     }
 
     public static int GetUpgradeIndex(string upgradeGoNameStr, string prefix, string postfix)

@@ -108,10 +108,7 @@ public class UpgradeTtParser
         {
             Debug.LogWarning("data[1] =" + data[0]);
         }
-        string s = data[1];
-        double price = priceDb * BaseBehaviour.GetAmountFromPrefix(data[1]); ;
-
-        return price;
+        return priceDb * BaseBehaviour.GetAmountFromPrefix(data[1]);
     }
 
 
