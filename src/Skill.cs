@@ -111,11 +111,11 @@ public class Skill : GameElement
 				case EType.Foraging:
 					return mBaseCost;
 				case EType.WaterFiltration:case EType.FireMaking:
-					return mBaseCost / (double)1.25f;
+					return mBaseCost / 1.25f;
                 // Matches the last enum value by position, currently Leadership, so it moves if
                 // members are appended. Earlier arms are tested first.
                 case EType enumType when ((int)enumType == Enum.GetValues(typeof(EType)).Length - 1):
-					return mBaseCost * (double)1.15f;
+					return mBaseCost * 1.15f;
 				default:
 					return mBaseCost / 2;
 			}
