@@ -34,7 +34,7 @@ public class UpgradeTT : Upgrade
 	[System.NonSerialized] private Text uiBuyTxt;
 	[System.NonSerialized] public Button uiUpgradeBuyBtn;
 	[System.NonSerialized] public Image uiUpgradeBuyImg;
-	[System.NonSerialized] private SagesUpgrades cashUpgrades;
+	[System.NonSerialized] private SagesUpgrades sagesUpgrades;
 	[System.NonSerialized] private SagesUpgradesData[] dataArray;
 	[System.NonSerialized] private UpgradeTtParser upgradeParser;
     #endregion
@@ -81,7 +81,7 @@ public class UpgradeTT : Upgrade
 
 	public override void Init()
 	{
-		cashUpgrades = RootGame.Instance.sagesUpgrages;
+		sagesUpgrades = RootGame.Instance.sagesUpgrages;
 		dataArray = RootGame.Instance.sagesUpgrages.dataArray;
 		upgradeParser = RootGame.Instance.upgradeTtParser;
 
