@@ -7,9 +7,9 @@ public class SkillTrainersCreator : GameElementsCreator
 	public override void Create()
 	{
 		// Must come before CreateTextTitle and the rows, which use the scrollContent it sets.
-		GameObject trainerSrkillsScroll = CreateScroll ("SkillTrainers", RootGame.Instance.skillTrainersGo);
+		GameObject trainerSkillsScroll = CreateScroll ("SkillTrainers", RootGame.Instance.skillTrainersGo);
 
-		CreateTextTitle ("SkillTrainers", RootGame.Instance.scrollContent, trainerSrkillsScroll);
+		CreateTextTitle ("SkillTrainers", RootGame.Instance.scrollContent, trainerSkillsScroll);
 		
 		foreach (SkillTrainer.EType type in Enum.GetValues(typeof(SkillTrainer.EType)))
 		{

@@ -24,9 +24,9 @@ public class TrophyAC : Trophy
 	[System.NonSerialized] private Text uiRewardTxt;
 	[System.NonSerialized] private Image uiProgressFilledImg;
 
-	public TrophyAC(EType Type)
+	public TrophyAC(EType type)
 	{
-		mType = Type;
+		mType = type;
 		values = new List<int>();
 		effects = new List<TrophyAcEffect>();
 
@@ -34,7 +34,7 @@ public class TrophyAC : Trophy
 		// ValuesDifference to stay positive.
 		for (int i = 0; i < RootGame.Instance.trophiesAC.dataArray.Length; ++i)
 		{
-			if (TrophyAcParser.ParseType(RootGame.Instance.trophiesAC.dataArray[i].TYPE) == Type)
+			if (TrophyAcParser.ParseType(RootGame.Instance.trophiesAC.dataArray[i].TYPE) == type)
 			{
 				values.Add(RootGame.Instance.trophiesAC.dataArray[i].GOAL);
 				effects.Add(new TrophyAcEffect(TrophyAcParser.ParseEffect(RootGame.Instance.trophiesAC.dataArray[i].REWARD),

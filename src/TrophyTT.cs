@@ -23,15 +23,15 @@ public class TrophyTT : Trophy
 	[System.NonSerialized] private Text uiRewardTxt;
 	[System.NonSerialized] private Image uiProgressFilledImg;
     
-	public TrophyTT(EType Type)
+	public TrophyTT(EType type)
 	{
-		mType = Type;
+		mType = type;
 		values = new List<double>();
 		effects = new List<TrophyTtEffect>();
 
 		for (int i = 0; i < RootGame.Instance.trophiesCT.dataArray.Length; ++i)
 		{
-			if (TrophyTtParser.ParseType(RootGame.Instance.trophiesCT.dataArray[i].TYPE) == Type)
+			if (TrophyTtParser.ParseType(RootGame.Instance.trophiesCT.dataArray[i].TYPE) == type)
 			{
 				values.Add(TrophyTtParser.ParseGoal(RootGame.Instance.trophiesCT.dataArray[i].GOAL));
 				// The effect receives the same type and goal parsed again from the row, plus the

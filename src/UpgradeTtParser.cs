@@ -68,23 +68,23 @@ public class UpgradeTtParser
 
     public static double ParseMultiplier(string description)
     {
-        string s = string.Empty;
+        string multiplierStr = string.Empty;
         string[] data = description.Split(' ');
 
         if (description.Contains("%"))
         {
-            s = data[data.Length - 1].Substring(1).TrimEnd('%');
-            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture) / 100;
+            multiplierStr = data[data.Length - 1].Substring(1).TrimEnd('%');
+            return System.Convert.ToDouble(multiplierStr, System.Globalization.CultureInfo.InvariantCulture) / 100;
         }
         else if (description.Contains("+"))
         {
-            s = data[data.Length - 1];
-            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
+            multiplierStr = data[data.Length - 1];
+            return System.Convert.ToDouble(multiplierStr, System.Globalization.CultureInfo.InvariantCulture);
         }
         else
         {
-            s = data[data.Length - 1].Substring(1);
-            return System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
+            multiplierStr = data[data.Length - 1].Substring(1);
+            return System.Convert.ToDouble(multiplierStr, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -114,8 +114,8 @@ public class UpgradeTtParser
 
     public static int GetUpgradeIndex(string upgradeGoNameStr, string prefix, string postfix)
     {
-        string num = upgradeGoNameStr.Replace(prefix, string.Empty).Replace(postfix, string.Empty);
-        return System.Convert.ToInt32(num);
+        string indexStr = upgradeGoNameStr.Replace(prefix, string.Empty).Replace(postfix, string.Empty);
+        return System.Convert.ToInt32(indexStr);
     }
 
 }
