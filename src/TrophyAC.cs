@@ -39,7 +39,7 @@ public class TrophyAC : Trophy
 				values.Add(RootGame.Instance.trophiesAC.dataArray[i].GOAL);
 				effects.Add(new TrophyAcEffect(TrophyAcParser.ParseEffect(RootGame.Instance.trophiesAC.dataArray[i].REWARD),
 						TrophyAcParser.ParseMultiplier(RootGame.Instance.trophiesAC.dataArray[i].REWARD),
-						TrophyAcParser.PasrseEffectToType(RootGame.Instance.trophiesAC.dataArray[i].REWARD)));
+						TrophyAcParser.ParseEffectToType(RootGame.Instance.trophiesAC.dataArray[i].REWARD)));
 			}
 		}
 	}

@@ -56,7 +56,7 @@ public class TrophyAcParser
         return data[1];
     }
 
-    public static TrophyAC.EType PasrseEffectToType(string rewardStr)
+    public static TrophyAC.EType ParseEffectToType(string rewardStr)
     {
         string[] data = rewardStr.Split(' ');
         return ParseType(data[0]);
