@@ -126,10 +126,10 @@ public class AdsManager : BaseBehaviour
             if (mTimerState == ETimerState.Process)
             {
                 // Only a timer at or below zero is filled, so time already added by a finished ad
-                // is not overwritten; 4*60*60 = 14400 seconds, four hours.
+                // is not overwritten; AdsTimerValue is 14400 seconds, four hours.
                 if (RootGame.Instance.AdsTimer <= 0)
                 {
-                    RootGame.Instance.AdsTimer = 4 * 60 * 60;
+                    RootGame.Instance.AdsTimer = Constants.AdsTimerValue;
                 }
                 SetProperGraphic(true);
             }
@@ -257,7 +257,7 @@ public class AdsManager : BaseBehaviour
 
     private void ResetPerksAvailable()
     {
-        PerksAvailable = 6;
+        PerksAvailable = Constants.AdsPerksInitialCount;
     }
 
     /// <summary>

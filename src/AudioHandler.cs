@@ -149,7 +149,7 @@ public class AudioHandler : BaseBehaviour
             AudioClip audioClip = null;
             // The 0.15 s gap is set before the clip is chosen, so even a request that plays
             // nothing blocks other sounds for that time.
-            soundTimer = 0.15f;
+            soundTimer = Constants.SoundPlayTimerValue;
 
             switch (soundType)
             {

@@ -22,7 +22,7 @@ public class RateApp : BaseBehaviour
     {
         get
         {
-            return IsRateUsPopupEnabled && RateUsPopupTimeLeftToShow <= 0 && RootGame.Instance.City.Level >= 2 && RootGame.Instance.PlayedTime >= 30 * 60;
+            return IsRateUsPopupEnabled && RateUsPopupTimeLeftToShow <= 0 && RootGame.Instance.City.Level >= Constants.RateUsPopupMinCityLevelRequirement && RootGame.Instance.PlayedTime >= Constants.RateUsPopupMinPlaytimeRequirement;
         }
     }
 
@@ -156,7 +156,7 @@ public class RateApp : BaseBehaviour
     void SetRateUsPopupTimer()
     {
         IsRateUsPopupEnabled = true;
-        RateUsPopupTimeLeftToShow = 3600 * 24 * 3;
+        RateUsPopupTimeLeftToShow = Constants.RateUsPopupShowEverySeconds;
     }
 
     void DeclineRateUsPopup()

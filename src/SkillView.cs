@@ -216,7 +216,7 @@ public class SkillView : BaseBehaviour {
         if (skill.State == Skill.EState.On) {
             goOpenedSkill.SetActive(true);
             goClosedSkill.SetActive(false);
-            layoutElement.minHeight = 162.5f;
+            layoutElement.minHeight = Constants.SkillOpenedHeightValue;
         }
         else {
             goOpenedSkill.SetActive(false);
@@ -238,7 +238,7 @@ public class SkillView : BaseBehaviour {
                 txtClosedName.color = txtClosedCost.color = preppLightColor;
             }
 
-            layoutElement.minHeight = 120f;
+            layoutElement.minHeight = Constants.SkillClosedHeightValue;
 
             txtClosedName.text = GetElementNameFromEnum(skill.Type.ToString(), true);
             txtClosedCost.text = ChangeResourceAmountFormat(skill.BuyCost, "0");

@@ -56,7 +56,7 @@ public class UnityAds
                 }
                 // Adds four hours (14400 s) before TimerState is set, so the Process setter sees a
                 // positive timer and leaves it alone.
-                RootGame.Instance.AdsTimer += 14400;
+                RootGame.Instance.AdsTimer += Constants.AdsTimerValue;
                 RootGame.Instance.AdsManager.TimerState = AdsManager.ETimerState.Process;
                 ScheduleLocalNotification();
                 if (!RootGame.Instance.AdsManager.WasBoost)

@@ -101,12 +101,12 @@ public class WeaponDetailedView : BaseBehaviour
         // Each bar divides the stat by a fixed maximum. For example, an allDamageMultiplier of 15
         // fills 15 / 30 = 0.5. fillAmount is clamped to 0..1, so a stat above its divisor shows a
         // full bar.
-        imgAllDamageIndicator.fillAmount = weapon.allDamageMultiplier / 30f;
-        imgTapDamageIndicator.fillAmount = weapon.heroTapDamageMultiplier / 0.5f;
-        imgPartnersDamageIndicator.fillAmount = weapon.partnersDamageMultiplier / 0.5f;
-        imgCriticalDamageIndicator.fillAmount = weapon.heroCriticalDamageMultiplier / 2.5f;
-        imgCriticalChanceIndicator.fillAmount = weapon.heroCriticalChance / 0.5f;
-        imgGoldDropProfitIndicator.fillAmount = weapon.enemyGoldProfitMultiplier / 7.5f;
+        imgAllDamageIndicator.fillAmount = weapon.allDamageMultiplier / Constants.MaxAllDamageMultiplier;
+        imgTapDamageIndicator.fillAmount = weapon.heroTapDamageMultiplier / Constants.MaxHeroTapDamageMultiplier;
+        imgPartnersDamageIndicator.fillAmount = weapon.partnersDamageMultiplier / Constants.MaxPartnersDamageMultiplier;
+        imgCriticalDamageIndicator.fillAmount = weapon.heroCriticalDamageMultiplier / Constants.MaxHeroCriticalDamageMultiplier;
+        imgCriticalChanceIndicator.fillAmount = weapon.heroCriticalChance / Constants.MaxHeroCriticalChance;
+        imgGoldDropProfitIndicator.fillAmount = weapon.enemyGoldProfitMultiplier / Constants.MaxEnemyGoldProfitMultiplier;
 
         // Small values would otherwise show as an almost empty bar, so some weapons get a visual offset.
         if (weapon.IsPistol || weapon.IsRifle)
