@@ -229,7 +229,7 @@ public class WeaponView : BaseBehaviour
         if (string.IsNullOrEmpty(buffsText))
         {
             // If there are no buffs, write message and return from the function...
-            if ((int)weapon.Type >= 30)
+            if (weapon.Type >= Weapon.EType.ThunderStick)
             {
                 txtWeaponLeftBuffs.text = "Special weapon";
             }
