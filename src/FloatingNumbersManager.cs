@@ -90,12 +90,12 @@ public class FloatingNumbersManager : BaseBehaviour
 
     private GameObject Spawn(GameObject prefab, Transform spawnPoint, float lifeTime = 1f)
     {
-        var objPrefab = Instantiate(prefab);
-        objPrefab.transform.SetParent(spawnPoint, false);
+        var floatingNumber = Instantiate(prefab);
+        floatingNumber.transform.SetParent(spawnPoint, false);
 
-        Destroy(objPrefab, lifeTime);
+        Destroy(floatingNumber, lifeTime);
 
-        return objPrefab;
+        return floatingNumber;
     }
 
     private void DestroyChildrenRecursively(Transform root)

@@ -166,8 +166,8 @@ public class MusicSingleton : BaseBehaviour
             return;
         }
         // The modulo lets city indices loop through the clips: with 8 clips, city 9 plays clip 1.
-        int cur = RootGame.Instance.City.CurrentCityIndex % cities2.Length;
-        AudioClip s = cities2[cur];
+        int clipIndex = RootGame.Instance.City.CurrentCityIndex % cities2.Length;
+        AudioClip clip = cities2[clipIndex];
         if (myAudio == null)
         {
             return;
@@ -176,7 +176,7 @@ public class MusicSingleton : BaseBehaviour
         {
             return;
         }
-        myAudio.clip = s;
+        myAudio.clip = clip;
         myAudio.Play();
     }
 

@@ -98,13 +98,13 @@ public class PlayService : BaseBehaviour
 		GooglePlaySavedGamesManager.ActionAvailableGameSavesLoaded -= new Action<GooglePlayResult>(this.ActionAvailableGameSavesLoaded);
 		if (res.IsSucceeded)
 		{
-			foreach (GP_SnapshotMeta current in GooglePlaySavedGamesManager.Instance.AvailableGameSaves)
+			foreach (GP_SnapshotMeta meta in GooglePlaySavedGamesManager.Instance.AvailableGameSaves)
 			{
-				Debug.Log("Meta.Title: " + current.Title);
-				Debug.Log("Meta.Description: " + current.Description);
-				Debug.Log("Meta.CoverImageUrl): " + current.CoverImageUrl);
-				Debug.Log("Meta.LastModifiedTimestamp: " + current.LastModifiedTimestamp);
-				Debug.Log("Meta.TotalPlayedTime" + current.TotalPlayedTime);
+				Debug.Log("Meta.Title: " + meta.Title);
+				Debug.Log("Meta.Description: " + meta.Description);
+				Debug.Log("Meta.CoverImageUrl): " + meta.CoverImageUrl);
+				Debug.Log("Meta.LastModifiedTimestamp: " + meta.LastModifiedTimestamp);
+				Debug.Log("Meta.TotalPlayedTime" + meta.TotalPlayedTime);
 			}
 		}
 		else
@@ -119,8 +119,8 @@ public class PlayService : BaseBehaviour
 		{
 			// This always takes the first listed save and throws if AvailableGameSaves is empty.
 			// ShowSavedGamesUI shows at most one save.
-			GP_SnapshotMeta gP_SnapshotMeta = GooglePlaySavedGamesManager.Instance.AvailableGameSaves[0];
-			GooglePlaySavedGamesManager.Instance.LoadSpanshotByName(gP_SnapshotMeta.Title);
+			GP_SnapshotMeta firstSave = GooglePlaySavedGamesManager.Instance.AvailableGameSaves[0];
+			GooglePlaySavedGamesManager.Instance.LoadSpanshotByName(firstSave.Title);
 		}
 	}
 
@@ -164,18 +164,18 @@ public class PlayService : BaseBehaviour
 		// once.
 		GooglePlaySavedGamesManager.ActionGameSaveResult -= new Action<GP_SpanshotLoadResult>(this.ActionGameSaveResult);
 		Debug.Log("ActionGameSaveResult: " + result.Message);
-		string text = string.Empty;
+		string message = string.Empty;
 		if (result.IsSucceeded)
 		{
-			text = "Games Saved: " + result.Snapshot.meta.Title;
-			Debug.Log(text);
+			message = "Games Saved: " + result.Snapshot.meta.Title;
+			Debug.Log(message);
 		}
 		else
 		{
-			text = "Games Save Failed";
-			Debug.Log(text);
+			message = "Games Save Failed";
+			Debug.Log(message);
 		}
-		AndroidToast.ShowToastNotification(text);
+		AndroidToast.ShowToastNotification(message);
 	}
 
 	private void ActionConnectionResultReceived(GooglePlayConnectionResult result)
@@ -192,12 +192,12 @@ public class PlayService : BaseBehaviour
 
 	private void ActionAvaliableDeviceAccountsLoaded(List<string> list)
 	{
-		string text = "Device contains following google accounts:\n";
-		foreach (string current in list)
+		string accounts = "Device contains following google accounts:\n";
+		foreach (string account in list)
 		{
-			text = text + current + "\n";
+			accounts = accounts + account + "\n";
 		}
-		Debug.Log("Accounts Loaded " + text);
+		Debug.Log("Accounts Loaded " + accounts);
 		this.LoadSavedGames();
 	}
 
@@ -206,13 +206,13 @@ public class PlayService : BaseBehaviour
 		Debug.Log("Conflict Detected: ");
 		GP_Snapshot snapshot = result.Snapshot;
 		GP_Snapshot conflictingSnapshot = result.ConflictingSnapshot;
-		GP_Snapshot snapshot2 = snapshot;
+		GP_Snapshot keptSnapshot = snapshot;
 		// The newer snapshot wins by last-modified time. On a tie, the primary snapshot is kept.
 		if (snapshot.meta.LastModifiedTimestamp < conflictingSnapshot.meta.LastModifiedTimestamp)
 		{
-			snapshot2 = conflictingSnapshot;
+			keptSnapshot = conflictingSnapshot;
 		}
-		result.Resolve(snapshot2);
+		result.Resolve(keptSnapshot);
 		Debug.Log("Conflict resolve");
 	}
 }

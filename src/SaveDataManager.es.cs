@@ -27,9 +27,9 @@ public class SaveDataManager : BaseIOSFeaturePreview
 
 	private void HandleOnStoreDidChangeExternally(System.Collections.Generic.List<iCloudData> changedData)
 	{
-		foreach (iCloudData current in changedData)
+		foreach (iCloudData data in changedData)
 		{
-			ISN_Logger.Log("Cloud data with key:  " + current.key + " was chnaged", LogType.Log);
+			ISN_Logger.Log("Cloud data with key:  " + data.key + " was chnaged", LogType.Log);
 		}
 	}
 

@@ -29,13 +29,12 @@ public class ScreenInfo : BaseBehaviour
 		// The multiplier is clamped to 0–1. For example, a 4:3 screen gives 1.333/1.779 ≈ 0.75.
 		ScreenRatioScaleMultiplier = Mathf.Clamp (mRealScreenRatio / mNormalScreenRatio, 0.0F, 1.0F);
 
-		float a1 = 1.0F - ScreenRatioScaleMultiplier;
-		float a2 = 0.25F;
+		float scaleLoss = 1.0F - ScreenRatioScaleMultiplier;
+		float fullOffsetScaleLoss = 0.25F;
 
 		// The offset goes from 0 to 1 as the multiplier drops from 1 to 0.75. For example, 0.75
 		// gives (1−0.75)/0.25 = 1.
-		float a = Mathf.Clamp (a1 / a2, 0.0F, 1.0F);
-		ScreenYOffsetCorrection = a;
+		ScreenYOffsetCorrection = Mathf.Clamp (scaleLoss / fullOffsetScaleLoss, 0.0F, 1.0F);
 	}
 
 	public override void Start ()
