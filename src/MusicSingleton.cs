@@ -15,9 +15,9 @@ public class MusicSingleton : BaseBehaviour
     /// <summary>
     /// Returns the clips loaded from Resources/Music, not the serialized cities array.
     /// </summary>
-    public AudioClip[] auu()
+    public AudioClip[] GetLoadedClips()
     {
-        return cities2;
+        return loadedClips;
     }
 
     #region Mono
@@ -40,7 +40,7 @@ public class MusicSingleton : BaseBehaviour
 
     private bool isCanPlay;
 
-    private AudioClip[] cities2 = new AudioClip[8];
+    private AudioClip[] loadedClips = new AudioClip[8];
 
     #endregion
     public override void Awake()
@@ -49,7 +49,7 @@ public class MusicSingleton : BaseBehaviour
 
         // Replaces the preallocated array with every clip under Resources/Music; their order
         // decides which city gets which track.
-        cities2 = Resources.LoadAll<AudioClip>("Music");
+        loadedClips = Resources.LoadAll<AudioClip>("Music");
 
         myAudio = GetComponent<AudioSource>();
         myAudio.ignoreListenerVolume = true;
@@ -161,13 +161,13 @@ public class MusicSingleton : BaseBehaviour
         {
             return;
         }
-        if (cities2.Length == 0)
+        if (loadedClips.Length == 0)
         {
             return;
         }
         // The modulo lets city indices loop through the clips: with 8 clips, city 9 plays clip 1.
-        int clipIndex = RootGame.Instance.City.CurrentCityIndex % cities2.Length;
-        AudioClip clip = cities2[clipIndex];
+        int clipIndex = RootGame.Instance.City.CurrentCityIndex % loadedClips.Length;
+        AudioClip clip = loadedClips[clipIndex];
         if (myAudio == null)
         {
             return;
