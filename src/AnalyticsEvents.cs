@@ -38,7 +38,7 @@ public static class AnalyticsEvents
     /// </summary>
     public static void Send(string eventName)
     {
-        var analyticsResult = Analytics.CustomEvent(eventName);
+        Analytics.CustomEvent(eventName);
     }
 
     /// <summary>
@@ -54,6 +54,6 @@ public static class AnalyticsEvents
             eventData.Add(paramNames[i], paramValues[i]);
         }
 
-        var analyticsResult = Analytics.CustomEvent(eventName, eventData);
+        Analytics.CustomEvent(eventName, eventData);
     }
 }

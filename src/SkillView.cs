@@ -113,7 +113,7 @@ public class SkillView : BaseBehaviour {
                 txtTimeLeft.text = GetCorrectTimeFormat(skill.LearningTimeLeft);
                 // The fill is the elapsed share of the learning time. For example, 10 s total with
                 // 4 s left gives 0.6.
-                imgProgressBar.fillAmount = (skill.LearningTime - skill.LearningTimeLeft) / (float)skill.LearningTime;
+                imgProgressBar.fillAmount = (skill.LearningTime - skill.LearningTimeLeft) / skill.LearningTime;
             }
             else if (e.Message == EMessage.SkillLearningEnded) {
                 if (!skill.IsReadyForAnimatedProgressBar) {
