@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class BuyInBulk {
-    public enum ЕBuyState {
+    public enum EBuyState {
         /// <summary>
         /// The values are the purchase counts; Max is 101 only to stay distinct from Hundred and is
         /// not a count.
@@ -13,7 +13,7 @@ public class BuyInBulk {
         Max = 101
     }
 
-    public ЕBuyState State { get; private set; }
+    public EBuyState State { get; private set; }
 
     private Button uiBuyInBulkBtn;
     private Text uiBuyInBulkValueTxt;
@@ -22,13 +22,13 @@ public class BuyInBulk {
         uiBuyInBulkBtn = RootGame.Instance.gameObject.FindInTree<Button>("BTN_BuyInBulk");
         uiBuyInBulkValueTxt = RootGame.Instance.gameObject.FindInTree<Text>("TXT_BuyInBulkValue");
 
-        State = ЕBuyState.One;
+        State = EBuyState.One;
     }
 
     public void Reset() {
 
         // The label is rewritten together with the state so the two stay in step.
-        State = ЕBuyState.One;
+        State = EBuyState.One;
         uiBuyInBulkValueTxt.text = "x1";
     }
 
@@ -36,17 +36,17 @@ public class BuyInBulk {
     /// Cycles One, Ten, Hundred, Max and back to One.
     /// </summary>
     public void SetNextState() {
-        if(State == ЕBuyState.One) {
-            State = ЕBuyState.Ten;
+        if(State == EBuyState.One) {
+            State = EBuyState.Ten;
             uiBuyInBulkValueTxt.text = "x10";
-        } else if( State == ЕBuyState.Ten ) {
-            State = ЕBuyState.Hundred;
+        } else if( State == EBuyState.Ten ) {
+            State = EBuyState.Hundred;
             uiBuyInBulkValueTxt.text = "x100";
-        } else if( State == ЕBuyState.Hundred ) {
-            State = ЕBuyState.Max;
+        } else if( State == EBuyState.Hundred ) {
+            State = EBuyState.Max;
             uiBuyInBulkValueTxt.text = "Max";
-        } else if( State == ЕBuyState.Max ) {
-            State = ЕBuyState.One;
+        } else if( State == EBuyState.Max ) {
+            State = EBuyState.One;
             uiBuyInBulkValueTxt.text = "x1";
         }
     }

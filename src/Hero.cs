@@ -632,7 +632,7 @@ public class Hero : Creature
 
     private void CalculateLevelUpInBulkCountAndCost()
     {
-        if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+        if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
         {
             CalculateMaxLevelUpInBulkCountAndCost(out mLevelUpInBulkCount, out mLevelUpInBulkCost);
         }

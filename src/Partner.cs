@@ -699,7 +699,7 @@ public class Partner : GameElement
 
     private void SetProbBuyInBulkCount()
     {
-        if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+        if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
         {
             mBuyInBulkCount = CalculateBuyInBulkMaxCount();
         }
@@ -916,7 +916,7 @@ public class Partner : GameElement
 
         // After a max purchase, the price is recomputed as a single step until the next refresh
         // sets the count again.
-        if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+        if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
         {
             mBuyInBulkCount = 1;
             SetPrice();

@@ -29,7 +29,7 @@ public class PartnersManager : GameElementsManager
     /// </summary>
     void CalculatePartnersBuyInBulkCountAndCost()
     {
-        if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+        if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
         {
             for (int i = 0; i < RootGame.Instance.PARTNERS_COUNT; i++)
             {

@@ -360,7 +360,7 @@ public class Skill : GameElement
     private void OnCurrencyExpChanged() {
         // Fixed-step costs do not depend on exp, so they are recalculated once and then skipped
         // until the flag is cleared; the Max count and cost follow exp.
-        if (    RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max
+        if (    RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max
              || !wasCostRecalculated)
         {
             CalculateBuyInBulkCountAndCost();
@@ -541,7 +541,7 @@ public class Skill : GameElement
 
 	public void CalculateBuyInBulkCountAndCost()
 	{
-		if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+		if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
 		{
 			CalculateMaxBuyInBulkCountAndCost(out mBuyInBulkCount, out mBuyInBulkCost);
 		}

@@ -155,7 +155,7 @@ public class SkillView : BaseBehaviour {
 
         else if (e.Message == EMessage.CurrencyExpChanged) {
             // Button states are not refreshed on currency changes in Max bulk mode.
-            if (RootGame.Instance.buyInBulk.State != BuyInBulk.ЕBuyState.Max) {
+            if (RootGame.Instance.buyInBulk.State != BuyInBulk.EBuyState.Max) {
                 if (skill.State == Skill.EState.Off) {
                     UpdateClosedSkillUI();
                 }

@@ -64,7 +64,7 @@ public class SkillsManager : GameElementsManager
 
     private void CalculateSkillsBuyInBulkCountAndCost()
     {
-        if (RootGame.Instance.buyInBulk.State == BuyInBulk.ЕBuyState.Max)
+        if (RootGame.Instance.buyInBulk.State == BuyInBulk.EBuyState.Max)
         {
             for (int i = 0; i < RootGame.Instance.SKILLS_COUNT; i++)
             {
