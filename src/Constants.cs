@@ -40,7 +40,7 @@ public static class Constants
 
     #region Game Constants
 
-    public const float OfflineMimimumTime = 120;
+    public const float OfflineMinimumTime = 120;
     public const float BoosterPriceIncreaseValue = 1386;
     public const float DepoLearningSpeedTimeDivider = 1.21f;
     public const float HiddenPackageMultiplier = 5000f;

@@ -53,7 +53,7 @@ public abstract class GameElementsCreator : IGameElementCreator
 		return scrollGo;
 	}
 
-	protected GameObject InstansiateGameElement(string prefixStr, string nameInPrefabs, string typeStr, GameObject parentGo)
+	protected GameObject InstantiateGameElement(string prefixStr, string nameInPrefabs, string typeStr, GameObject parentGo)
 	{
 		var gameElementGo = Object.Instantiate(Resources.Load("Prefabs/" + prefixStr + nameInPrefabs) as GameObject);
 		gameElementGo.transform.SetParent(parentGo.transform, false);
@@ -69,7 +69,7 @@ public abstract class GameElementsCreator : IGameElementCreator
 			prefixStr = string.Empty;
 		}
 
-		var gameElementGo = InstansiateGameElement(prefixStr, nameInPrefabs, typeStr, parentGo);
+		var gameElementGo = InstantiateGameElement(prefixStr, nameInPrefabs, typeStr, parentGo);
 		
 		foreach (RectTransform rectTransform in gameElementGo.GetComponentsInChildren<RectTransform>(true))
 		{

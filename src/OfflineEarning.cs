@@ -26,9 +26,9 @@ public class OfflineEarning : ModelBase
         uiWelcomeBackInfoTxt = RootGame.Instance.gameObject.FindInTree<Text>("TXT_WelcomeBackInfo");
     }
 
-    public delegate float CalCulateOfflineTime();
+    public delegate float CalculateOfflineTime();
 
-    public void Check(CalCulateOfflineTime calcOfflineTime)
+    public void Check(CalculateOfflineTime calcOfflineTime)
     {
         if (!Tutorial.IsReadyToShowOfflineEarningScreen || RootGame.Instance.State == EState.FlashScreen)
             return;

@@ -163,12 +163,12 @@ public class PartnersManager : GameElementsManager
     {
         get
         {
-            float heroCrticalChance = 0;
+            float heroCriticalChance = 0;
             for (int i = 0; i < RootGame.Instance.PARTNERS_COUNT; i++)
             {
-                heroCrticalChance += RootGame.Instance.partnersList[i].heroCriticalChance;
+                heroCriticalChance += RootGame.Instance.partnersList[i].heroCriticalChance;
             }
-            return heroCrticalChance;
+            return heroCriticalChance;
         }
     }
 

@@ -157,7 +157,7 @@ public class RootBase : BaseBehaviour
             return;
         }
 
-        if (CalculateOfflineTime() > Constants.OfflineMimimumTime)
+        if (CalculateOfflineTime() > Constants.OfflineMinimumTime)
         {
             RootGame.Instance.OfflineEarning.Check(CalculateOfflineTime);
         }

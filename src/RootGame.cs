@@ -414,7 +414,7 @@ public class RootGame : RootBase
 		uiExpBtn = base.gameObject.FindInTree<Button>("IMG_Exp");
 	}
 
-	private void CheckEnabledSbOjects()
+	private void CheckEnabledSbObjects()
 	{
 		if (!skillesGo.activeSelf)
 		{
@@ -469,7 +469,7 @@ public class RootGame : RootBase
 	public override void Start()
 	{
 		base.Start();
-		CheckEnabledSbOjects();
+		CheckEnabledSbObjects();
 		// Models from all lists are merged so Start and Update can run through them in one loop.
 		// Weapons is still empty at this point from InitLists.
 		modelsList = new List<ModelBase>();
@@ -490,7 +490,7 @@ public class RootGame : RootBase
 		OnAction += HandleOnAction;
 		// Assigning each currency to itself runs its setter, which fills the labels and sends the
 		// change notices at start.
-		SetStartParametrs();
+		SetStartParameters();
 		PartnersManager.CheckHired();
 		// The DPS label is refreshed twice a second. The interval also sets the window the tap
 		// counter covers.
@@ -590,7 +590,7 @@ public class RootGame : RootBase
 		SwipeDetector.TapsPerSecond = 0;
 	}
 
-	private void SetStartParametrs()
+	private void SetStartParameters()
 	{
 		Exp = Exp;
 		Gold = Gold;

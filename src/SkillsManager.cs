@@ -126,7 +126,7 @@ public class SkillsManager : GameElementsManager
             RootGame.Instance.IncreaseExp(offlineEarnedExp);
 
         // The summary text is set only for absences of 120 seconds or more.
-        if (offlineTime >= Constants.OfflineMimimumTime)
+        if (offlineTime >= Constants.OfflineMinimumTime)
             RootGame.Instance.OfflineEarning.uiEarnedOfflineExpTxt.text = RootGame.Instance.ChangeResourceAmountFormat(offlineEarnedExp + learnedEarnedExp, "0") + " Experience Points";
 
         isPausedForTheFirstTime = false;
