@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class DepoProduct : BaseBehaviour
 {
     // Методы применения эффектов продуктов
-    private delegate void ExecuiteProductEffect();
+    private delegate void ExecuteProductEffect();
 
     public enum EType
     {
@@ -56,7 +56,7 @@ public class DepoProduct : BaseBehaviour
     public Image uiBuyImg;
 
     // Применение эффекта
-    private ExecuiteProductEffect Execute;
+    private ExecuteProductEffect Execute;
 
 
     #region MonoBehaviour
@@ -102,7 +102,7 @@ public class DepoProduct : BaseBehaviour
         uiBuyImg = uiBuyBtn.gameObject.FindInTree<Image>("IMG_Background");
 
         // Определяемся, что продукт предполагает при своем применении
-        Execute = new ExecuiteProductEffect(ExecuteQuickTraining);
+        Execute = new ExecuteProductEffect(ExecuteQuickTraining);
 
 
         // Registered before Start, so the list already holds every product once all Awake calls
@@ -201,35 +201,35 @@ public class DepoProduct : BaseBehaviour
         // Execute keeps its last value, so a click on an unrecognised object still charges Price
         // and runs the previous effect, QuickTraining by default.
         if (go.name == "BTN_QuickTrainingBuy")
-            Execute = new ExecuiteProductEffect(ExecuteQuickTraining);
+            Execute = new ExecuteProductEffect(ExecuteQuickTraining);
         if (go.name == "BTN_FastTrainingBuy")
-            Execute = new ExecuiteProductEffect(ExecuteFastTraining);
+            Execute = new ExecuteProductEffect(ExecuteFastTraining);
         if (go.name == "BTN_SwiftTrainingBuy")
-            Execute = new ExecuiteProductEffect(ExecuteSwiftTraining);
+            Execute = new ExecuteProductEffect(ExecuteSwiftTraining);
         if (go.name == "BTN_SkillsManualBuy")
-            Execute = new ExecuiteProductEffect(ExecuteSkillsManual);
+            Execute = new ExecuteProductEffect(ExecuteSkillsManual);
         if (go.name == "BTN_SkillsDigestBuy")
-            Execute = new ExecuiteProductEffect(ExecuteSkillsDigest);
+            Execute = new ExecuteProductEffect(ExecuteSkillsDigest);
         if (go.name == "BTN_X3MultiplierBuy")
-            Execute = new ExecuiteProductEffect(ExecuteX3Multiplier);
+            Execute = new ExecuteProductEffect(ExecuteX3Multiplier);
         if (go.name == "BTN_X12MultiplierBuy")
-            Execute = new ExecuiteProductEffect(ExecuteX12Multiplier);
+            Execute = new ExecuteProductEffect(ExecuteX12Multiplier);
         if (go.name == "BTN_PlatinumResetBuy")
         {
             // Returning here skips the charge, so a reset with no sages costs nothing.
             if (RootGame.Instance.SagesOnResetCount == 0)
                 return;
-            Execute = new ExecuiteProductEffect(ExecutePlatinumReset);
+            Execute = new ExecuteProductEffect(ExecutePlatinumReset);
         }
         if (go.name == "BTN_HiddenPackageBuy")
-            Execute = new ExecuiteProductEffect(ExecuteHiddenPackage);
+            Execute = new ExecuteProductEffect(ExecuteHiddenPackage);
         if (go.name == "BTN_HeadshotBuy")
-            Execute = new ExecuiteProductEffect(ExecuteHeadshot);
+            Execute = new ExecuteProductEffect(ExecuteHeadshot);
         if (go.name == "BTN_GoingNutsBuy")
         {
             if (RootGame.Instance.Hero.AttackType != Hero.EAttackType.Manual)
                 return;
-            Execute = new ExecuiteProductEffect(ExecuteGoingNuts);
+            Execute = new ExecuteProductEffect(ExecuteGoingNuts);
             SetButtonsTextures();
         }
         if (go.name == "BTN_RefreshBoostersBuy")
@@ -238,11 +238,11 @@ public class DepoProduct : BaseBehaviour
             // before the platinum is spent.
             if (BoostersManager.IsAnyBoosterWorking)
                 return;
-            Execute = new ExecuiteProductEffect(ExecuteRefreshBoosters);
+            Execute = new ExecuteProductEffect(ExecuteRefreshBoosters);
         }
         if (go.name == "BTN_InnerRageBuy")
         {
-            Execute = new ExecuiteProductEffect(ExecuteInnerRage);
+            Execute = new ExecuteProductEffect(ExecuteInnerRage);
         }
 
         // The price is paid and the effect applied only when the whole Price is affordable;

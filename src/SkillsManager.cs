@@ -139,7 +139,7 @@ public class SkillsManager : GameElementsManager
     /// <summary>
     /// Starts from the last skill's count and keeps the lowest; it assumes at least one skill.
     /// </summary>
-    public static int MinimunSkillCount
+    public static int MinimumSkillCount
     {
         get
         {

@@ -41,7 +41,7 @@ public class TrophiesAcManager : BaseBehaviour
             // Fellowship
             TrophyAC trophyAC = trophiesACList[trophiesACList.Count - 1];
             if (!trophyAC.IsLastPhaseAchieved)
-                CheckTrophy(trophyAC, SkillsManager.MinimunSkillCount);
+                CheckTrophy(trophyAC, SkillsManager.MinimumSkillCount);
 
             RootGame.Instance.Notify(EMessage.TrophiesAcWereChecked);
         }

@@ -66,7 +66,7 @@ public class TrophyAC : Trophy
 		SetCommonProgress();
 		// For All the progress shown is the lowest count across skills; otherwise the count of the
 		// matching skill list, indexed by the enum value.
-		SetCurrentProgress(mType == EType.All ? SkillsManager.MinimunSkillCount : RootGame.Instance.sList[(int)mType].Count);
+		SetCurrentProgress(mType == EType.All ? SkillsManager.MinimumSkillCount : RootGame.Instance.sList[(int)mType].Count);
 	}
 
 	public override void Reset()
