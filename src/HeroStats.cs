@@ -13,7 +13,7 @@ public class HeroStats : BaseBehaviour
 {
     Text uiNameTxt;
     Text uiLevelTxt;
-    Text uiLoacationTxt;
+    Text uiLocationTxt;
     Text uiDpsTxt;  //DPS = Damage Per Second  => Урон в сек.
     Text uiEpsTxt;    //Eps == XPS => XP Per Second => Опыт в сек.
 
@@ -95,7 +95,7 @@ public class HeroStats : BaseBehaviour
 
         uiNameTxt = gameObject.FindInTree<Text>("TXT_Name");
         uiLevelTxt = gameObject.FindInTree<Text>("TXT_Level");
-        uiLoacationTxt = gameObject.FindInTree<Text>("TXT_Location");
+        uiLocationTxt = gameObject.FindInTree<Text>("TXT_Location");
         uiDpsTxt = gameObject.FindInTree<Text>("TXT_DamagePerSec");
         uiEpsTxt = gameObject.FindInTree<Text>("TXT_ExpPerSec");
 
@@ -221,7 +221,7 @@ public class HeroStats : BaseBehaviour
     void CheckStats()
     {
         uiLevelTxt.text = Level.ToString();
-        uiLoacationTxt.text = Location;
+        uiLocationTxt.text = Location;
         uiDpsTxt.text = ChangeResourceAmountFormat(Dps);
         // Two decimals, so 3.14159 shows as "3.14".
         uiEpsTxt.text = Eps.ToString("0.00");

@@ -283,8 +283,8 @@ public class SwipeDetector : BaseBehaviour
 				}
 			}
 			else if (touch.phase == TouchPhase.Moved && Time.time > (touchBeganTime + 0.05f))
-				hasMowed = true;
-			else if (Input.touchCount == 1 && touch.phase == TouchPhase.Ended && swipePermission && hasMowed)
+				hasMoved = true;
+			else if (Input.touchCount == 1 && touch.phase == TouchPhase.Ended && swipePermission && hasMoved)
 			{
 				Vector2 delta = new Vector2(Mathf.Abs(touch.position.x - touchStartPosition.x), Mathf.Abs(touch.position.y - touchStartPosition.y));
 
@@ -303,7 +303,7 @@ public class SwipeDetector : BaseBehaviour
 						Swipe(EDirection.ToRight, EType.Translation);
 				}
 
-				hasMowed = false;
+				hasMoved = false;
 			}
 		}
 	}
@@ -374,7 +374,7 @@ public class SwipeDetector : BaseBehaviour
 	private LayoutElement topBarLayoutElement;
 	private float yPos;
 	private float screenWidth;
-	private bool hasMowed;
+	private bool hasMoved;
 	private float touchBeganTime;
 
 	private bool isCanSwipe = true;

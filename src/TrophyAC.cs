@@ -107,7 +107,7 @@ public class TrophyAC : Trophy
 		// Runs after Activate has advanced the index, so the finished phase is mIndex - 1; on the
 		// last phase the index does not move and the current goal and effect are used.
 		string title = string.Format("Collected: {0} {1}", IsLastPhaseAchieved ? GoalValue : values[mIndex - 1], Name);
-		TrophyNotification.Instance.Notify2(title, "Reward: " + (IsLastPhaseAchieved ? Effect.EffectName : effects[mIndex - 1].EffectName), false);
+		TrophyNotification.Instance.NotifyTrophy(title, "Reward: " + (IsLastPhaseAchieved ? Effect.EffectName : effects[mIndex - 1].EffectName), false);
 	}
 
 	private void SetNextValue()

@@ -80,7 +80,7 @@ public class TrophyNotification:BaseBehaviour {
 	/// <param name="trophyName">Trophy name.</param>
 	/// <param name="trophyReward">Trophy reward.</param>
 	/// <param name="showPlatinumImage">If set to <c>true</c> shows the platinum image.</param>
-	public void Notify2(string trophyName,string trophyReward,bool showPlatinumImage=false) {
+	public void NotifyTrophy(string trophyName,string trophyReward,bool showPlatinumImage=false) {
 		// Only shown during play or over a notice already showing, and only on the skills view;
 		// otherwise the call is dropped, not queued.
 		if(RootGame.Instance.State==EState.Game || RootGame.Instance.State==EState.ThophyNotification) {

@@ -92,7 +92,7 @@ public class TrophyTT : Trophy
 	private void Notify()
 	{
 		string title = string.Format("{0} {1} {2}", GetNameFirstPart(), GoalValueText, GetNameSecondPart());
-		TrophyNotification.Instance.Notify2(title, effect.EffectName, true);
+		TrophyNotification.Instance.NotifyTrophy(title, effect.EffectName, true);
 	}
 
 	private void SetNextValue()
